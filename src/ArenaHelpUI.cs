@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// First-visit help that reuses the BaseArenaHelp2UI layout with the text box and backgrounds
+/// hidden.
+/// </summary>
+public class ArenaHelpUI : BaseArenaHelp2UI, IModal
+{
+	protected override void Initialite()
+	{
+		base.Initialite();
+		textBox.gameObject.SetActive(false);
+		box.position = new Vector3(0f,0f,0f);
+		useAlphaAnim = true;
+		
+		backGround0.gameObject.SetActive(false);
+		backGround1.gameObject.SetActive(false);
+
+		btnClose.transform.localPosition += Vector3.up * 30f;
+		
+		// Darkens the mask while open; Terminate restores it.
+		UIManager.SetMaskLayerAlpha(0.8627451f);
+		openHitPoint = new Vector3(0f,0f,1f);
+	}
+	
+	protected override void Terminate()
+	{
+		UIManager.ResetMaskLayerAlpha();
+		base.Terminate();
+	}
+
+	protected override void ButtonClickHandler(GameObject gameObj)
+	{
+		if (gameObj == btnClose.gameObject){
+			UIManager.Close(this);
+			// Sent after closing, with argument 2.
+			Main.instance.StartCoroutine(new RpcIspop(2).GetRequestEnum());
+		}
+	}
+
+}

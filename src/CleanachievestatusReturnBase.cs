@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+[ProtoContract]
+public class CleanachievestatusReturnBase : Data
+{ 
+	[ProtoMember(1)]
+	public int serverTime;
+	[ProtoMember(2)]
+	public int ret;
+	[ProtoMember(3)]
+	public string retmsg;
+	[ProtoMember(7)]
+	public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+	[ProtoMember(4)]
+	public int newMailNumber;
+	[ProtoMember(5)]
+	public int newFSMailNumber;
+	[ProtoMember(6)]
+	public int newFriendNum;
+	/// <summary>
+	/// These lists use tags 8 and 9 here, but other replies number them differently, so never copy
+	/// tags between contracts.
+	/// </summary>
+	[ProtoMember(8)]
+	public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(9)]
+	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(10)]
+	public int newAct;
+}

@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+[ProtoContract]
+public class ComposeequipReturnBase : Data
+{ 
+	[ProtoMember(1)]
+	public int serverTime;
+	[ProtoMember(2)]
+	public int ret;
+	[ProtoMember(3)]
+	public string retmsg;
+	[ProtoMember(7)]
+	public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+	[ProtoMember(4)]
+	public int newMailNumber;
+	[ProtoMember(5)]
+	public int newFSMailNumber;
+	[ProtoMember(6)]
+	public int newFriendNum;
+	[ProtoMember(8)]
+	public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(9)]
+	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(10)]
+	public int newAct;
+	/// <summary>
+	/// A single object, not a list. It stays null when tag 11 is absent, so check it before use.
+	/// </summary>
+	[ProtoMember(11)]
+	public UserEquipDataBase userEquip;
+}

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+/// <summary>
+/// Same header and announcement tags as the other replies, plus reward lists at tags 11 and 12.
+/// </summary>
+[ProtoContract()]
+public class GetbloodawardReturnBase : Data
+{
+
+		[ProtoMember(1)]
+		public int serverTime = default(int);
+
+		[ProtoMember(2)]
+		public int ret = default(int);
+
+		[ProtoMember(3)]
+		public string retmsg = default(string);
+
+		[ProtoMember(4)]
+		public int newMailNumber = default(int);
+
+		[ProtoMember(5)]
+		public int newFSMailNumber = default(int);
+
+		[ProtoMember(6)]
+		public int newFriendNum = default(int);
+
+		[ProtoMember(10)]
+		public int newAct = default(int);
+
+		[ProtoMember(7)]
+		public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+
+		[ProtoMember(8)]
+		public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+
+		[ProtoMember(9)]
+		public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+
+		/// <summary>
+		/// Empty rather than null when the server sends no items under tag 11.
+		/// </summary>
+		[ProtoMember(11)]
+		public List<UserItemDataBase> award = new List<UserItemDataBase>();
+
+		[ProtoMember(12)]
+		public List<UserEnemyInfoDataBase> userBloodEnemy = new List<UserEnemyInfoDataBase>();
+
+
+
+}

@@ -1,0 +1,34 @@
+using ProtoBuf;
+using System.Collections.Generic;
+using UnityEngine;
+
+[ProtoContract]
+public class GetuserarenaReturnBase : Data
+{
+	[ProtoMember(1)]
+	public int serverTime;
+	[ProtoMember(2)]
+	public int ret;
+	[ProtoMember(3)]
+	public string retmsg;
+	[ProtoMember(4)]
+	public int newMailNumber;
+	[ProtoMember(5)]
+	public int newFSMailNumber;
+	[ProtoMember(6)]
+	public int newFriendNum;
+	[ProtoMember(10)]
+	public int newAct;
+	/// <summary>
+	/// This field has no initializer, so it stays null when tag 11 is missing. Check it before
+	/// reading it.
+	/// </summary>
+	[ProtoMember(11)]
+	public UserArenaDataBase userArena;
+	[ProtoMember(7)]
+	public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+	[ProtoMember(8)]
+	public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(9)]
+	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+}

@@ -1,0 +1,9 @@
+using Data;
+
+/// <summary>
+/// Adds no members; all columns come from IdsDataBase.
+/// </summary>
+public class IdsData : IdsDataBase {
+
+
+}

@@ -1,0 +1,6 @@
+using ProtoBuf;
+/// <summary>
+/// Adds no members; the fields and tags are declared in IdsDataBase.
+/// </summary>
+public class IdsData : IdsDataBase {
+}

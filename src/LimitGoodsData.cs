@@ -1,0 +1,7 @@
+using ProtoBuf;
+/// <summary>
+/// Adds no members; the tagged fields are declared in LimitGoodsDataBase.
+/// </summary>
+public class LimitGoodsData : LimitGoodsDataBase {
+    	
+}

@@ -1,0 +1,9 @@
+using Data;
+
+/// <summary>
+/// Declares no members beyond those in ModuleDataBase.
+/// </summary>
+public class ModuleData : ModuleDataBase {
+
+
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds no members; its single tagged field is in ModuleDataBase.
+/// </summary>
+public class ModuleData : ModuleDataBase {
+}

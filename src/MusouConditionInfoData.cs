@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members; serialized fields are declared in MusouConditionInfoDataBase.
+/// </summary>
+public class MusouConditionInfoData : MusouConditionInfoDataBase
+{
+}

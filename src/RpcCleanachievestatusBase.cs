@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class RpcCleanachievestatusBase : RpcBase
+{
+	public CleanachievestatusSendBase sendData   ;
+	public CleanachievestatusReturnBase getInfoData ;
+	/// <summary>
+	/// type is serialized once, here. reconnect is captured at construction, so later changes to it
+	/// or to sendData are not sent.
+	/// </summary>
+	public RpcCleanachievestatusBase ( int type) : base()
+	{
+			sendData = new CleanachievestatusSendBase() ;
+		sendData.type = type;
+		sendData.reconnect = this.reconnect;
+		sendData.single=Profile.Instance.single;
+		method = "user.cleanAchieveStatus";
+		postdata = RpcBase.serial<CleanachievestatusSendBase>(sendData);
+		Debug.Log(method+" SEND "+sendData) ;
+	}
+	public override void HttpRequestSend()
+	{
+		getInfoData = RpcBase.deserial<CleanachievestatusReturnBase>(bytes) ;
+		Debug.Log(method+" RESULT "+getInfoData);
+		// Counts are added to the profile totals, not assigned, while newAct is overwritten.
+		Profile.Instance.newMailNumber = Profile.Instance.newMailNumber + getInfoData.newMailNumber;
+Profile.Instance.newFSMailNumber = Profile.Instance.newFSMailNumber + getInfoData.newFSMailNumber;
+Profile.Instance.newFriendNumber = Profile.Instance.newFriendNumber + getInfoData.newFriendNum;
+Profile.Instance.announ.AddRange(Data.CreateList<AnnounData>(getInfoData.announ));
+Profile.Instance.loopAnnoun.AddRange(Data.CreateList<AnnounData>(getInfoData.loopAnnoun));
+Profile.Instance.treasureAnnoun.AddRange(Data.CreateList<AnnounData>(getInfoData.treasureAnnoun));
+Profile.Instance.newAct = getInfoData.newAct;
+this.ret = getInfoData.ret;
+this.retmsg = getInfoData.retmsg;
+		// Stays last because it dispatches the ready event, so ret and retmsg are set first.
+		base.HttpRequestSend();
+	}
+}

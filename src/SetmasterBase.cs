@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+
+[ProtoBuf.ProtoContract]
+public class SetmasterReturnBase : Data {
+    [ProtoBuf.ProtoMember(1)]
+    public int serverTime = 0;
+
+    [ProtoBuf.ProtoMember(2)]
+    public int ret = 0;
+
+    [ProtoBuf.ProtoMember(3)]
+    public string retmsg;
+
+    [ProtoBuf.ProtoMember(4)]
+    public int newMailNumber = 0;
+
+    [ProtoBuf.ProtoMember(5)]
+    public int newFSMailNumber = 0;
+
+    [ProtoBuf.ProtoMember(6)]
+    public int newFriendNum = 0;
+
+    [ProtoBuf.ProtoMember(7)]
+    public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+
+    [ProtoBuf.ProtoMember(8)]
+    public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+
+    [ProtoBuf.ProtoMember(9)]
+    public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+
+    [ProtoBuf.ProtoMember(10)]
+    public int newAct = 0;
+
+    /// <summary>
+    /// Null when tag 11 is absent, so check it before reading.
+    /// </summary>
+    [ProtoBuf.ProtoMember(11)]
+    public UserMasterDataBase userMaster = null;
+
+}
+
+[ProtoBuf.ProtoContract]
+public class SetmasterSendBase : Data {
+    [ProtoBuf.ProtoMember(1)]
+    public string single;
+
+    [ProtoBuf.ProtoMember(2)]
+    public int reconnect = 0;
+
+    /// <summary>
+    /// Zero is the default and is left off the wire, so an id of 0 arrives as an absent field.
+    /// </summary>
+    [ProtoBuf.ProtoMember(3)]
+    public int id = 0;
+
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds no members; every tagged field comes from ShareInfoDataBase.
+/// </summary>
+public class ShareInfoData : ShareInfoDataBase {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds no members; all serialized fields live in SigninInfoDataBase.
+/// </summary>
+public class SigninInfoData : SigninInfoDataBase {
+}

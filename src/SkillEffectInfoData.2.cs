@@ -1,0 +1,9 @@
+using Data;
+
+/// <summary>
+/// Declares no members beyond those in SkillEffectInfoDataBase.
+/// </summary>
+public class SkillEffectInfoData : SkillEffectInfoDataBase {
+
+
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members; tagged fields come from SkillMoveEffectInfoDataBase.
+/// </summary>
+public class SkillMoveEffectInfoData : SkillMoveEffectInfoDataBase
+{
+}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Extends StageInfoDataBase with one field that stays out of serialization.
+/// </summary>
+public class StageInfoData : StageInfoDataBase {
+	
+    /// <summary>
+    /// This field has no ProtoMember tag, so protobuf-net neither writes nor reads it. Unlike
+    /// challengeTimes (tag 11), it only holds values set in memory.
+    /// </summary>
+    public int challengeNum;
+}

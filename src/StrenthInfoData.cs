@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members; every tagged field comes from StrenthInfoDataBase.
+/// </summary>
+public class StrenthInfoData : StrenthInfoDataBase
+{
+}
