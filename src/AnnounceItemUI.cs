@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using pelmelor;
 
 /// <summary>
 /// 喇叭公告弹出的窗口

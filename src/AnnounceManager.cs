@@ -1,4 +1,3 @@
-using pelmelor;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARPG.Extension;
 
 /// <summary>
 /// All four pause buttons share one ButtonClickHandler, which receives the clicked GameObject to

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARPG.Extension;
 
 public class BaseGetAwardsUI : UIBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARPG.Extension;
 
 /// <summary>
 /// This template loads no prefab and calls no base initializer, unlike the UIBase screens. Its

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARPG.Extension;
 
 /// <summary>
 /// This template loads no prefab, so every path below must already exist under this transform when

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ARPG.Extension;
 
 /// <summary>
 /// The hero detail screen has six relation rows, five team-level rows and a confirm button, each

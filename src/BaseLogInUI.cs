@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Ghost.Framework;
-using Ghost.Logging;
 
 /// <summary>
 /// Binds the login screen prefab: the account/server summary, the server list, and the login and

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ghost.Framework;
-using Ghost.Logging;
 
 /// <summary>
 /// Binds the daily login reward screen. The list's cells come from the LoginAwardUI_List_Cell

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Ghost.Framework;
-using Ghost.Logging;
 
 /// <summary>
 /// Binds the mail detail popup: the close and receive buttons, the scrollable text and the

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ghost.Framework;
-using Ghost.Logging;
 
 /// <summary>
 /// Binds the mailbox screen: the mail list, two tabs, the counters, and the close and receive-all

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ghost.Framework;
-using Ghost.Logging;
 
 /// <summary>
 /// Binds the loading screen: a picture list with up and down buttons, a page mark, a progress bar,

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data.Tables;
-using Data;
 #region New Tollgate System
 /// <summary>
 /// Base screen for stage selection. It has a looping stage list, a looping tab list, a scroll bar

@@ -1,4 +1,3 @@
-using Data;
 
 public class EquipInfoData : EquipInfoDataBase, IPackageData
 {

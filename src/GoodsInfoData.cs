@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data;
 
 public class GoodsInfoData : GoodsInfoDataBase, IAward, IPackageData
 {

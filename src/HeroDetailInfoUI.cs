@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LuaInterface;
 using UnityEngine;
 
 public class HeroDetailInfoUI : BaseHeroDetailInfoUI, IForward, IModal

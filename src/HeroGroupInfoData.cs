@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 /// Up to three heroes and two buffs. A hero or buff id of 0 means an empty slot.

@@ -1,6 +1,5 @@
-using Data;
 
-public class HeroInfoData : HeroInfoDataBase, IPackageData {
+public partial class HeroInfoData : HeroInfoDataBase, IPackageData {
     public UnityEngine.Texture iconTexture;
 
     public HeroInfoData() { }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every serialized field and tag comes from HeroInfoDataBase.
 /// </summary>
-public class HeroInfoData : HeroInfoDataBase {
+public partial class HeroInfoData : HeroInfoDataBase {
     
 }

@@ -1,6 +1,5 @@
-using Data;
 
-public class HeroRelationshipInfoData : HeroRelationshipInfoDataBase {
+public partial class HeroRelationshipInfoData : HeroRelationshipInfoDataBase {
 
 
     public bool IsEquip()

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all tagged fields live in HeroRelationshipInfoDataBase.
 /// </summary>
-public class HeroRelationshipInfoData : HeroRelationshipInfoDataBase {
+public partial class HeroRelationshipInfoData : HeroRelationshipInfoDataBase {
 }

@@ -1,4 +1,3 @@
-using Data;
 
 /// <summary>
 /// A row that maps a numeric image key to a model name.

@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Adds no members; all columns come from IdsDataBase.
 /// </summary>
-public class IdsData : IdsDataBase {
+public partial class IdsData : IdsDataBase {
 
 
 }

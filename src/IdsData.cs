@@ -2,5 +2,5 @@ using ProtoBuf;
 /// <summary>
 /// Adds no members; the fields and tags are declared in IdsDataBase.
 /// </summary>
-public class IdsData : IdsDataBase {
+public partial class IdsData : IdsDataBase {
 }

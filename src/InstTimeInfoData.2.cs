@@ -1,11 +1,10 @@
 using System;
-using Data;
 
 /// <summary>
 /// A weekly window. startTime and endTime read "weekday hour:...", so "3 20:00" gives day 3, hour
 /// 20.
 /// </summary>
-public class InstTimeInfoData : InstTimeInfoDataBase
+public partial class InstTimeInfoData : InstTimeInfoDataBase
 {
     public int startDay;
     public int endDay;

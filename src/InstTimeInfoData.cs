@@ -2,5 +2,5 @@ using ProtoBuf;
 /// <summary>
 /// Adds nothing beyond InstTimeInfoDataBase, which holds every tagged field.
 /// </summary>
-public class InstTimeInfoData : InstTimeInfoDataBase {
+public partial class InstTimeInfoData : InstTimeInfoDataBase {
 }

@@ -1,10 +1,9 @@
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 /// Levels are keyed 1 to Count, with rising exp and spirit thresholds. The max level is Count.
 /// </summary>
-public class LevelInfoData : LevelInfoDataBase
+public partial class LevelInfoData : LevelInfoDataBase
 {
     /// <summary>
     /// Returns the highest level whose threshold is at most exp, or 1 when exp is below every

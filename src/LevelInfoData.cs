@@ -2,5 +2,5 @@ using ProtoBuf;
 /// <summary>
 /// Adds no members; all serialized fields come from LevelInfoDataBase.
 /// </summary>
-public class LevelInfoData : LevelInfoDataBase {
+public partial class LevelInfoData : LevelInfoDataBase {
 }

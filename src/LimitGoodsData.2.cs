@@ -1,6 +1,5 @@
-using Data;
 
-public class LimitGoodsData : LimitGoodsDataBase
+public partial class LimitGoodsData : LimitGoodsDataBase
 {
 	/// <summary>
 	/// A new limit record starts at count 0 and is stamped with the current time.

@@ -2,6 +2,6 @@ using ProtoBuf;
 /// <summary>
 /// Adds no members; the tagged fields are declared in LimitGoodsDataBase.
 /// </summary>
-public class LimitGoodsData : LimitGoodsDataBase {
+public partial class LimitGoodsData : LimitGoodsDataBase {
     	
 }

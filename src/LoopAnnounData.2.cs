@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members; all fields come from LoopAnnounDataBase.
 /// </summary>
-public class LoopAnnounData : LoopAnnounDataBase
+public partial class LoopAnnounData : LoopAnnounDataBase
 {
 
 }

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; every serialized field comes from LoopAnnounDataBase.
 /// </summary>
-public class LoopAnnounData : LoopAnnounDataBase {
+public partial class LoopAnnounData : LoopAnnounDataBase {
 }

@@ -1,6 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using DataTable;
 /// <summary>
 /// 好友请求单挑数据的渲染脚本.
 /// </summary>

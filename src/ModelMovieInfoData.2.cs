@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// A row looked up by numeric image key; heroes and monsters read isMelee from it.
 /// </summary>
-public class ModelMovieInfoData : ModelMovieInfoDataBase {
+public partial class ModelMovieInfoData : ModelMovieInfoDataBase {
 
 
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all tagged fields live in ModelMovieInfoDataBase.
 /// </summary>
-public class ModelMovieInfoData : ModelMovieInfoDataBase
+public partial class ModelMovieInfoData : ModelMovieInfoDataBase
 {
 }

@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members beyond those in ModuleDataBase.
 /// </summary>
-public class ModuleData : ModuleDataBase {
+public partial class ModuleData : ModuleDataBase {
 
 
 }

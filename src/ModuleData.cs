@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; its single tagged field is in ModuleDataBase.
 /// </summary>
-public class ModuleData : ModuleDataBase {
+public partial class ModuleData : ModuleDataBase {
 }

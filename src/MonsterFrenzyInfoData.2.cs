@@ -1,7 +1,6 @@
-using Data;
 
 /// <summary>
 /// Declares no members; columns come from MonsterFrenzyInfoDataBase.
 /// </summary>
-public class MonsterFrenzyInfoData : MonsterFrenzyInfoDataBase{
+public partial class MonsterFrenzyInfoData : MonsterFrenzyInfoDataBase{
 }

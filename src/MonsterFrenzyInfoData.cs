@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; the tagged fields come from MonsterFrenzyInfoDataBase.
 /// </summary>
-public class MonsterFrenzyInfoData : MonsterFrenzyInfoDataBase {
+public partial class MonsterFrenzyInfoData : MonsterFrenzyInfoDataBase {
 }

@@ -1,6 +1,5 @@
-using Data;
 
-public class MonsterGroupInfoData : MonsterGroupInfoDataBase {
+public partial class MonsterGroupInfoData : MonsterGroupInfoDataBase {
 
     /// <summary>
     /// Throws KeyNotFoundException when monsterId is not in the monster table.

@@ -1,7 +1,7 @@
 /// <summary>
 /// Adds no members; every serialized field comes from MonsterGroupInfoDataBase.
 /// </summary>
-public class MonsterGroupInfoData : MonsterGroupInfoDataBase
+public partial class MonsterGroupInfoData : MonsterGroupInfoDataBase
 {
 
     

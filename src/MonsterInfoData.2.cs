@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using Data;
 
-public class MonsterInfoData : MonsterInfoDataBase
+public partial class MonsterInfoData : MonsterInfoDataBase
 {
     /// <summary>
     /// Several chest rows can share one chestId. All of them are returned, or an empty list.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all tagged fields live in MonsterInfoDataBase.
 /// </summary>
-public class MonsterInfoData : MonsterInfoDataBase {
+public partial class MonsterInfoData : MonsterInfoDataBase {
 	
 }

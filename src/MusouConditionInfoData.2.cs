@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Only adds the HeroJobConditionTank constant to the base row.
 /// </summary>
-public class MusouConditionInfoData : MusouConditionInfoDataBase {
+public partial class MusouConditionInfoData : MusouConditionInfoDataBase {
     public static readonly int HeroJobConditionTank = 7;
 
 }

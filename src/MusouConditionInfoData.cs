@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; serialized fields are declared in MusouConditionInfoDataBase.
 /// </summary>
-public class MusouConditionInfoData : MusouConditionInfoDataBase
+public partial class MusouConditionInfoData : MusouConditionInfoDataBase
 {
 }

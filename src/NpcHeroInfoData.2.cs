@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members beyond those in NpcHeroInfoDataBase.
 /// </summary>
-public class NpcHeroInfoData : NpcHeroInfoDataBase {
+public partial class NpcHeroInfoData : NpcHeroInfoDataBase {
 
 
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every tagged field comes from NpcHeroInfoDataBase.
 /// </summary>
-public class NpcHeroInfoData : NpcHeroInfoDataBase {
+public partial class NpcHeroInfoData : NpcHeroInfoDataBase {
 	
 }

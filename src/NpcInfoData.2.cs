@@ -1,7 +1,6 @@
-using Data;
 
 /// <summary>
 /// Declares no members; columns come from NpcInfoDataBase.
 /// </summary>
-public class NpcInfoData : NpcInfoDataBase {
+public partial class NpcInfoData : NpcInfoDataBase {
 }

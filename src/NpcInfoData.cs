@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all serialized fields live in NpcInfoDataBase.
 /// </summary>
-public class NpcInfoData : NpcInfoDataBase
+public partial class NpcInfoData : NpcInfoDataBase
 {
 }

@@ -1,6 +1,5 @@
-using Data;
 
-public class PushInfoData : PushInfoDataBase
+public partial class PushInfoData : PushInfoDataBase
 {
     /// <summary>
     /// Only type 2 parses typeVar, taking the text before the first colon, so "9:30" gives 9.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; the tagged fields are declared in PushInfoDataBase.
 /// </summary>
-public class PushInfoData : PushInfoDataBase {
+public partial class PushInfoData : PushInfoDataBase {
 
 }

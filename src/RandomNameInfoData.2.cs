@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members beyond those in RandomNameInfoDataBase.
 /// </summary>
-public class RandomNameInfoData : RandomNameInfoDataBase {
+public partial class RandomNameInfoData : RandomNameInfoDataBase {
 
 
 }

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all tagged fields come from RandomNameInfoDataBase.
 /// </summary>
-public class RandomNameInfoData : RandomNameInfoDataBase {
+public partial class RandomNameInfoData : RandomNameInfoDataBase {
 }

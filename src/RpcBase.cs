@@ -194,7 +194,7 @@ public class RpcBase : EventDispatcher
 		return false;
 	}
 
-	public static byte[] serial<T>(object para	)
+	public static byte[] serial<T>(T para	)
 	{
 		MemoryStream memStrm = new MemoryStream();
 		ProtoBuf.Serializer.Serialize<T>(memStrm, (T)para);

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using Data;
 
-public class SceneInfoData : SceneInfoDataBase
+public partial class SceneInfoData : SceneInfoDataBase
 {
 	public WinRule GetWinRule()
 	{

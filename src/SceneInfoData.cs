@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every serialized field lives in SceneInfoDataBase.
 /// </summary>
-public class SceneInfoData : SceneInfoDataBase {
+public partial class SceneInfoData : SceneInfoDataBase {
 	
 }

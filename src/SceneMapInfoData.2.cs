@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using Data;
 
-public class SceneMapInfoData : SceneMapInfoDataBase
+public partial class SceneMapInfoData : SceneMapInfoDataBase
 {
     private List<MonsterGroupInfoData> mMonsters;
     /// <summary>

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; the tagged fields come from SceneMapInfoDataBase.
 /// </summary>
-public class SceneMapInfoData : SceneMapInfoDataBase {
+public partial class SceneMapInfoData : SceneMapInfoDataBase {
 	
 }

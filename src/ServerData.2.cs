@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members beyond those in ServerDataBase.
 /// </summary>
-public class ServerData : ServerDataBase {
+public partial class ServerData : ServerDataBase {
 
 
 }

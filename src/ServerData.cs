@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all serialized fields are declared in ServerDataBase.
 /// </summary>
-public class ServerData : ServerDataBase {
+public partial class ServerData : ServerDataBase {
 }

@@ -1,6 +1,5 @@
-using Data;
 
-public class ShareInfoData : ShareInfoDataBase, IAward
+public partial class ShareInfoData : ShareInfoDataBase, IAward
 {
     /// <summary>
     /// Each getter below builds a new award item through this call, so the values it shows always

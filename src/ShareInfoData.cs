@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; every tagged field comes from ShareInfoDataBase.
 /// </summary>
-public class ShareInfoData : ShareInfoDataBase {
+public partial class ShareInfoData : ShareInfoDataBase {
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StaticEnum;
 
 /// <summary>
 /// Renders one day of the sign-in list; the day's state alone picks the check mark, the flash, both

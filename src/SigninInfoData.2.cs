@@ -1,6 +1,5 @@
-using Data;
 
-public class SigninInfoData : SigninInfoDataBase
+public partial class SigninInfoData : SigninInfoDataBase
 {
     /// <summary>
     /// state, last, next and day are never set within this class.

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all serialized fields live in SigninInfoDataBase.
 /// </summary>
-public class SigninInfoData : SigninInfoDataBase {
+public partial class SigninInfoData : SigninInfoDataBase {
 }

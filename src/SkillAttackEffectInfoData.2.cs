@@ -1,6 +1,5 @@
-using Data;
 
-public class SkillAttackEffectInfoData : SkillAttackEffectInfoDataBase
+public partial class SkillAttackEffectInfoData : SkillAttackEffectInfoDataBase
 {
     /// <summary>
     /// These enum casts are unchecked, so unknown values pass through unchanged.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; tagged fields come from SkillAttackEffectInfoDataBase.
 /// </summary>
-public class SkillAttackEffectInfoData : SkillAttackEffectInfoDataBase
+public partial class SkillAttackEffectInfoData : SkillAttackEffectInfoDataBase
 {
 }

@@ -1,6 +1,5 @@
-using Data;
 
-public class SkillBuffEffectInfoData : SkillBuffEffectInfoDataBase
+public partial class SkillBuffEffectInfoData : SkillBuffEffectInfoDataBase
 {
     /// <summary>
     /// There is no zero check here, so buffId and rangeId must exist in their tables.

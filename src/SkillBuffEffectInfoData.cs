@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all serialized fields live in SkillBuffEffectInfoDataBase.
 /// </summary>
-public class SkillBuffEffectInfoData : SkillBuffEffectInfoDataBase
+public partial class SkillBuffEffectInfoData : SkillBuffEffectInfoDataBase
 {
 }

@@ -1,9 +1,8 @@
-using Data;
 
 /// <summary>
 /// Declares no members beyond those in SkillEffectInfoDataBase.
 /// </summary>
-public class SkillEffectInfoData : SkillEffectInfoDataBase {
+public partial class SkillEffectInfoData : SkillEffectInfoDataBase {
 
 
 }

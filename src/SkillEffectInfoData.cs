@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; every tagged field comes from SkillEffectInfoDataBase.
 /// </summary>
-public class SkillEffectInfoData : SkillEffectInfoDataBase {
+public partial class SkillEffectInfoData : SkillEffectInfoDataBase {
 }

@@ -1,13 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using SelnoDex.ORM;
 
 /// <summary>
 /// Skill table row with lazily cached effect list and movie records; effect list index is the
 /// HurtId used by GetEffect and CheckHurtId.
 /// </summary>
-public class SkillInfoData : SkillInfoDataBase, IPackageData
+public partial class SkillInfoData : SkillInfoDataBase, IPackageData
 {
 #region 缓存字段
 

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all serialized fields are declared in SkillInfoDataBase.
 /// </summary>
-public class SkillInfoData : SkillInfoDataBase {
+public partial class SkillInfoData : SkillInfoDataBase {
 }

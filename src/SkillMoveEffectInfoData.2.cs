@@ -1,6 +1,6 @@
 /// <summary>
 /// Returned by FightSkillEffectData.GetMove; all fields come from the base.
 /// </summary>
-public class SkillMoveEffectInfoData : SkillMoveEffectInfoDataBase
+public partial class SkillMoveEffectInfoData : SkillMoveEffectInfoDataBase
 {
 }

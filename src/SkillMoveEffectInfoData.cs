@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; tagged fields come from SkillMoveEffectInfoDataBase.
 /// </summary>
-public class SkillMoveEffectInfoData : SkillMoveEffectInfoDataBase
+public partial class SkillMoveEffectInfoData : SkillMoveEffectInfoDataBase
 {
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class SkillRangeInfoData : SkillRangeInfoDataBase
+public partial class SkillRangeInfoData : SkillRangeInfoDataBase
 {
 	#region 扩展方法
 	/// <summary>

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every serialized field lives in SkillRangeInfoDataBase.
 /// </summary>
-public class SkillRangeInfoData : SkillRangeInfoDataBase
+public partial class SkillRangeInfoData : SkillRangeInfoDataBase
 {
 }

@@ -1,4 +1,4 @@
-public class SkillRepelInfoData : SkillRepelInfoDataBase
+public partial class SkillRepelInfoData : SkillRepelInfoDataBase
 {
     /// <summary>
     /// Localized repel text in color tags, followed by the target suffix.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all tagged fields come from SkillRepelInfoDataBase.
 /// </summary>
-public class SkillRepelInfoData : SkillRepelInfoDataBase
+public partial class SkillRepelInfoData : SkillRepelInfoDataBase
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// No members beyond the base; all data comes from the table row.
 /// </summary>
-public class SkillSummonEffectInfoData : SkillSummonEffectInfoDataBase
+public partial class SkillSummonEffectInfoData : SkillSummonEffectInfoDataBase
 {
 }

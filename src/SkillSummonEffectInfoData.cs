@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; serialized fields come from SkillSummonEffectInfoDataBase.
 /// </summary>
-public class SkillSummonEffectInfoData : SkillSummonEffectInfoDataBase
+public partial class SkillSummonEffectInfoData : SkillSummonEffectInfoDataBase
 {
 }

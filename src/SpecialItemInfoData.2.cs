@@ -1,9 +1,8 @@
-using SelnoDex.ORM;
 
 /// <summary>
 /// Package item without star, count or new flag; those getters return 0 or false.
 /// </summary>
-public class SpecialItemInfoData : SpecialItemInfoDataBase, IPackageData
+public partial class SpecialItemInfoData : SpecialItemInfoDataBase, IPackageData
 {
 
 	#region 扩展方法

@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all tagged fields live in SpecialItemInfoDataBase.
 /// </summary>
-public class SpecialItemInfoData : SpecialItemInfoDataBase {
+public partial class SpecialItemInfoData : SpecialItemInfoDataBase {
 }

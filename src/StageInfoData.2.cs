@@ -1,7 +1,6 @@
 using System.Collections.Generic;
-using SelnoDex.ORM;
 
-public class StageInfoData : StageInfoDataBase
+public partial class StageInfoData : StageInfoDataBase
 {
 	/// <summary>
 	/// Filled only by RefreshStagesCacheValues from preStageId links; 0 before that and for stages

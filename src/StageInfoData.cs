@@ -1,7 +1,7 @@
 /// <summary>
 /// Extends StageInfoDataBase with one field that stays out of serialization.
 /// </summary>
-public class StageInfoData : StageInfoDataBase {
+public partial class StageInfoData : StageInfoDataBase {
 	
     /// <summary>
     /// This field has no ProtoMember tag, so protobuf-net neither writes nor reads it. Unlike

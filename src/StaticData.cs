@@ -2,12 +2,9 @@ using System.IO;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Hero;
 using ProtoBuf;
 using SimpleJSON;
 using UnityEngine;
-using Game;
-using Game.InstBattle;
 
 //全局数据字典
 public class StaticData

@@ -1,5 +1,4 @@
 using System;
-using DORVINIXGame;
 using UnityEngine;
 
 /// <summary>

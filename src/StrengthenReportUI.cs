@@ -1,6 +1,4 @@
 using UnityEngine;
-using Cyrivan;
-using Cyrivan.Effect;
 
 /// <summary>
 /// Reports the result of whichever strengthen screen is open. It checks equipment, then hero, then

@@ -1,6 +1,6 @@
 /// <summary>
 /// No members beyond the base; all data comes from the row.
 /// </summary>
-public class StrenthInfoData : StrenthInfoDataBase
+public partial class StrenthInfoData : StrenthInfoDataBase
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every tagged field comes from StrenthInfoDataBase.
 /// </summary>
-public class StrenthInfoData : StrenthInfoDataBase
+public partial class StrenthInfoData : StrenthInfoDataBase
 {
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; all serialized fields live in SummonInfoDataBase.
 /// </summary>
-public class SummonInfoData : SummonInfoDataBase
+public partial class SummonInfoData : SummonInfoDataBase
 {
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using BehaviourMachine;
 
 /// <summary>
 /// Replays a sweep one clear per second. Each step applies its rewards to the profile as it is

@@ -1,6 +1,6 @@
 /// <summary>
 /// No members beyond the base; all data comes from the row.
 /// </summary>
-public class TData : TDataBase
+public partial class TData : TDataBase
 {
 }

@@ -1,4 +1,4 @@
-public class TData : TDataBase {
+public partial class TData : TDataBase {
     
     /// <summary>
     /// Deserialization creates instances through a parameterless constructor; keep this one if

@@ -1,6 +1,5 @@
-using SelnoDex.ORM;
 
-public class TeamBuffInfoData : TeamBuffInfoDataBase, IPackageData
+public partial class TeamBuffInfoData : TeamBuffInfoDataBase, IPackageData
 {
 	public const int MaxCount = 1000;
 	public const int MaxStar = 1000;

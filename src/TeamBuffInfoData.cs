@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all tagged fields come from TeamBuffInfoDataBase.
 /// </summary>
-public class TeamBuffInfoData : TeamBuffInfoDataBase {
+public partial class TeamBuffInfoData : TeamBuffInfoDataBase {
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ObviLia.Network.API.ILProtocol;
 
 public class TowerHelpUI : BaseTowerHelp2UI, IModal {
 

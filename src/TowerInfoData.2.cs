@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-public class TowerInfoData : TowerInfoDataBase
+public partial class TowerInfoData : TowerInfoDataBase
 {
 	/// <summary>
 	/// Includes this floor and every higher id, in dictionary order; sceneId is a string and must

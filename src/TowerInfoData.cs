@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every serialized field lives in TowerInfoDataBase.
 /// </summary>
-public class TowerInfoData : TowerInfoDataBase {
+public partial class TowerInfoData : TowerInfoDataBase {
 	
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TowerRankData : TowerRankDataBase, IFriend
+public partial class TowerRankData : TowerRankDataBase, IFriend
 {
 	#region 扩展方法
 	public string GetName()

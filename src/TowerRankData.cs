@@ -1,5 +1,5 @@
 /// <summary>
 /// Adds no members; all tagged fields come from TowerRankDataBase.
 /// </summary>
-public class TowerRankData : TowerRankDataBase {
+public partial class TowerRankData : TowerRankDataBase {
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using LuaInterface;
 
 public class TransformHeroFromListUI : BaseTransformHeroListUI, IPushPanel
 {

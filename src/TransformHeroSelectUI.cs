@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using LuaInterface;
-using ProtosEnum;
 
 public class TransformHeroSelectUI : BaseTransformHeroSelectUI, IPushPanel
 {

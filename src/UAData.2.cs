@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class UAData : UADataBase
+public partial class UAData : UADataBase
 {
 	/// <summary>
 	/// Never drops below 0, even for large negative v.

@@ -1,6 +1,6 @@
 /// <summary>
 /// Adds no members; every serialized field is declared in UADataBase.
 /// </summary>
-public class UAData : UADataBase {
+public partial class UAData : UADataBase {
     
 }
