@@ -1089,7 +1089,7 @@ public class AchievementManager
     #endregion
 
     #region 更新任务
-    public void UpdateAchievement(AchieveSubType quest, object[] param)
+    public void UpdateAchievement(AchieveSubType quest, params object[] param)
     {
         List<AchievementInfoData> DataList = GetDataBySubType((int)quest);
 

@@ -4,6 +4,17 @@ using System.Collections.Generic;
 
 public class BagLimitUI 	: BaseBagLimitUI, IForward, IModal {
 	
+	/// <summary>
+	/// The bags, numbered as the "bagLimit_type" keys and the bag types of RpcAddbag (the ItemType
+	/// numbers).
+	/// </summary>
+	public enum LimitType
+	{
+		hero = 1,
+		equip = 2,
+		skill = 3,
+	}
+	
 	public BagLimitCallBack OnChoose;
 	
 	ItemType curType = ItemType.THero;

@@ -63,7 +63,7 @@ public class Data
     {
         // Fields come from the source's runtime type. InitData runs only after every field has
         // been copied.
-        var fieldInfos = source.GetType().GetFields();
+        var fieldInfos = source.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance);
         foreach (var fieldInfo in fieldInfos)
         {
             fieldInfo.SetValue(target, fieldInfo.GetValue(source));

@@ -2,6 +2,18 @@
 public class EquipInfoData : EquipInfoDataBase, IPackageData
 {
 	/// <summary>
+	/// The five properties under the numbers of Property.
+	/// </summary>
+	public enum SubProperty
+	{
+		AC = Property.AC,
+		HP = Property.HP,
+		AP = Property.AP,
+		SP = Property.SP,
+		SC = Property.SC,
+	}
+
+	/// <summary>
 	/// Indexed by slot minus one, so slot must be 1 to 5. The slot's main property always comes
 	/// first in GetValidProperty.
 	/// </summary>
@@ -48,7 +60,7 @@ public class EquipInfoData : EquipInfoDataBase, IPackageData
     /// <summary>
     /// Index is a Property constant from 1 to 5. Any other index returns -1.
     /// </summary>
-    public int GetPropertyByIndex(int index)
+    public float GetPropertyByIndex(int index)
     {
         switch (index)
         {

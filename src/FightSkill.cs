@@ -693,7 +693,7 @@ public class FightSkill
 			}
 			else
 			{
-				enemy.Hurt(this, record, null, targetOffet);
+				enemy.Hurt(this, record, (FightHero)null, targetOffet);
 			}
 		}
 		if (GetSelfTransfrom() != null)

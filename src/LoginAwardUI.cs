@@ -3,6 +3,16 @@ using System;
 
 public class LoginAwardUI : BaseLoginAwardUI, IPushPanel
 {
+    /// <summary>
+    /// State of one day's award, as GetAwardStatus works it out.
+    /// </summary>
+    public enum awardStatus
+    {
+        AwardReceived,
+        AwardReceiving,
+        AwardReceiveTomorrow,
+        AwardReceiveLater,
+    }
     public static LoginAwardUI instance = null;
     private const int maxLoginTime = 7;
     private JSONNode loginAwardJS;

@@ -84,6 +84,14 @@ public class MainUI : BaseMainUI,ITransitionNone
         titleLabel.text = v;
     }
 
+    /// <summary>
+    /// Shows the titleStr of the screen in front, for screens that change it after opening.
+    /// </summary>
+    public void SetTitle()
+    {
+        SetTitle(Localization.Get(UIManager.GetLastPanel().titleStr));
+    }
+
     public void ToggleTitle(bool v)
     {
         // The heart counter and the title share a slot. While the title shows, the money bar moves

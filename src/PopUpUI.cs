@@ -4,6 +4,12 @@ using UnityEngine;
 
 public class PopUpUI : BasePopUpUI, IModal, IForward
 {
+	/// <summary>
+	/// buttonType values of SetPopUI: TYLE_1 shows OK only, TYLE_2 both buttons.
+	/// </summary>
+	public const int TYLE_1 = 1;
+	public const int TYLE_2 = 2;
+
 	public ChooseDelegate OnChoose = null;
 	public CheckDelegate OnCheck = null;
 	

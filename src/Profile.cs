@@ -355,6 +355,25 @@ public partial class Profile : Data
         return null;
     }
 
+    /// <summary>
+    /// The lookups above with the flag the hero's slot getters pass (always false); the flag
+    /// changes nothing in the lookup.
+    /// </summary>
+    public UserHeroData GetHeroById(int id, bool flag)
+    {
+        return GetHeroById(id);
+    }
+
+    public UserEquipData GetEquipById(int id, bool flag)
+    {
+        return GetEquipById(id);
+    }
+
+    public UserSkillData GetSkillById(int id, bool flag)
+    {
+        return GetSkillById(id);
+    }
+
     public UserMusouData GetMusouById(int skillId)
     {
         foreach (UserMusouData musou in userMusou)
@@ -1361,6 +1380,31 @@ public partial class Profile : Data
         // On failure the skill still records how many heroes matched, so the UI can show progress.
         StaticData.Instance.GetSkillByID(condition.skillId).musouActiveCount = count;
         return false;
+    }
+
+    /// <summary>
+    /// Checks every musou condition, which also records each musou skill's progress, and adds the
+    /// musou skills whose condition is met and that are not owned yet. With isNew they are marked
+    /// new in the package and the collection.
+    /// </summary>
+    public void GetActiveMusou(bool isNew = true)
+    {
+        foreach (MusouConditionInfoData condition in StaticData.Instance.MusouConditionInfoDataDictionary.Values)
+        {
+            if (CheckMusouConditions(condition) && GetMusouById(condition.skillId) == null)
+            {
+                UserMusouData musou = new UserMusouData();
+                musou.skillId = condition.skillId;
+                userMusou.Add(musou);
+                if (isNew)
+                {
+                    musou.isNew = 1;
+                    musou.isNewInPackage = true;
+                    newMusouCount++;
+                    AddCollectionInfo(ItemType.TMusou, musou.skillId);
+                }
+            }
+        }
     }
 
     /// <summary>

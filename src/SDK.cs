@@ -17,21 +17,27 @@ public class SDK : MonoBehaviour {
 	};
 	
 	public static void TryInit(string location, string productedId, string unionId, string unionSId, string gameCode, bool debug) {
+		PlatformSDK.Init(location, productedId, unionId, unionSId, gameCode, debug);
 	}
 	
 	public static void TryLogin(string username, string password) {
+		PlatformSDK.Login(username, password);
 	}
 	
 	public static void TryRegister(string username, string password) {
+		PlatformSDK.Register(username, password);
 	}
 	
 	public static void TryGetServerList() {
+		PlatformSDK.GetServerList();
 	}
 	
 	public static void TryInitServer(string server) {
+		PlatformSDK.InitServer(server);
 	}
 	
 	public static void TryPurchase(string productId, string partnerOrderId) {
+		PlatformSDK.Purchase(productId, partnerOrderId);
 	}
 
 	public static EventDispatcher dispatcher = new EventDispatcher();

@@ -7,6 +7,15 @@ using CodeStage.AntiCheat.ObscuredTypes;
 /// </summary>
 public class UserAdventureData : UserAdventureDataBase
 {
+    /// <summary>
+    /// Values of status: 0 while the task runs, 1 when its award can be taken.
+    /// </summary>
+    public enum Status
+    {
+        IN_PROCESS = 0,
+        CAN_GET = 1,
+    }
+
     public enum FixedType
     {
         other,

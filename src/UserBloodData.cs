@@ -1,5 +1,24 @@
 public class UserBloodData : UserBloodDataBase
 {
+    /// <summary>
+    /// Values of award: 1 when the run has ended and its reward waits, 2 once it is claimed.
+    /// </summary>
+    public enum Award
+    {
+        HAVE = 1,
+        GOT = 2,
+    }
+
+    /// <summary>
+    /// GetEnables results: 0 nothing left today, 1 playable, 2 a new day.
+    /// </summary>
+    public enum Enable
+    {
+        NO = 0,
+        YES = 1,
+        NEW = 2,
+    }
+
     /**
      * 选择的敌方血脉编号
      */

@@ -1,6 +1,14 @@
 public class UserDevilStoreData : UserDevilStoreDataBase
 {
     /// <summary>
+    /// Value of get_1..get_3 once that slot is received.
+    /// </summary>
+    public enum StoreGetStatus
+    {
+        get = 1,
+    }
+
+    /// <summary>
     /// These arrays are rebuilt from the three slot fields on each call and are not a lasting
     /// cache.
     /// </summary>

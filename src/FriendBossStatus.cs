@@ -1,0 +1,6 @@
+public enum FriendBossStatus
+{
+    DeadWithAward,
+    DeadWithoutAward,
+    RunAway,
+}

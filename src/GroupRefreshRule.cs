@@ -1,0 +1,6 @@
+/// <summary>
+/// SceneMapInfoDataBase.refreshRule. No rule is named anywhere in the code.
+/// </summary>
+public enum GroupRefreshRule
+{
+}

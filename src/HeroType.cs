@@ -1,0 +1,8 @@
+public enum HeroType
+{
+    PLAYER,
+    MONSTER,
+    SUMMON,
+    TREA,
+    GOLD,
+}

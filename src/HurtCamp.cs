@@ -1,0 +1,7 @@
+/// <summary>
+/// hurtCamp of SkillRangeInfoDataBase and BuffInfoDataBase.
+/// </summary>
+public enum HurtCamp
+{
+    ENEMY = 1,
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+public class RpcArenaaward : RpcArenaawardBase
+{
+    public RpcArenaaward()
+    { }
+
+    public override void resultHandler()
+    {
+        if (ShowErrMessage(getInfoData.ret, getInfoData.retmsg))
+            return;
+
+        List<UserItemData> itemList = Data.CreateList<UserItemData>(getInfoData.userItem);
+        Profile.Instance.getAward(itemList, true);
+        // The award of the last period is taken.
+        Profile.Instance.userArena.lastAward = 0;
+
+        base.resultHandler();
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Strengthens a equip with the sources in mid (ids joined by '_'). StrengthenUI reads sucNum and
+/// applies the result to the profile source by source.
+/// </summary>
+public class RpcStrenequip : RpcStrenequipBase
+{
+    public RpcStrenequip(int id, string mid) :
+        base(id, mid)
+    {
+    }
+
+    public override void resultHandler()
+    {
+        if (ShowErrMessage(getInfoData.ret, getInfoData.retmsg))
+        {
+            return;
+        }
+        base.resultHandler();
+    }
+}

@@ -1,0 +1,5 @@
+public enum SortRule
+{
+    SortByStar,
+    SortByLevel,
+}

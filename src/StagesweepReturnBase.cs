@@ -1,0 +1,39 @@
+using ProtoBuf;
+using System.Collections.Generic;
+
+[ProtoContract]
+public class StagesweepReturnBase : Data
+{
+	[ProtoMember(1)]
+	public int serverTime;
+	[ProtoMember(2)]
+	public int ret;
+	[ProtoMember(3)]
+	public string retmsg;
+	[ProtoMember(4)]
+	public int newMailNumber;
+	[ProtoMember(5)]
+	public int newFSMailNumber;
+	[ProtoMember(6)]
+	public int newFriendNum;
+	[ProtoMember(7)]
+	public List<AnnounDataBase> announ = new List<AnnounDataBase>();
+	[ProtoMember(8)]
+	public List<AnnounDataBase> loopAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(9)]
+	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
+	[ProtoMember(10)]
+	public int newAct;
+	[ProtoMember(11)]
+	public int gold;
+	[ProtoMember(12)]
+	public int exp;
+	[ProtoMember(13)]
+	public int spirit;
+	[ProtoMember(14)]
+	public List<UserItemDataBase> userItem = new List<UserItemDataBase>();
+	[ProtoMember(15)]
+	public List<UserItemDataBase> userProp = new List<UserItemDataBase>();
+	[ProtoMember(16)]
+	public List<UserAdventureDataBase> userAdventure = new List<UserAdventureDataBase>();
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// A check box: a tap flips isChecked, and every change of isChecked raises onStateChange with the
+/// box and its new state. Setting the value it already has raises nothing.
+/// </summary>
+public class UICheckBoxExt : MonoBehaviour
+{
+	public delegate void StateChange(UICheckBoxExt sender, bool state);
+
+	public event StateChange onStateChange;
+
+	private bool mChecked;
+
+	public bool isChecked
+	{
+		get { return mChecked; }
+		set
+		{
+			if (mChecked == value)
+			{
+				return;
+			}
+			mChecked = value;
+			if (onStateChange != null)
+			{
+				onStateChange(this, value);
+			}
+		}
+	}
+
+	void OnClick()
+	{
+		isChecked = !isChecked;
+	}
+}

@@ -1,0 +1,147 @@
+// Stand-in for Unity's UnityEngine.Resources, TextAsset and AssetBundle. Views (Resources/<path>.prefab,
+// the plain one-node-a-line format) load as prefab assets; text files load as TextAsset; any other asset
+// is art this project does not have and loads as a blank placeholder ("placeholder: <path>" is logged).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        byte[] data = new byte[0];
+        public string text { get { return Encoding.UTF8.GetString(data); } }
+        public byte[] bytes { get { return data; } }
+        internal static TextAsset FromFile(string file)
+        {
+            return new TextAsset { data = File.ReadAllBytes(file), objName = Path.GetFileNameWithoutExtension(file) };
+        }
+    }
+
+    public sealed class AssetBundle : Object
+    {
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get { return true; } }
+    }
+
+    public static class Resources
+    {
+        static readonly string[] textExtensions = { ".txt", ".json", ".csv", ".xml", ".bytes" };
+        static readonly Dictionary<string, GameObject> views = new Dictionary<string, GameObject>();
+        static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
+        static readonly HashSet<string> logged = new HashSet<string>();
+        static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Type type = systemTypeInstance ?? typeof(Object);
+            string file = Path.Combine(Engine.ResourcesRoot, path);
+            if ((type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type)) && File.Exists(file + ".prefab"))
+            {
+                GameObject view = LoadView(path, file + ".prefab");
+                return type == typeof(Object) || type == typeof(GameObject) ? view : view.GetComponent(type);
+            }
+            if (type.IsAssignableFrom(typeof(TextAsset)))
+            {
+                string text = textExtensions.Select(e => file + e).FirstOrDefault(File.Exists);
+                if (text != null) return TextAsset.FromFile(text);
+                if (type == typeof(TextAsset)) return null;
+            }
+            return Placeholder(path, type);
+        }
+        public static void UnloadAsset(Object assetToUnload) { }
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+
+        internal static void ClearCache()
+        {
+            views.Clear();
+            placeholders.Clear();
+            logged.Clear();
+        }
+
+        static Object Placeholder(string path, Type type)
+        {
+            string key = type.FullName + ":" + path;
+            Object o;
+            if (placeholders.TryGetValue(key, out o) && !o.destroyed) return o;
+            if (logged.Add(path)) Debug.Log("placeholder: " + path);
+            string name = Path.GetFileName(path);
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = NewAsset(name);
+                o = type == typeof(Object) || type == typeof(GameObject) ? go : (go.GetComponent(type) ?? go.AddComponent(type));
+            }
+            else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(2, 2);
+            else if (type == typeof(Material)) o = new Material(Shader.Find("Diffuse"));
+            else if (type == typeof(Shader)) o = Shader.Find(path);
+            else if (typeof(ScriptableObject).IsAssignableFrom(type)) o = ScriptableObject.CreateInstance(type);
+            else o = (Object)Activator.CreateInstance(type, true);
+            o.objName = name;
+            return placeholders[key] = o;
+        }
+
+        static GameObject NewAsset(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.isAsset = true;
+            return go;
+        }
+
+        /// <summary>One node a line: its path below the root ("." = the root), then its components' class names.</summary>
+        static GameObject LoadView(string path, string file)
+        {
+            GameObject root;
+            if (views.TryGetValue(path, out root) && !root.destroyed) return root;
+            root = NewAsset(Path.GetFileName(path));
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] tokens = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                Transform node = root.transform;
+                if (tokens[0] != ".")
+                    foreach (string part in tokens[0].Split('/'))
+                    {
+                        if (part.Length == 0 || part == ".") continue;
+                        Transform child = node.Find(part);
+                        if (child == null)
+                        {
+                            child = new GameObject(part).transform;
+                            child.parent = node;
+                        }
+                        node = child;
+                    }
+                foreach (string typeName in tokens.Skip(1).TakeWhile(t => !t.StartsWith("#")))
+                {
+                    Type t = FindType(typeName);
+                    if (t == null) Debug.LogError("view " + path + ": no component class " + typeName);
+                    else if (!node.gameObject.components.Any(c => c.GetType() == t)) node.gameObject.AddComponent(t);
+                }
+            }
+            return views[path] = root;
+        }
+
+        static Type FindType(string name)
+        {
+            Type t;
+            if (typesByName.TryGetValue(name, out t)) return t;
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try { types = a.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
+                t = types.FirstOrDefault(x => (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x) && !x.IsAbstract);
+                if (t != null) break;
+            }
+            if (t != null) typesByName[name] = t;
+            return t;
+        }
+    }
+}
