@@ -47,6 +47,18 @@ public class ActivityNoticeUI : BaseActivityNoticeUI, IModal
         textField.text = notice.content;
     }
 
+    protected override void OnContentUpdate(UILoopDraggablePanel panel, GameObject go, object data)
+    {
+        // The tab's two labels are inspector references of TabRender, which the plain view does
+        // not hold, so they are joined from the cell cache before the row gets its data: Label
+        // sits under the selected background, Label1 under the normal one.
+        ActivityNoticeTabRender tab = go.GetComponent<ActivityNoticeTabRender>();
+        PanelTabList.Cell cell = PanelTabList.Get(go);
+        tab.label = cell.Label1;
+        tab.selectLabel = cell.Label;
+        base.OnContentUpdate(panel, go, data);
+    }
+
     protected override void OnContentSelected(UILoopDraggablePanel panel, GameObject go, bool selected)
     {
         base.OnContentSelected(panel, go, selected);

@@ -32,12 +32,12 @@ public class BaseAllPrivilegeListInfoUI : UIBase
         this.btnCloseListener = UIEventListener.Get(this.btnClose.gameObject);
         UIEventListener uIEventListener = this.btnCloseListener;
         // Plain assignment replaces any handler already on this listener. Both buttons share the
-        // same static handler.
-        uIEventListener.onClick = new UIEventListener.VoidDelegate(BaseAllPrivilegeListInfoUI.ButtonClickHandler);
+        // same handler.
+        uIEventListener.onClick = new UIEventListener.VoidDelegate(ButtonClickHandler);
         this.btnPay = ObjectUtil.Find("BtnPay", transforms).GetComponent<UIZoomButton>();
         this.btnPayListener = UIEventListener.Get(this.btnPay.gameObject);
         UIEventListener uIEventListener1 = this.btnPayListener;
-        uIEventListener1.onClick = new UIEventListener.VoidDelegate(BaseAllPrivilegeListInfoUI.ButtonClickHandler);
+        uIEventListener1.onClick = new UIEventListener.VoidDelegate(ButtonClickHandler);
         this.scheduleSlider = ObjectUtil.Find("ScheduleSlider", transforms).GetComponent<UISlider>();
         this.scheduleText = ObjectUtil.Find("ScheduleSlider/ScheduleText", transforms).GetComponent<UILabel>();
         this.title = ObjectUtil.Find("Title", transforms).GetComponent<UILabel>();

@@ -706,11 +706,15 @@ public class FightMain : MonoBehaviour
                 {
                     yield return Main.instance.StartCoroutine(ReportStageEnd(isWin, false));
                 }
-                UIManager.Open<ChallengeSuccessUI>();
+                List<UserItemData> awards = new List<UserItemData>();
+                if (isWin && stageInfo.adventureID == 0)
+                    awards.Add(stageInfo.GetAwards()[stageInfo.firstAwardIndex - 1]);
+                UIManager.Open<ChallengeSuccessUI>().SetResult(isWin, isWin ? GetStarNum() : 0, gold, spirit, score, awards);
                 break;
             case BattleMode.TIME:
-                yield return Main.instance.StartCoroutine(new RpcInstfight(stageInfo, isWin, score, exp, spirit).GetRequestEnum());
-                UIManager.Open<ChallengeSuccessUI>();
+                RpcInstfight instFight = new RpcInstfight(stageInfo, isWin, score, exp, spirit);
+                yield return Main.instance.StartCoroutine(instFight.GetRequestEnum());
+                UIManager.Open<ChallengeSuccessUI>().SetResult(isWin, 0, gold, spirit, score, instFight.userItem ?? new List<UserItemData>());
                 break;
             case BattleMode.BOSS:
                 yield return Main.instance.StartCoroutine(new RpcBossbattle((int)damage).GetRequestEnum());

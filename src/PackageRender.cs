@@ -96,7 +96,7 @@ public class PackageRender : ElementInfo
             UserHeroData userHeroData = data as UserHeroData;
             if (userHeroData != null)
                 userHeroData.ClearNewTag();
-            if (FightPrepareUI.instance.uiStatus == FightPrepareUI.FightPrepareUIStatus.PositionAdjust)
+            if (FightPrepareUI.instance.uiStatus == FightPrepareUI.FightPrepareUIStatus.WaitForChoose)
             {
                 if (userHeroData != null)
                 {

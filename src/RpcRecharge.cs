@@ -37,8 +37,8 @@ public class RpcRecharge : RpcRechargeBase {
 			UnityEngine.Debug.Log("@@@@ RPCRecharge " + getInfoData.ret+" "+getInfoData.retmsg);
             if (getInfoData.userItem.Count > 0)
             {
-                List<UserItemData> tempUserAward = Data.CreateList<UserItemData>(getInfoData.userItem);
-                Profile.Instance.getAward(tempUserAward, showAward);
+                List<UserItemData> tempUserAwards = Data.CreateList<UserItemData>(getInfoData.userItem);
+                Profile.Instance.getAward(tempUserAwards, showAward);
 				Profile.Instance.UpdateStoreUserData(chargeGoods,chargeGoods.itemNum);
 				if(SkillChestUI.instance!=null&&AnotherActivityUI.getLimitNum(chargeGoods)<=0&&chargeGoods.limitNum!=0&&AnotherActivityUI.instance!=null){
 					AnotherActivityUI.instance.RemoveAdventureAndRefresh();

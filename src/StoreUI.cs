@@ -77,7 +77,6 @@ public class StoreUI : BaseStoreUI, IPushPanel
         bool mystery = selectType == StoreType.Mystery;
         mysteryStoreUI.gameObject.SetActive(mystery);
         storeList.gameObject.SetActive(!mystery);
-        scrollBar.gameObject.SetActive(!mystery);
         if (mystery)
         {
             mysteryStoreUI.updateData();

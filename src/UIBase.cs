@@ -53,7 +53,7 @@ public class UIBase : UITemplate
 	public UIPanel panel;
 
 	/// <summary>
-	/// Time.time at which the open animation ends (UIManager.WaitForUIAnim waits for it).
+	/// RealTime.time at which the open animation ends (UIManager.WaitForUIAnim waits for it).
 	/// </summary>
 	internal float animEndTime;
 

@@ -33,6 +33,13 @@ public class UIModelLoader : UITemplate {
 	
 	public bool showShadow = true;
 	public int shadowType = 1;
+	/// <summary>
+	/// Named values of shadowType.
+	/// </summary>
+	public static class UserCameraShadowType
+	{
+		public const int none = 0;
+	}
 	public bool isPlayChangeAnim;
 	
 	[HideInInspector]

@@ -144,7 +144,7 @@ namespace GameServer
 					return File.ReadAllBytes(text);
 				string json = Path.Combine(dir, act + ".json");
 				if (File.Exists(json))
-					return Pack(JsonSerializer.Deserialize(File.ReadAllText(json), ReplyType(act), jsonOptions));
+					return Pack(System.Text.Json.JsonSerializer.Deserialize(File.ReadAllText(json), ReplyType(act), jsonOptions));
 			}
 			return Pack(Activator.CreateInstance(ReplyType(act)));
 		}
