@@ -7,10 +7,25 @@ using UnityEngine;
 public class AwardStar : MonoBehaviour
 {
 	private int mCount;
+	private UIWidget mWidget;
 
+	/// <summary>
+	/// The widget on the row (one is added when there is none).
+	/// </summary>
 	public UIWidget widget
 	{
-		get { return GetComponent<UIWidget>(); }
+		get
+		{
+			if (mWidget == null)
+			{
+				mWidget = GetComponent<UIWidget>();
+				if (mWidget == null)
+				{
+					mWidget = gameObject.AddComponent<UIWidget>();
+				}
+			}
+			return mWidget;
+		}
 	}
 
 	public int count

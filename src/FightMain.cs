@@ -318,7 +318,13 @@ public class FightMain : MonoBehaviour
         Vector3 toPlayer = -pos;
         toPlayer.y = 0;
         Quaternion rotate = toPlayer == Vector3.zero ? Quaternion.identity : Quaternion.LookRotation(toPlayer);
-        List<MonsterGroupInfoData> monsters = map.GetMonsters();
+        // Each row brings monsterNum of its monster (at least one).
+        List<MonsterGroupInfoData> monsters = new List<MonsterGroupInfoData>();
+        foreach (MonsterGroupInfoData row in map.GetMonsters())
+        {
+            for (int n = 0; n < Mathf.Max(1, row.monsterNum); n++)
+                monsters.Add(row);
+        }
         for (int i = 0; i < monsters.Count; i++)
         {
             FightHeroData data = new FightHeroData();

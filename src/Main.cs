@@ -32,7 +32,7 @@ public class Main : MonoBehaviour
         AddManager<AnnounceManager>(UIManager.Root);
         AddManager<TreasureAnnounceManager>(UIManager.Root);
         AddManager<AwardTipsManager>(UIManager.Forward).tipsPrefab = Assets.Load("Prefabs/Gui/AwardTipsRender") as GameObject;
-        NGUITools.AddChild(UIManager.Forward, Assets.Load("Prefabs/Gui/TipsManager") as GameObject);
+        NGUITools.AddChild(UIManager.Forward, Assets.Load("Prefabs/Gui/TipsManager") as GameObject).name = "TipsManager";
 
         UIManager.Open<LogInUI>();
     }
@@ -88,6 +88,7 @@ public class Main : MonoBehaviour
         AddLayerCamera(achieveTips, "UITips", 3f);
         achieveTips.GetComponent<AchieveTipsManager>().tipsPrefab = Assets.Load("Prefabs/Gui/AchieveTipsRender") as GameObject;
         GameObject guide = NGUITools.AddChild(UIManager.UIRoot, Assets.Load("Prefabs/Gui/GuideManager") as GameObject);
+        guide.name = "GuideManager";
         AddLayerCamera(guide, "UIGuide", 2f);
 
         if (Profile.Instance.user.newGuide == 0)

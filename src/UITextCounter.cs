@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A number label driven through data (an int): the shown number counts from its current value
-/// to the new one. ResetData shows a number at once.
+/// to the new one. ResetData shows a number at once. The text goes to the UILabel at or below
+/// this object (one is added here when there is none).
 /// </summary>
 public class UITextCounter : UITemplate
 {
@@ -21,6 +22,10 @@ public class UITextCounter : UITemplate
 	{
 		base.Initialite();
 		mLabel = GetComponentInChildren<UILabel>();
+		if (mLabel == null)
+		{
+			mLabel = gameObject.AddComponent<UILabel>();
+		}
 	}
 
 	protected override void OnDataChange(object data)

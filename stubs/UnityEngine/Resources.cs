@@ -104,10 +104,15 @@ namespace UnityEngine
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                string[] tokens = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                string[] tokens = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).TakeWhile(t => !t.StartsWith("#")).ToArray();
+                // Node names may hold spaces ("Scroll Bar"): the components are the trailing words
+                // that name component classes, the rest is the path.
+                int first = tokens.Length;
+                while (first > 1 && FindType(tokens[first - 1]) != null) first--;
+                string nodePath = string.Join(" ", tokens.Take(first));
                 Transform node = root.transform;
-                if (tokens[0] != ".")
-                    foreach (string part in tokens[0].Split('/'))
+                if (nodePath != ".")
+                    foreach (string part in nodePath.Split('/'))
                     {
                         if (part.Length == 0 || part == ".") continue;
                         Transform child = node.Find(part);
@@ -118,7 +123,7 @@ namespace UnityEngine
                         }
                         node = child;
                     }
-                foreach (string typeName in tokens.Skip(1).TakeWhile(t => !t.StartsWith("#")))
+                foreach (string typeName in tokens.Skip(first))
                 {
                     Type t = FindType(typeName);
                     if (t == null) Debug.LogError("view " + path + ": no component class " + typeName);
