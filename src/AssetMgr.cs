@@ -29,6 +29,11 @@ public class AssetMgr
 		instance.servers = settings["servers"].AsArray;
 		RpcBase.url = settings["url"];
 		RpcBase.host = settings["host"];
+		if (settings["resultPeriod"] != null)
+		{
+			TimeUtil.resultStart = int.Parse(settings["resultPeriod"][0]);
+			TimeUtil.resultEnd = int.Parse(settings["resultPeriod"][1]);
+		}
 		activityAnnouns = new List<ActivityNoticeData>();
 		foreach (JSONNode node in settings["activityAnnouns"].AsArray)
 		{

@@ -284,9 +284,9 @@ public class FightHero
     }
 
     /// <summary>
-    /// Picks a target and then either casts a skill that reaches it or walks toward it. The player's
-    /// side only looks around within its vision unless auto battle is on; the other side always
-    /// finds the nearest enemy.
+    /// Picks a target and then either casts a skill that reaches it or walks toward it. Heroes look
+    /// for enemies within their vision (a monster's guard range); the player's side in auto battle
+    /// and a PVP enemy look over the whole field.
     /// </summary>
     void Think()
     {
@@ -306,7 +306,7 @@ public class FightHero
             targetHero = group.targetHero;
         bool player = camp == FightMain.PLAYER_CAMP;
         if (targetHero == null && !(player && main.isGuiding))
-            targetHero = main.FindNearestEnemy(this, camp, data.visionDistance, true, !player || main.IsAuto());
+            targetHero = main.FindNearestEnemy(this, camp, data.visionDistance, true, player ? main.IsAuto() : main.IsPVP());
         FightSkillData skill = ChooseSkill(player);
         FightSkillData reachSkill = skill != null ? skill : data.normalSkill;
         if (targetHero == null || reachSkill == null)

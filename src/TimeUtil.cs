@@ -70,12 +70,20 @@ public static class TimeUtil
 	}
 
 	/// <summary>
-	/// The arena, boss and tower result period, in which their screens refuse entry. The code
-	/// does not say when it is.
+	/// The daily result period of arena, boss and tower, in seconds of the day [start, end). The
+	/// code does not say when it is, so settings.json gives it ("resultPeriod": [start, end]);
+	/// without it there is none.
+	/// </summary>
+	public static int resultStart, resultEnd;
+
+	/// <summary>
+	/// True inside the result period, in which the arena, boss and tower screens refuse entry.
 	/// </summary>
 	public static bool GetIsResultDuring()
 	{
-		throw new System.NotImplementedException();
+		int second = (int)GetNow().TimeOfDay.TotalSeconds;
+		return resultStart < resultEnd ? second >= resultStart && second < resultEnd
+			: resultStart > resultEnd && (second >= resultStart || second < resultEnd);
 	}
 
 	/// <summary>

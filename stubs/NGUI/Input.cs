@@ -1,6 +1,7 @@
 // Stand-in for NGUI 3's input controls: UIInput, UIProgressBar, UISlider, UIScrollBar, UIScrollView and
-// UIDragScrollView. Values are kept and change events run; the scroll view moves its content in its
-// panel's clip area, but nothing is drawn.
+// UIDragScrollView. Values are kept and change events run (a bar without a set foreground takes its
+// "Foreground" child widget); the scroll view moves its content in its panel's clip area, but nothing
+// is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,7 +40,7 @@ public class UIInput : MonoBehaviour
 public class UIProgressBar : UIWidgetContainer
 {
     [SerializeField] protected float mValue = 1f;
-    public UIWidget foregroundWidget;
+    [SerializeField] protected UIWidget mFG;
     /// <summary>Runs when value changes while the bar is active.</summary>
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -54,6 +55,24 @@ public class UIProgressBar : UIWidgetContainer
             ForceUpdate();
             if (enabled && NGUITools.GetActive(gameObject)) EventDelegate.Execute(onChange);
         }
+    }
+
+    /// <summary>
+    /// The widget showing the value. Views hold no references between nodes, so when unset it is the
+    /// child widget named "Foreground" (NGUI's naming), else the first child widget.
+    /// </summary>
+    public UIWidget foregroundWidget
+    {
+        get
+        {
+            if (mFG == null)
+            {
+                UIWidget[] children = System.Array.FindAll(GetComponentsInChildren<UIWidget>(true), w => w.gameObject != gameObject);
+                mFG = System.Array.Find(children, w => w.name == "Foreground") ?? (children.Length > 0 ? children[0] : null);
+            }
+            return mFG;
+        }
+        set { mFG = value; }
     }
 
     /// <summary>A filled sprite gets fillAmount; any other widget the draw region, and is hidden at 0.</summary>

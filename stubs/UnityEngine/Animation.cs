@@ -1,5 +1,7 @@
 // Stand-in for Unity's legacy UnityEngine.Animation: clips and states are kept; a played state runs for
 // its clip's length in game time (Once/Default stop at the end, Loop/PingPong/ClampForever keep playing).
+// The Animation of a blank-art placeholder model (Resources) has no clips of its own: it answers any clip
+// name with a blank clip of 1 s made on demand; other Animations know only the clips added to them.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,8 +48,9 @@ namespace UnityEngine
     public sealed class AnimationClip : Object
     {
         internal readonly Dictionary<(string, Type, string), AnimationCurve> curves = new Dictionary<(string, Type, string), AnimationCurve>();
-        /// <summary>The time of the last key of its curves.</summary>
-        public float length { get { return curves.Values.Select(c => c.EndTime).DefaultIfEmpty(0f).Max(); } }
+        internal float blankLength;
+        /// <summary>The time of the last key of its curves (a blank clip: its blank length).</summary>
+        public float length { get { return curves.Values.Select(c => c.EndTime).DefaultIfEmpty(blankLength).Max(); } }
         public WrapMode wrapMode { get; set; }
         public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
         {
@@ -78,11 +81,22 @@ namespace UnityEngine
         internal List<AnimationState> states = new List<AnimationState>();
         readonly List<string> queue = new List<string>();
         bool autoPlayed;
+        /// <summary>Set on a blank-art placeholder model's Animation: every clip name has a blank 1 s clip.</summary>
+        internal bool blankArt;
         public AnimationClip clip { get; set; }
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public AnimationCullingType cullingType { get; set; }
-        public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationState s = states.FirstOrDefault(x => x.name == name);
+                if (s != null || !blankArt || name == null) return s;
+                AddClip(new AnimationClip { objName = name, blankLength = 1f }, name);
+                return states[states.Count - 1];
+            }
+        }
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
         public AnimationClip GetClip(string name) { return this[name]?.clip; }

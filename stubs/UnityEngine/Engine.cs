@@ -9,7 +9,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    internal enum Phase { Outside, Start, Fixed, Update, Coroutines, Late, End, Destroy }
+    internal enum Phase { Outside, Start, Fixed, Update, Coroutines, Late, GUI, End, Destroy }
 
     /// <summary>Runs Unity's part: frames of 1/30 s virtual time, life-cycle calls, coroutines, destroys.</summary>
     public static class Engine
@@ -20,6 +20,7 @@ namespace UnityEngine
         static readonly List<Component> updatables = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<string> guiPresses = new List<string>();
         static Phase phase = Phase.Outside;
         static int frameCount;
         static bool resetting;
@@ -36,7 +37,7 @@ namespace UnityEngine
         /// <summary>Number of frames run since start or Reset.</summary>
         public static int FrameCount { get { return frameCount; } }
 
-        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame waits, destroys.</summary>
+        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, LateUpdate, OnGUI, end-of-frame waits, destroys.</summary>
         public static void Frame()
         {
             WWW.AwaitInFlight();
@@ -61,12 +62,20 @@ namespace UnityEngine
             StepCoroutines(c => !(c.wait is WaitForFixedUpdate || c.wait is WaitForEndOfFrame || c.wait is Coroutine));
             phase = Phase.Late;
             ForEachActive("LateUpdate");
+            phase = Phase.GUI;
+            ForEachActive("OnGUI");
             phase = Phase.End;
             StepCoroutines(c => c.wait is WaitForEndOfFrame);
             phase = Phase.Destroy;
             RunDestroys();
             phase = Phase.Outside;
         }
+
+        /// <summary>Presses the immediate-mode GUI button with that text: the next GUI.Button(rect, text)
+        /// call inside an OnGUI returns true (one press, consumed by that call).</summary>
+        public static void PressGUIButton(string text) { guiPresses.Add(text); }
+        internal static bool InGUI { get { return phase == Phase.GUI; } }
+        internal static bool TakeGUIPress(string text) { return guiPresses.Remove(text); }
 
         /// <summary>Runs frames for that much virtual (unscaled) time.</summary>
         public static void Run(float seconds)
@@ -97,6 +106,7 @@ namespace UnityEngine
             updatables.Clear();
             coroutines.Clear();
             destroys.Clear();
+            guiPresses.Clear();
             PlayerPrefs.DeleteAll();
             Resources.ClearCache();
             WWW.ForgetInFlight();
@@ -111,7 +121,7 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> AllObjects() { return objects.Where(o => !o.destroyed).ToArray(); }
         internal static void RegisterComponent(Component c)
         {
-            if (c.HasEngineUpdate || c is MonoBehaviour && Magic.Has(c.GetType(), "Start", "Update", "FixedUpdate", "LateUpdate"))
+            if (c.HasEngineUpdate || c is MonoBehaviour && Magic.Has(c.GetType(), "Start", "Update", "FixedUpdate", "LateUpdate", "OnGUI"))
                 updatables.Add(c);
             else c.started = true;
         }

@@ -1,5 +1,6 @@
-// Stand-in for Unity's UnityEngine navigation types. No navmesh is baked here: NavMesh.SamplePosition
-// finds no point; a NavMeshAgent walks straight toward its destination at its speed each frame.
+// Stand-in for Unity's UnityEngine navigation types. No navmesh is baked here, so the whole ground counts
+// as walkable: NavMesh.SamplePosition finds the source point itself; a NavMeshAgent walks straight toward
+// its destination at its speed each frame.
 namespace UnityEngine
 {
     public enum ObstacleAvoidanceType
@@ -18,11 +19,11 @@ namespace UnityEngine
 
     public static class NavMesh
     {
-        /// <summary>There is no navmesh data in this build, so no point is ever found (as Unity without a baked navmesh).</summary>
+        /// <summary>The whole ground is walkable: the nearest walkable point is the source point itself, at distance 0.</summary>
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int allowedMask)
         {
-            hit = new NavMeshHit { position = new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity), distance = float.PositiveInfinity };
-            return false;
+            hit = new NavMeshHit { position = sourcePosition, distance = 0f, hit = true };
+            return true;
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine rendering types (Camera, Renderer, Material, Shader, Texture, Mesh ...).
-// Nothing is drawn: they hold what is set on them; Camera maps between world, screen and viewport.
+// Nothing is drawn: they hold what is set on them; Camera maps between world, screen and viewport; GUI.Button
+// reports the presses the host queues with Engine.PressGUIButton.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -223,14 +224,21 @@ namespace UnityEngine
     public sealed class Mesh : Object
     {
         List<int[]> subMeshes = new List<int[]> { new int[0] };
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public Vector3[] normals { get; set; } = new Vector3[0];
-        public Vector4[] tangents { get; set; } = new Vector4[0];
-        public Vector2[] uv { get; set; } = new Vector2[0];
-        public Vector2[] uv2 { get; set; } = new Vector2[0];
-        public Color[] colors { get; set; } = new Color[0];
-        public BoneWeight[] boneWeights { get; set; } = new BoneWeight[0];
-        public Matrix4x4[] bindposes { get; set; } = new Matrix4x4[0];
+        Vector3[] mVertices = new Vector3[0], mNormals = new Vector3[0];
+        Vector4[] mTangents = new Vector4[0];
+        Vector2[] mUv = new Vector2[0], mUv2 = new Vector2[0];
+        Color[] mColors = new Color[0];
+        BoneWeight[] mBoneWeights = new BoneWeight[0];
+        Matrix4x4[] mBindposes = new Matrix4x4[0];
+        // As in Unity, setting null clears the channel: it reads back as an empty array.
+        public Vector3[] vertices { get { return mVertices; } set { mVertices = value ?? new Vector3[0]; } }
+        public Vector3[] normals { get { return mNormals; } set { mNormals = value ?? new Vector3[0]; } }
+        public Vector4[] tangents { get { return mTangents; } set { mTangents = value ?? new Vector4[0]; } }
+        public Vector2[] uv { get { return mUv; } set { mUv = value ?? new Vector2[0]; } }
+        public Vector2[] uv2 { get { return mUv2; } set { mUv2 = value ?? new Vector2[0]; } }
+        public Color[] colors { get { return mColors; } set { mColors = value ?? new Color[0]; } }
+        public BoneWeight[] boneWeights { get { return mBoneWeights; } set { mBoneWeights = value ?? new BoneWeight[0]; } }
+        public Matrix4x4[] bindposes { get { return mBindposes; } set { mBindposes = value ?? new Matrix4x4[0]; } }
         public Bounds bounds { get; set; }
         public int subMeshCount
         {
@@ -241,7 +249,7 @@ namespace UnityEngine
         public void SetIndices(int[] indices, MeshTopology topology, int submesh)
         {
             if (submesh >= subMeshCount) subMeshCount = submesh + 1;
-            subMeshes[submesh] = indices;
+            subMeshes[submesh] = indices ?? new int[0];
         }
         public void RecalculateBounds()
         {
@@ -320,9 +328,14 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    /// <summary>Immediate-mode GUI: nothing is shown and no button is ever pressed (no input device).</summary>
+    /// <summary>Immediate-mode GUI: nothing is shown; a button reports a press the host queued with
+    /// Engine.PressGUIButton(text). Callable only from OnGUI, as in Unity.</summary>
     public static class GUI
     {
-        public static bool Button(Rect position, string text) { return false; }
+        public static bool Button(Rect position, string text)
+        {
+            if (!Engine.InGUI) throw new ArgumentException("You can only call GUI functions from inside OnGUI.");
+            return Engine.TakeGUIPress(text);
+        }
     }
 }

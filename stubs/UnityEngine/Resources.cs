@@ -1,6 +1,11 @@
 // Stand-in for Unity's UnityEngine.Resources, TextAsset and AssetBundle. Views (Resources/<path>.prefab,
 // the plain one-node-a-line format) load as prefab assets; text files load as TextAsset; any other asset
 // is art this project does not have and loads as a blank placeholder ("placeholder: <path>" is logged).
+// An untyped load takes the placeholder's type from an art file <path>.<ext> when there is one (.mesh ->
+// Mesh, .png/.jpg/.tga -> Texture2D, .mat -> Material, .anim -> AnimationClip, .wav/.mp3/.ogg -> AudioClip,
+// .shader -> Shader); such files are empty blank-art markers (Resources/sampleModel.mesh and
+// sampleTexture.png serve TestModelByScript), else it is a GameObject. A placeholder GameObject carries a
+// blank-art Animation that answers any clip name with a blank 1 s clip.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,6 +41,12 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
         static readonly HashSet<string> logged = new HashSet<string>();
         static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
+        static readonly Dictionary<string, Type> artTypes = new Dictionary<string, Type>
+        {
+            { ".mesh", typeof(Mesh) }, { ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) }, { ".tga", typeof(Texture2D) },
+            { ".mat", typeof(Material) }, { ".anim", typeof(AnimationClip) }, { ".wav", typeof(AudioClip) },
+            { ".mp3", typeof(AudioClip) }, { ".ogg", typeof(AudioClip) }, { ".shader", typeof(Shader) },
+        };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -54,6 +65,8 @@ namespace UnityEngine
                 if (text != null) return TextAsset.FromFile(text);
                 if (type == typeof(TextAsset)) return null;
             }
+            if (type == typeof(Object))
+                type = artTypes.Where(a => File.Exists(file + a.Key)).Select(a => a.Value).FirstOrDefault() ?? type;
             return Placeholder(path, type);
         }
         public static void UnloadAsset(Object assetToUnload) { }
@@ -76,6 +89,7 @@ namespace UnityEngine
             if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
                 GameObject go = NewAsset(name);
+                go.AddComponent<Animation>().blankArt = true;
                 o = type == typeof(Object) || type == typeof(GameObject) ? go : (go.GetComponent(type) ?? go.AddComponent(type));
             }
             else if (type == typeof(Texture2D) || type == typeof(Texture)) o = new Texture2D(2, 2);
