@@ -59,7 +59,7 @@ public class UIProgressBar : UIWidgetContainer
 
     /// <summary>
     /// The widget showing the value. Views hold no references between nodes, so when unset it is the
-    /// child widget named "Foreground" (NGUI's naming), else the first child widget.
+    /// child widget named "Foreground" (NGUI's naming), else the first child with a widget.
     /// </summary>
     public UIWidget foregroundWidget
     {
@@ -67,8 +67,13 @@ public class UIProgressBar : UIWidgetContainer
         {
             if (mFG == null)
             {
-                UIWidget[] children = System.Array.FindAll(GetComponentsInChildren<UIWidget>(true), w => w.gameObject != gameObject);
-                mFG = System.Array.Find(children, w => w.name == "Foreground") ?? (children.Length > 0 ? children[0] : null);
+                List<UIWidget> children = new List<UIWidget>();
+                foreach (Transform t in transform)
+                {
+                    UIWidget w = t.GetComponent<UIWidget>();
+                    if (w != null) children.Add(w);
+                }
+                mFG = children.Find(w => w.name == "Foreground") ?? (children.Count > 0 ? children[0] : null);
             }
             return mFG;
         }
