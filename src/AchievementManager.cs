@@ -1098,11 +1098,11 @@ public class AchievementManager
             return;
         }
 
-        // Only entries whose isReward is at or below Untriggered are counted. These comparisons
+        // Only entries not yet complete (Untriggered or UnComplete) are counted. These comparisons
         // depend on the numeric order of the RewardType members.
         for (int i = 0; i < DataList.Count; i++)
         {
-            if (DataList[i].isReward > AchievementInfoData.RewardType.Untriggered)
+            if (DataList[i].isReward > AchievementInfoData.RewardType.UnComplete)
             {
                 continue;
             }

@@ -24,4 +24,17 @@ public class ArenaenemyReturnBase : Data
 	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
 	[ProtoMember(10)]
 	public int newAct;
+	/// <summary>
+	/// The enemy of this challenge, as in BloodstartReturnBase; RpcArenaenemy fights it.
+	/// </summary>
+	[ProtoMember(11)]
+	public UserEnemyInfoDataBase userInfo;
+	[ProtoMember(12)]
+	public UserFormationDataBase formation;
+	[ProtoMember(13)]
+	public List<UserHeroDataBase> hero = new List<UserHeroDataBase>();
+	[ProtoMember(14)]
+	public List<UserEquipDataBase> equip = new List<UserEquipDataBase>();
+	[ProtoMember(15)]
+	public List<UserSkillDataBase> skill = new List<UserSkillDataBase>();
 }

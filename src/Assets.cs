@@ -8,8 +8,14 @@ public class Assets
 {
 	public static bool useAssetBoundle = false;
 
+	/// <summary>
+	/// A few callers name the asset by its project path ("Assets/Resources/....prefab"); that is
+	/// the same Resources path.
+	/// </summary>
 	public static Object Load(string path)
 	{
+		if (path.StartsWith("Assets/Resources/"))
+			path = System.IO.Path.ChangeExtension(path.Substring("Assets/Resources/".Length), null);
 		return Resources.Load(path);
 	}
 

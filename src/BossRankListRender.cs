@@ -23,7 +23,9 @@ public class BossRankListRender : UITemplate {
 	}
 	
 	override protected void OnDataChange (object objData) {
-		BossRankData rankData = data as BossRankData;
+		// ArenaUI and TowerUI fill this list with ArenaRankData and TowerRankData rows, which carry
+		// the same fields under the same names.
+		dynamic rankData = data;
 		playerName.text = rankData.userName;
 		vipLevelNum.text = rankData.vipLevel.ToString();
 		Debug.Log(rankData.rank);

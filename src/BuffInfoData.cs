@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// A buff. Its effects are the BuffEffectInfoData rows with its id, cached after each table load
@@ -128,13 +129,40 @@ public class BuffInfoData : BuffInfoDataBase
         return assetIds;
     }
 
+    /// <summary>
+    /// One part per effect, joined by separator: the effect's name ("buffEffect" + effect) and
+    /// its amount in colour tags, a percent as "+10%" and a fixed value as "+5".
+    /// </summary>
     public string ToString(string separator)
     {
-        throw new System.NotImplementedException();
+        return ToString(1, separator);
     }
 
+    /// <summary>
+    /// As ToString(separator) with the amounts num times over, followed by whom the buff falls on
+    /// ("attackTarget" + buffTarget, as SkillRepelInfoData names its target).
+    /// </summary>
     public string ToString(int num, int buffTarget, string separator)
     {
-        throw new System.NotImplementedException();
+        return ToString(num, separator) + Localization.Get("attackTarget" + buffTarget);
+    }
+
+    private string ToString(int num, string separator)
+    {
+        List<string> parts = new List<string>();
+        foreach (BuffEffectInfoData effect in effects)
+        {
+            string amount = string.Empty;
+            if (effect.percent != 0)
+            {
+                amount += "+" + Mathf.RoundToInt(effect.percent * num * 100) + "%";
+            }
+            if (effect.value != 0)
+            {
+                amount += "+" + Mathf.RoundToInt(effect.value * num);
+            }
+            parts.Add(Localization.Get("buffEffect" + effect.effect) + (amount.Length > 0 ? "[ffff00]" + amount + "[-]" : string.Empty));
+        }
+        return string.Join(separator, parts.ToArray());
     }
 }

@@ -52,20 +52,26 @@ public class BuffUI : BaseBuffUI, IModal
     }
 
     /// <summary>
-    /// The heroBuffs string of RpcBloodstart and RpcArenaenemy; nothing in the code shows how the
-    /// heroes' extraBuff values are written into it.
+    /// The heroBuffs string of RpcBloodstart and RpcArenaenemy: the extraBuff of each formation
+    /// slot in slot order, joined with "_" like the hero lists of UserEnemyInfoData ("3_0_5"); an
+    /// empty slot is written as 0. For example "0_2_1".
     /// </summary>
-    private string GetHeroBuffs()
+    public static string GetHeroBuffs()
     {
-        throw new System.NotImplementedException();
+        string heroBuffs = string.Empty;
+        foreach (UserHeroData hero in Profile.Instance.GetCurFormation(buffTarget).GetHeros(true))
+        {
+            heroBuffs += (heroBuffs.Length == 0 ? string.Empty : "_") + (hero == null ? 0 : hero.extraBuff);
+        }
+        return heroBuffs;
     }
 
     /// <summary>
-    /// The arena battle starts with RpcArenaenemy(heroBuffs, cost), whose leaf class and battle
-    /// start belong to the arena job.
+    /// The arena battle starts with RpcArenaenemy(heroBuffs, cost); cost is FightPrepareUI.isCost
+    /// (1 when the challenge is paid with cash). Its reply begins the battle.
     /// </summary>
     private void StartArena()
     {
-        throw new System.NotImplementedException();
+        Main.instance.StartCoroutine(new RpcArenaenemy(GetHeroBuffs(), FightPrepareUI.isCost).GetRequestEnum());
     }
 }

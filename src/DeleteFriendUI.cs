@@ -60,10 +60,32 @@ public class DeleteFriendUI : BaseDeleteFriendUI, IModal
     }
 
     /// <summary>
-    /// Nothing in the code says which order the sort button switches to.
+    /// 0 sorts by star, 1 by level; the list opens in FriendUI's order.
+    /// </summary>
+    private int sortMode;
+
+    /// <summary>
+    /// The sort button switches between the two orders of the friend picker (FriendsListUI):
+    /// star then level, or level then star, both descending. The label names the order the next
+    /// click switches to.
     /// </summary>
     private void SortFriends()
     {
-        throw new System.NotImplementedException();
+        sortMode = (sortMode == 0) ? 1 : 0;
+        sortBtnLabel.text = Localization.Get((sortMode != 1) ? "btn_sort_level" : "btn_sort_star");
+        List<UserFriendData> friends = friendsList.datas.ConvertAll(d => d as UserFriendData);
+        friends.Sort(SortFun);
+        friendsList.setData(friends, true);
+    }
+
+    private int SortFun(UserFriendData v1, UserFriendData v2)
+    {
+        int star = v2.GetStar().CompareTo(v1.GetStar());
+        int level = v2.heroLevel.CompareTo(v1.heroLevel);
+        if (sortMode == 0)
+        {
+            return star != 0 ? star : level;
+        }
+        return level != 0 ? level : star;
     }
 }

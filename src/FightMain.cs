@@ -812,29 +812,56 @@ public class FightMain : MonoBehaviour
     }
 
     /// <summary>
-    /// The end of a treasure-hunt stage (treaNum) is reported with user.treasure, which belongs to
-    /// the treasure hunt (TreasureUI).
+    /// A won treasure-hunt stage (treaNum hunts) is reported with user.treasure, whose reply grants
+    /// the wins, and the screens from before come back. Nothing was started on the server for the
+    /// hunt, so a lost or given-up one is not reported (the pause screen leaves the battle itself).
     /// </summary>
     IEnumerator TreasureEnd(bool forceout)
     {
-        throw new System.NotImplementedException();
+        if (forceout)
+            yield break;
+        if (isWin)
+            yield return Main.instance.StartCoroutine(new RpcTreasure(treaNum, TreasureUI.GetBuyNum(treaNum)).GetRequestEnum());
+        yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
     }
 
     /// <summary>
-    /// user.arena and the arena score (UserArenaData.isWin, AdjustScore, ArenaResultUI) belong to
-    /// the arena.
+    /// user.arena (RpcArena counts the fight and its score). A fight played to its end shows
+    /// ArenaResultUI, then the screens from before come back; its replay asks for a new enemy with
+    /// the same buffs, free or paid as the result screen set FightPrepareUI.isCost.
     /// </summary>
     IEnumerator ArenaEnd(bool forceout)
     {
-        throw new System.NotImplementedException();
+        yield return Main.instance.StartCoroutine(new RpcArena(isWin, forceout).GetRequestEnum());
+        if (forceout)
+            yield break;
+        ArenaResultUI arenaResult = UIManager.Open<ArenaResultUI>();
+        while (arenaResult != null)
+            yield return null;
+        yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
+        if (arenaResult.replay)
+            yield return Main.instance.StartCoroutine(new RpcArenaenemy(BuffUI.GetHeroBuffs(), FightPrepareUI.isCost).GetRequestEnum());
     }
 
     /// <summary>
-    /// user.towerEnd, the floor's score and TowerResultUI belong to the tower climb.
+    /// user.towerEnd with the floor's score (RpcTowerend; a lost or given-up floor scores 0). A
+    /// cleared floor shows TowerResultUI, which closes itself, while the report goes out; then the
+    /// screens from before come back.
     /// </summary>
     IEnumerator TowerEnd(bool forceout)
     {
-        throw new System.NotImplementedException();
+        TowerResultUI towerResult = null;
+        if (isWin)
+        {
+            towerResult = UIManager.Open<TowerResultUI>();
+            towerResult.InitData(score);
+        }
+        yield return Main.instance.StartCoroutine(new RpcTowerend(isWin, score).GetRequestEnum());
+        if (forceout)
+            yield break;
+        while (towerResult != null)
+            yield return null;
+        yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
     }
 
     void Clear()

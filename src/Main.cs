@@ -87,6 +87,9 @@ public class Main : MonoBehaviour
         GameObject achieveTips = AddManager<AchieveTipsManager>(UIManager.UIRoot).gameObject;
         AddLayerCamera(achieveTips, "UITips", 3f);
         achieveTips.GetComponent<AchieveTipsManager>().tipsPrefab = Assets.Load("Prefabs/Gui/AchieveTipsRender") as GameObject;
+        // The tips are seen by the UITips camera only: the scene's prefab is on that layer (a view
+        // holds no layer), and its clones keep it.
+        NGUITools.SetLayer(achieveTips.GetComponent<AchieveTipsManager>().tipsPrefab, achieveTips.layer);
         GameObject guide = NGUITools.AddChild(UIManager.UIRoot, Assets.Load("Prefabs/Gui/GuideManager") as GameObject);
         guide.name = "GuideManager";
         AddLayerCamera(guide, "UIGuide", 2f);

@@ -24,4 +24,9 @@ public class TowerendReturnBase : Data
 	public List<AnnounDataBase> treasureAnnoun = new List<AnnounDataBase>();
 	[ProtoMember(10)]
 	public int newAct;
+	/// <summary>
+	/// The chest of a cleared floor (Profile.towerLastLayerAwards), as in TowerawardReturnBase.
+	/// </summary>
+	[ProtoMember(11)]
+	public List<UserItemDataBase> userItem = new List<UserItemDataBase>();
 }

@@ -20,11 +20,15 @@ public class UIGroup : MonoBehaviour
 	private List<GameObject> mItems;
 	private int mSelectIndex = -1;
 
+	/// <summary>
+	/// Taps reach the group through a UIGroupItem on each item, not through the item's
+	/// UIEventListener, whose onClick the screens' bindings assign (and so replace) after this.
+	/// </summary>
 	void Awake()
 	{
 		foreach (GameObject item in items)
 		{
-			UIEventListener.Get(item).onClick += ItemClick;
+			item.AddComponent<UIGroupItem>().group = this;
 		}
 	}
 
@@ -119,7 +123,7 @@ public class UIGroup : MonoBehaviour
 		}
 	}
 
-	private void ItemClick(GameObject item)
+	internal void ItemClick(GameObject item)
 	{
 		if (toggleOnClick)
 		{

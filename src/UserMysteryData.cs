@@ -28,11 +28,12 @@ public class UserMysteryData : UserMysteryDataBase
     }
 
     /// <summary>
-    /// Icon of the currency the goods are bought with (buyType is 1-based in BuyTypeImg).
+    /// Icon of the currency the goods are bought with: one of the four badges (USER_IBADGE to
+    /// USER_GBADGE), which BuyTypeImg does not hold, so the badge's own item icon.
     /// </summary>
     public string GetCrossIcon()
     {
-        return GoodsInfoData.BuyTypeImg[goodsInfo.buyType - 1];
+        return UserItemData.CreateFrom(UserItemDataBase.CATEGORY_USER, goodsInfo.buyType, 0).GetIcon();
     }
 
     /// <summary>

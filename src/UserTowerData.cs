@@ -30,12 +30,12 @@ public class UserTowerData : UserTowerDataBase
     }
 
     /// <summary>
-    /// The chest of the next floor as award items; empty above the top floor.
+    /// The chest of the floor fought next (curTowerLevel) as award items; empty above the top floor.
     /// </summary>
     public List<UserItemData> getNextAwards()
     {
         List<UserItemData> awards = new List<UserItemData>();
-        TowerInfoData next = StaticData.Instance.Get(StaticData.Instance.TowerInfoDataDictionary, curTowerLevel + 1);
+        TowerInfoData next = StaticData.Instance.Get(StaticData.Instance.TowerInfoDataDictionary, curTowerLevel);
         if (next != null)
         {
             foreach (ChestInfoData chest in StaticData.Instance.getChestsByChestId(next.chestId))

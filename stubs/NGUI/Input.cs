@@ -15,9 +15,11 @@ public class UIInput : MonoBehaviour
     [SerializeField] protected string mDefaultText = "";
     /// <summary>Runs when value changes.</summary>
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    /// <summary>The label showing the value, or defaultText while the value is empty.</summary>
+    public UILabel label;
 
     /// <summary>Text shown while the value is empty.</summary>
-    public string defaultText { get { return mDefaultText; } set { mDefaultText = value; } }
+    public string defaultText { get { return mDefaultText; } set { mDefaultText = value; UpdateLabel(); } }
 
     /// <summary>The typed text (never null); setting a different text runs onChange.</summary>
     public string value
@@ -28,11 +30,18 @@ public class UIInput : MonoBehaviour
             if (value == null) value = "";
             if (mValue == value) return;
             mValue = value;
+            UpdateLabel();
             UIInput before = current;
             current = this;
             EventDelegate.Execute(onChange);
             current = before;
         }
+    }
+
+    void UpdateLabel()
+    {
+        if (label != null)
+            label.text = mValue.Length == 0 ? mDefaultText : mValue;
     }
 }
 
@@ -337,6 +346,13 @@ public class UIScrollView : MonoBehaviour
 public class UIDragScrollView : MonoBehaviour
 {
     public UIScrollView scrollView;
+
+    // A prefab sets scrollView in the inspector, so screens read it from their Awake on; a view
+    // cannot hold that reference, so the scroll view it belongs to is taken as soon as it exists.
+    void Awake()
+    {
+        if (scrollView == null) scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+    }
 
     void Start()
     {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UnityEngine.Resources, TextAsset and AssetBundle. Views (Resources/<path>.prefab,
-// the plain one-node-a-line format) load as prefab assets; text files load as TextAsset; any other asset
+// the plain one-node-a-line format; trailing "field=path" words set a component's serialized reference to
+// the node at path below it) load as prefab assets; text files load as TextAsset; any other asset
 // is art this project does not have and loads as a blank placeholder ("placeholder: <path>" is logged).
 // An untyped load takes the placeholder's type from an art file <path>.<ext> when there is one (.mesh ->
 // Mesh, .png/.jpg/.tga -> Texture2D, .mat -> Material, .anim -> AnimationClip, .wav/.mp3/.ogg -> AudioClip,
@@ -114,11 +115,15 @@ namespace UnityEngine
             GameObject root;
             if (views.TryGetValue(path, out root) && !root.destroyed) return root;
             root = NewAsset(Path.GetFileName(path));
+            List<KeyValuePair<Transform, string>> references = new List<KeyValuePair<Transform, string>>();
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 string[] tokens = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries).TakeWhile(t => !t.StartsWith("#")).ToArray();
+                // Trailing "field=path" words are the serialized references of the node's components.
+                string[] fieldRefs = tokens.Reverse().TakeWhile(t => t.Contains("=")).Reverse().ToArray();
+                tokens = tokens.Take(tokens.Length - fieldRefs.Length).ToArray();
                 // Node names may hold spaces ("Scroll Bar"): the components are the trailing words
                 // that name component classes, the rest is the path.
                 int first = tokens.Length;
@@ -143,8 +148,34 @@ namespace UnityEngine
                     if (t == null) Debug.LogError("view " + path + ": no component class " + typeName);
                     else if (!node.gameObject.components.Any(c => c.GetType() == t)) node.gameObject.AddComponent(t);
                 }
+                foreach (string fieldRef in fieldRefs)
+                    references.Add(new KeyValuePair<Transform, string>(node, fieldRef));
             }
+            foreach (KeyValuePair<Transform, string> r in references)
+                SetReference(path, r.Key, r.Value);
             return views[path] = root;
+        }
+
+        /// <summary>
+        /// "field=path" sets the serialized field of a component on node to the node at path below it
+        /// ("." = node itself): its GameObject, Transform or component of the field's type.
+        /// </summary>
+        static void SetReference(string view, Transform node, string fieldRef)
+        {
+            string name = fieldRef.Substring(0, fieldRef.IndexOf('='));
+            string target = fieldRef.Substring(name.Length + 1);
+            Transform at = target == "." ? node : node.Find(target);
+            foreach (Component c in node.gameObject.components)
+                for (Type t = c.GetType(); t != null; t = t.BaseType)
+                {
+                    System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
+                    if (f == null) continue;
+                    Object value = at == null ? null : f.FieldType == typeof(GameObject) ? at.gameObject : f.FieldType == typeof(Transform) ? at : (Object)at.gameObject.GetComponent(f.FieldType);
+                    if (value == null) Debug.LogError("view " + view + ": nothing for " + fieldRef);
+                    else f.SetValue(c, value);
+                    return;
+                }
+            Debug.LogError("view " + view + ": no field " + name + " on " + node.name);
         }
 
         static Type FindType(string name)

@@ -13,33 +13,8 @@ using Xunit;
 /// and the first three quit, an unreachable server retries after the reconnect popup. Each test
 /// may lay its own replies over the shipped set.
 /// </summary>
-[Collection("Engine")]
-public class RequestLayerTests : IDisposable
+public class RequestLayerTests : GameTest
 {
-    readonly GameServer.Server server = new GameServer.Server();
-    readonly string overlay = Directory.CreateTempSubdirectory("replies").FullName;
-
-    public RequestLayerTests()
-    {
-        Engine.Reset();
-        RpcBase.rpcList.Clear();
-        new GameObject("Main", typeof(Main));
-        server.Start(0, overlay, Path.Combine(AppContext.BaseDirectory, "replies"));
-        RpcBase.url = server.Url;
-        RpcBase.host = server.Host;
-    }
-
-    public void Dispose()
-    {
-        server.Stop();
-        Directory.Delete(overlay, true);
-    }
-
-    void Reply(string act, string text)
-    {
-        File.WriteAllText(Path.Combine(overlay, act), text);
-    }
-
     static IEnumerator Then(IEnumerator routine, Action done)
     {
         yield return Main.instance.StartCoroutine(routine);
@@ -95,7 +70,7 @@ public class RequestLayerTests : IDisposable
     [InlineData("error:no such hero", "错误: error:no such hero", false)]
     public void TextRepliesShowTheirPopup(string reply, string popupText, bool quits)
     {
-        Reply("Index.getConstInfo.txt", reply);
+        Reply("Index.getConstInfo", reply);
         RpcGetconstinfo rpc = new RpcGetconstinfo();
         rpc.GetRequest();
 
@@ -112,7 +87,7 @@ public class RequestLayerTests : IDisposable
     [Fact]
     public void NonZeroRetShowsTheServiceError()
     {
-        Reply("user.arenaAward.json", "{\"ret\": 2, \"retmsg\": \"busy\"}");
+        Reply("user.arenaAward", "{\"ret\": 2, \"retmsg\": \"busy\"}");
         Profile.Instance.userArena.lastAward = 1;
         RpcArenaaward rpc = new RpcArenaaward();
         rpc.GetRequest();
