@@ -734,6 +734,7 @@ public class FightMain : MonoBehaviour
             case BattleMode.BLOOD:
                 yield return Main.instance.StartCoroutine(new RpcBloodend(isWin).GetRequestEnum());
                 yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
+                yield return Main.instance.StartCoroutine(ReOpen(BloodUI.instance));
                 break;
             case BattleMode.COMBAT:
                 yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
@@ -839,8 +840,23 @@ public class FightMain : MonoBehaviour
         while (arenaResult != null)
             yield return null;
         yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
+        yield return Main.instance.StartCoroutine(ReOpen(ArenaUI.instance));
         if (arenaResult.replay)
             yield return Main.instance.StartCoroutine(new RpcArenaenemy(BuffUI.GetHeroBuffs(), FightPrepareUI.isCost).GetRequestEnum());
+    }
+
+    /// <summary>
+    /// Opens the screen again in place of the one from before the battle (and the screens over it),
+    /// so it shows the fight's outcome: BloodUI refreshes the run and ArenaUI reads visitEnemy in
+    /// their Initialite. The old one is gone (its Terminate has run) before the new one opens.
+    /// </summary>
+    IEnumerator ReOpen<T>(T before) where T : UIBase
+    {
+        if (before == null)
+            yield break;
+        UIManager.CloseBack(UIManager.UIBaseList.IndexOf(before));
+        yield return null;
+        UIManager.Open<T>();
     }
 
     /// <summary>

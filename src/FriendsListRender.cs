@@ -65,16 +65,18 @@ public class FriendsListRender : UITemplate
 
     private IEnumerator RpcSendFriendShip()
     {
+        // Taken before the request: its reply re-sorts FriendUI's list, after which this row may
+        // show another friend.
+        UserFriendData _data = data as UserFriendData;
         RpcSendfriendship rpc = new RpcSendfriendship(
             nFriendID.ToString(), false);
 
         yield return CoroutineUtil.Instance.StartCoroutine(rpc.GetRequestEnum());
 
-        UserFriendData _data = data as UserFriendData;
         // Stamping the send time as one second before now starts the cooldown locally, so the row
         // hides the heart without reloading the list.
         _data.friendShipTime = TimeUtil.GetNowInt() - 1;
-        setHeartState(_data);
+        setHeartState(data as UserFriendData);
     }
 
     protected override void OnDataChange(object objData)

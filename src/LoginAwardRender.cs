@@ -60,6 +60,7 @@ public class LoginAwardRender : UITemplate
 
     private IEnumerator GetAward(int index)
     {
+        List<UserItemData> awards = LoginAwardUI.instance.GetAwardList(index);
         RpcGetcontinueaward rpc = new RpcGetcontinueaward(index);
         yield return CoroutineUtil.Instance.StartCoroutine(rpc.GetRequestEnum());
         if (rpc.getInfoData == null || rpc.getInfoData.ret != 0)
@@ -67,7 +68,7 @@ public class LoginAwardRender : UITemplate
             yield break;
         }
         Profile.Instance.user.continueGet = string.IsNullOrEmpty(Profile.Instance.user.continueGet) ? index.ToString() : Profile.Instance.user.continueGet + "," + index;
-        Profile.Instance.getAward(LoginAwardUI.instance.GetAwardList(index), true);
+        Profile.Instance.getAward(awards, true);
         LoginAwardUI.instance.refreshStatus();
         LoginAwardUI.instance.list.updateScrollListItems();
     }

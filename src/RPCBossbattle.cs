@@ -3,7 +3,7 @@ using UnityEngine;
 public class RpcBossbattle : RpcBossbattleBase
 {
     public RpcBossbattle(int damage,bool forceout = false)
-        : base(damage, (forceout)?0:1)
+        : base(damage, (forceout)?1:0)
     { 
         // Boss stats and the badge change when the request is built, before any reply arrives.
         lockScreen = false;

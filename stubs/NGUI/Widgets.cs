@@ -109,7 +109,16 @@ public class UITexture : UIBasicSprite
     public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 
     public Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
-    public Shader shader { get { return mShader; } set { mShader = value; } }
+    /// <summary>Without one set, NGUI's default "Unlit/Transparent Colored".</summary>
+    public Shader shader
+    {
+        get
+        {
+            if (mShader == null) mShader = Shader.Find("Unlit/Transparent Colored");
+            return mShader;
+        }
+        set { mShader = value; }
+    }
 
     /// <summary>Also takes the texture's own size.</summary>
     public override void MakePixelPerfect()

@@ -64,6 +64,21 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>
+    /// The server answers act with its shipped JSON reply in which each text replacements[2i] is
+    /// replaced by replacements[2i + 1], e.g. ("user.getInfo", "\"signFlag\": 1", "\"signFlag\": 0").
+    /// </summary>
+    protected void ReplyChanged(string act, params string[] replacements)
+    {
+        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", act + ".json"));
+        for (int i = 0; i < replacements.Length; i += 2)
+        {
+            Assert.Contains(replacements[i], json);
+            json = json.Replace(replacements[i], replacements[i + 1]);
+        }
+        Reply(act, json);
+    }
+
+    /// <summary>
     /// The acts the server received, in order.
     /// </summary>
     protected List<string> Received

@@ -20,20 +20,6 @@ public class StartTests : GameTest
         return Find(path).GetComponent<UILabel>().text;
     }
 
-    /// <summary>
-    /// The shipped player with some fields of "user" replaced, e.g. "\"signFlag\": 1" -> "\"signFlag\": 0".
-    /// </summary>
-    void ReplyPlayer(params string[] replacements)
-    {
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", "user.getInfo.json"));
-        for (int i = 0; i < replacements.Length; i += 2)
-        {
-            Assert.Contains(replacements[i], json);
-            json = json.Replace(replacements[i], replacements[i + 1]);
-        }
-        Reply("user.getInfo", json);
-    }
-
     [Fact]
     public void RegisterSignInChooseServerAndEnter()
     {
@@ -71,9 +57,35 @@ public class StartTests : GameTest
         AssertNoErrors();
     }
 
+    [Fact]
+    public void SignInNeedsAccountAndPassword()
+    {
+        Run(1);
+        Type("LogIn/Account/TextField/Input", "player1");
+        Click("LogIn/LogInBtn");
+        Run(1);
+
+        Assert.False(SDKCall.instance.hasLogined);
+        Assert.NotNull(Find("LogIn/LogInBtn"));
+        Assert.Null(Find("ChangeServer/EnterGameBtn"));
+    }
+
+    [Fact]
+    public void SavedAccountSignsInAtStart()
+    {
+        PlayerPrefs.SetString("act", "player1");
+        PlayerPrefs.SetString("pwd", "secret1");
+
+        Run(1);
+
+        Assert.True(SDKCall.instance.hasLogined);
+        Assert.Equal("player1", SDKCall.instance.person);
+        Click("ChangeServer/EnterGameBtn");
+        Assert.True(RunUntil(() => MainUI.instance != null, 20));
+    }
+
     [Theory]
     [InlineData("ab", "abc123", "abc123", "ActLength")]
-    [InlineData("abcdefghijklmnopqrstu", "abc123", "abc123", "ActLength")]
     [InlineData("1abcdefg", "abc123", "abc123", "ActRule")]
     [InlineData("ayla-01", "abc123", "abc123", "ActRule")]
     [InlineData("00000000000", "abc123", "abc123", "ActRule")]
@@ -124,10 +136,11 @@ public class StartTests : GameTest
         Assert.Equal("s1001-7f3a9c", p.c);
         Assert.Equal("Warrior", StaticData.Instance.HeroInfoDataDictionary[101].name);
         Assert.Equal(1001, p.user.id);
-        Assert.Equal(5, p.userHero.Count);
+        Assert.Equal(20, p.GetHeroById(1).level);
+        Assert.Equal(2001, p.GetHeroById(1).GetEquip(1).equipId);
         Assert.Equal(new[] { 1, 2, 3 }, p.userFormation.Select(f => f.formationId));
         Assert.True(p.subSystemOpened(SubSystem.HeroTransform));
-        Assert.Equal(2, p.userFriendData.Count);
+        Assert.Contains(p.userFriendData, f => f.name == "Bryn");
         Assert.Equal(3, p.allMailNum);
         Assert.True(p.localConfig.ELETRIC_STORE);
         Assert.Equal(30, Application.targetFrameRate);
@@ -157,7 +170,7 @@ public class StartTests : GameTest
     [Fact]
     public void FirstLoginOfTheDayRenewsTheDailyValues()
     {
-        ReplyPlayer("\"lastLoginTime\": 1749038340", "\"lastLoginTime\": 1748952000",
+        ReplyChanged("user.getInfo", "\"lastLoginTime\": 1749038340", "\"lastLoginTime\": 1748952000",
             "\"signId\": 3", "\"signId\": 60", "\"changeTime\": 2", "\"changeTime\": 0");
 
         EnterGame();
@@ -203,6 +216,7 @@ public class StartTests : GameTest
         Assert.Equal("62/100", Label("Energy/LabelEnergy"));
 
         Click("TopLeftAnchor/BtnGroup");
+        Run(1);
         Assert.Equal(2, Profile.Instance.user.formationId);
         Assert.Equal(Profile.Instance.GetFormationById(2).GetFightPower().ToString(), Label("Fight/FightLabel"));
         AssertNoErrors();

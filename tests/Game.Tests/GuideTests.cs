@@ -1,0 +1,249 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 15: the new-player guide and, past it, the activity notice and the sign-in; the nickname
+/// (free in the guide, paid from the settings); the settings with the gift code; the announcements
+/// (list, item window, fly-by and the "go" jump of each row).
+/// </summary>
+public class GuideTests : GameTest
+{
+    static string Label(string path)
+    {
+        return Find(path).GetComponent<UILabel>().text;
+    }
+
+    static string PopupText()
+    {
+        return UIManager.Get<PopUpUI>().centralLabel.text;
+    }
+
+    static GuideManager Guide
+    {
+        get { return GuideManager.instance; }
+    }
+
+    /// <summary>
+    /// Opens the settings from the home screen on the tab given (0 options, 1 gift code, 2 account).
+    /// </summary>
+    static void OpenSettings(int tab)
+    {
+        Click("MessagePanel/BtnConfig");
+        Run(1);
+        Click("SystemSettingUI/Tabs/Tab" + tab);
+        Run(0.5f);
+    }
+
+    static void OpenRename()
+    {
+        OpenSettings(2);
+        Click("PropertyNamePanel/BtnModifyName");
+        Run(1);
+    }
+
+    [Fact]
+    public void GuideNamesTheNewPlayerAndLeadsToTheMissionAward()
+    {
+        ReplyChanged("user.getInfo", "\"newGuide\": 16", "\"newGuide\": 1");
+        EnterGame();
+
+        Assert.True(Guide.isGuiding);
+        Assert.Equal("GuideTip47", Label("GuideManager/Dialogue/Words"));
+        Click("GuideManager/Dialogue/BtnDialogue");
+        Run(0.5f);
+        Assert.Equal("GuideTip48", Label("GuideManager/Dialogue/Words"));
+        Click("GuideManager/Dialogue/BtnDialogue");
+        Run(2);
+
+        // The free name: no price, no way out but a name.
+        Assert.Null(Find("NickNameUI/BtnRetName"));
+        Assert.Null(Find("NickNameUI/BtnClose2"));
+        Type("NickNameUI/TextField/Input", "");
+        Click("NickNameUI/BtnClose");
+        Run(0.5f);
+        Assert.Equal("nickNameLengthAlert1", PopupText());
+        Click("PopUpUI/BtnOK");
+        Run(0.5f);
+        // A name the server refuses keeps the window open for another.
+        Reply("user.setNickName", "{\"status\": -1}");
+        Type("NickNameUI/TextField/Input", "Admin");
+        Click("NickNameUI/BtnClose");
+        Run(1);
+        Assert.Equal("nickNameLengthAlert2", PopupText());
+        Assert.Equal("Ayla", Profile.Instance.user.name);
+        Click("PopUpUI/BtnOK");
+        Run(0.5f);
+        Reply("user.setNickName", "{}");
+        Type("NickNameUI/TextField/Input", "Neo");
+        Click("NickNameUI/BtnClose");
+        Run(3);
+
+        Assert.Equal("Neo", Profile.Instance.user.name);
+        Assert.Equal(320, Profile.Instance.user.cash);
+        Assert.Null(NickNameUI.instance);
+        Assert.Equal("GuideTip49", Label("GuideManager/Dialogue/Words"));
+        Click("GuideManager/Dialogue/BtnDialogue");
+        Run(1);
+
+        // Transform and formation have no actions: the guide goes on to the mission award and
+        // points at the achievement button.
+        Assert.Equal(4, Profile.Instance.user.newGuide);
+        Assert.Equal("GuideTip6", Label("GuideManager/ActionTips/Tips"));
+        Click("GuideManager/BtnGuide");
+        Run(1);
+        Assert.IsType<AchieveUI>(UIManager.GetLastPanel());
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void PastTheGuideTheActivityNoticeThenTheSignInOpen()
+    {
+        AssetMgr.activityAnnouns = new List<ActivityNoticeData>
+        {
+            new ActivityNoticeData { title_1 = "Summer", title_2 = "Summer festival", content = "Double gold." },
+            new ActivityNoticeData { title_1 = "Store", title_2 = "Store sale", content = "Half price." },
+        };
+        ReplyChanged("user.getInfo", "\"signFlag\": 1", "\"signFlag\": 0");
+        EnterGame();
+
+        Assert.False(Guide.isGuiding);
+        Assert.IsType<ActivityNoticeUI>(UIManager.GetLastPanel());
+        Assert.Equal("Summer festival", ActivityNoticeUI.instance.subTitle.text);
+        Click("ActivityNoticeUI/GameObject/BtnToRight");
+        Run(0.5f);
+        Assert.Equal("Half price.", ActivityNoticeUI.instance.textField.text);
+        Click("ActivityNoticeUI/GameObject/BtnClose");
+        Run(1);
+
+        Assert.IsType<VipTeamUI>(UIManager.GetLastPanel());
+        Assert.Equal(2, VipTeamUI.index);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void RenameFromTheSettingsCostsAHundredDiamonds()
+    {
+        EnterGame();
+        OpenRename();
+
+        Assert.Equal("100", Label("NickNameUI/BtnRetName/RefreshPrice"));
+        Click("NickNameUI/Dice");
+        Assert.Matches("^(Swift|Brave)(Red|Blue)(Fox|Wolf)$", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        // Spaces go and the name is cut to 12 (a wide character counts 2).
+        Type("NickNameUI/TextField/Input", "Ka i");
+        Assert.Equal("Kai", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        Type("NickNameUI/TextField/Input", "Abcdefghij龍龍");
+        Assert.Equal("Abcdefghij龍", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        Type("NickNameUI/TextField/Input", "Kai");
+        Click("NickNameUI/BtnRetName");
+        Run(2);
+
+        Assert.Null(NickNameUI.instance);
+        Assert.Equal("Kai", Label("Level/Name/NameLabel"));
+        Assert.Equal("220", Label("Diamond/LabelDiamond"));
+        Assert.Contains("user.setNickName", Received);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void RenameNeedsANameAndAHundredDiamonds()
+    {
+        ReplyChanged("user.getInfo", "\"cash\": 320", "\"cash\": 99");
+        EnterGame();
+        OpenRename();
+
+        Type("NickNameUI/TextField/Input", "   ");
+        Click("NickNameUI/BtnRetName");
+        Run(0.5f);
+        Assert.Equal("nickNameLengthAlert1", PopupText());
+        Click("PopUpUI/BtnOK");
+        Run(0.5f);
+
+        // 99 diamonds are not enough: the recharge offer instead of the request; the window stays.
+        Type("NickNameUI/TextField/Input", "Kai");
+        Click("NickNameUI/BtnRetName");
+        Run(0.5f);
+        Assert.Equal("storeShortDiamond", PopupText());
+        Assert.NotNull(NickNameUI.instance);
+        Assert.DoesNotContain("user.setNickName", Received);
+        Assert.Equal("Ayla", Profile.Instance.user.name);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void SettingsAreKeptInTheLocalConfigAndAGiftCodeGivesItsAward()
+    {
+        EnterGame();
+        OpenSettings(0);
+        ConfigData config = Profile.Instance.localConfig;
+        bool music = config.OPEN_MUSIC;
+
+        Click(music ? "BGMPanel/CheckBoxClose" : "BGMPanel/CheckBoxOpen");
+        Assert.Equal(!music, config.OPEN_MUSIC);
+        Assert.Equal(music, AudioManager.instance.audioMgr.mute);
+        Click("ElePanel/EleOpen");
+        Assert.True(config.ELETRIC_STORE);
+        Assert.Equal(30, Application.targetFrameRate);
+        // Tabs low, middle, high store the qualities 1, 0, 2.
+        Click("graphicsTabs/CheckBoxHigh");
+        Assert.Equal(2, config.GRAPHICS_QUALITY);
+        Click("graphicsTabs/CheckBoxLow");
+        Assert.Equal(1, config.GRAPHICS_QUALITY);
+        // VIP 1 sees the VIP options.
+        Assert.NotNull(Find("AutoReleaseSkill/OpenClosePanel/CheckBoxOpen"));
+        Assert.Null(Find("AutoReleaseSkill/VIPPanel"));
+
+        Click("SystemSettingUI/Tabs/Tab1");
+        Run(0.5f);
+        Type("CDKeyPanel/TextField/Input", "SUMMER-2025");
+        Click("CDKeyPanel/BtnExchange");
+        Run(2);
+        Assert.Equal(13500, Profile.Instance.user.gold);
+        Assert.Equal(340, Profile.Instance.user.cash);
+        Assert.Contains("user.cdkeyAward", Received);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void VipOptionsOfferDiamondsToAPlayerWithoutVip()
+    {
+        ReplyChanged("user.getInfo", "\"vipLevel\": 1, \"ibadge\"", "\"vipLevel\": 0, \"ibadge\"");
+        EnterGame();
+        OpenSettings(0);
+
+        Assert.Null(Find("AutoReleaseSkill/OpenClosePanel"));
+        Assert.Null(Find("HeroGoldenEffect/OpenClosePanel"));
+        Click("HeroGoldenEffect/VIPPanel/RadioBG");
+        Run(0.5f);
+        Assert.Equal("systemSetting_addDiamond", PopupText());
+        Click("PopUpUI/BtnOK");
+        Run(1);
+
+        Assert.Null(UIManager.Get<SystemSettingUI>());
+        Assert.Equal(StoreType.Diamond, StoreUI.instance.currentSelectIndex);
+        AssertNoErrors();
+    }
+
+    [Theory]
+    [InlineData("", "systemSetting_inputCDKeyPlease")]
+    [InlineData("{\"ret\": 1, \"retmsg\": \"used\"}", "cdk_used")]
+    [InlineData("{\"ret\": 2, \"retmsg\": \"expired\"}", "cdk_expired")]
+    public void GiftCodeAnswersShowTheirMessage(string reply, string message)
+    {
+        if (reply != "")
+            Reply("user.cdkeyAward", reply);
+        EnterGame();
+        OpenSettings(1);
+
+        Type("CDKeyPanel/TextField/Input", reply == "" ? "" : "OLD-CODE");
+        Click("CDKeyPanel/BtnExchange");
+        Run(2);
+
+        Assert.Equal(message, PopupText());
+        Assert.Equal(12500, Profile.Instance.user.gold);
+        Assert.Equal(reply == "" ? 0 : 1, Received.Count(a => a == "user.cdkeyAward"));
+        AssertNoErrors();
+    }
+}
