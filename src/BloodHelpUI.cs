@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// First-visit help of the blood battle, opened by BloodUI.ShowHelp. Like the arena, boss and
 /// tower first-visit helps it reuses the BaseBloodHelp2UI layout with the text box and backgrounds
-/// hidden. BloodUI records the visit itself (user.firstJoin), so closing sends no request.
+/// hidden. Like theirs, closing it reports the visit with user.isPop (RpcIspop type 4 sets
+/// FIRST_JOIN_BLOOD).
 /// </summary>
 public class BloodHelpUI : BaseBloodHelp2UI, IModal
 {
@@ -35,6 +36,7 @@ public class BloodHelpUI : BaseBloodHelp2UI, IModal
 		if (gameObj == btnClose.gameObject)
 		{
 			UIManager.Close(this);
+			Main.instance.StartCoroutine(new RpcIspop(4).GetRequestEnum());
 		}
 	}
 }

@@ -171,7 +171,7 @@ public class DailyTests : GameTest
         Click("ArenaHelpUI/BtnClose"); Run(1);
         Side("ArenaUI", "BtnHelp", "ArenaHelp2UI/BtnClose");
         Side("ArenaUI", "BtnAwardView", "ArenaAwardListUI/BtnClose", "Tabs/BtnTab2");
-        Side("ArenaUI", "BtnAwardTake", "PopUpUI/BtnOK");
+        Side("ArenaUI", "BtnAwardTake", null, "ArenaTakeAwardUI/BtnTake");
         Side("ArenaUI", "BtnExchange", "ArenaShopListUI/BtnClose", "GoodsList/Grid/Cell0(default)/BtnBuy");
         Side("ArenaUI", "RankGroup/BtnRankTop", null);
         System.Console.WriteLine("medal=" + Profile.Instance.user.medal + " firstJoin=" + Profile.Instance.user.firstJoin);
@@ -181,7 +181,7 @@ public class DailyTests : GameTest
         Click("BossHelpUI/BtnClose"); Run(1);
         Side("BossUI", "BtnHelp", "BossHelp2UI/BtnClose");
         Side("BossUI", "BtnAwardView", "BossAwardListUI/BtnClose", "Tabs/BtnTab2");
-        Side("BossUI", "BtnAwardTake", "PopUpUI/BtnOK");
+        Side("BossUI", "BtnAwardTake", null, "BossTakeAwardUI/BtnTake");
         Side("BossUI", "BtnExchange", "BossShopListUI/BtnClose", "GoodsList/Grid/Cell0(default)/BtnBuy");
         Side("BossUI", "BtnBossInfo", "BossInfoUI/BtnClose");
         UIManager.CloseBack(2); Run(1);
@@ -190,7 +190,7 @@ public class DailyTests : GameTest
         Click("TowerHelpUI/BtnClose"); Run(1);
         Side("TowerUI", "BtnHelp", "TowerHelp2UI/BtnClose");
         Side("TowerUI", "BtnAwardView", "TowerAwardListUI/BtnClose", "Tabs/BtnTab2");
-        Side("TowerUI", "BtnAwardTake", "PopUpUI/BtnOK");
+        Side("TowerUI", "BtnAwardTake", null, "TowerTakeAwardUI/BtnTake");
         UIManager.CloseBack(2); Run(1);
         Click("BloodyBattle/BtnChallenge"); Run(2);
         Open("blood");

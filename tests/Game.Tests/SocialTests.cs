@@ -202,6 +202,11 @@ public class SocialTests : GameTest
         Assert.Equal("4", Sent<GetachieveawardSendBase>("user.getAchieveAward").achieveIds);
         Assert.Equal(320 + 10, Profile.Instance.user.cash);
         Assert.NotNull(Find("AcheiveList/Grid/Cell0(default)/AchieveAwarded"));
+
+        // Going home clears the new flags of the tasks seen, on the server too.
+        Click("TopRightAnchor/BtnReturn");
+        Assert.True(RunUntil(() => Count("user.cleanAchieveStatus") == 2));
+        Assert.Equal(1, Sent<CleanachievestatusSendBase>("user.cleanAchieveStatus").type);
         AssertNoErrors();
     }
 
@@ -252,6 +257,11 @@ public class SocialTests : GameTest
         Answered("user.sendFriendShip", 2);
         Assert.Equal(2, gifts.completeNum);
         Assert.Equal(AchievementInfoData.RewardType.Rewarding, gifts.isReward);
+        // The completion slides in as a tip.
+        AchieveTipsRender tip = null;
+        Assert.True(RunUntil(() => (tip = Engine.Roots.SelectMany(r => r.GetComponentsInChildren<AchieveTipsRender>()).FirstOrDefault(t => t.data == gifts)) != null));
+        Assert.Equal("achieveComplete", tip.title.text);
+        Assert.Equal("Send friendship twice", tip.desc.text);
         AssertNoErrors();
     }
 
