@@ -8,9 +8,12 @@ public class ChapterInfoData : ChapterInfoDataBase
         return icon;
     }
 
+    /// <summary>
+    /// The locked chapter's tab sprite: its icon's "_lock" variant.
+    /// </summary>
     public string GetLockIcon()
     {
-        throw new System.NotImplementedException();
+        return icon + "_lock";
     }
 
     public bool IsUnLock()

@@ -305,7 +305,7 @@ public class FightHero
         if (targetHero == null && group != null && group.targetHero != null && group.targetHero.isActive)
             targetHero = group.targetHero;
         bool player = camp == FightMain.PLAYER_CAMP;
-        if (targetHero == null && !(player && main.isGuiding))
+        if (targetHero == null)
             targetHero = main.FindNearestEnemy(this, camp, data.visionDistance, true, player ? main.IsAuto() : main.IsPVP());
         FightSkillData skill = ChooseSkill(player);
         FightSkillData reachSkill = skill != null ? skill : data.normalSkill;

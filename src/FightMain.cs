@@ -720,6 +720,8 @@ public class FightMain : MonoBehaviour
             case BattleMode.TIME:
                 RpcInstfight instFight = new RpcInstfight(stageInfo, isWin, score, exp, spirit);
                 yield return Main.instance.StartCoroutine(instFight.GetRequestEnum());
+                if (isWin && instFight.getInfoData != null && instFight.getInfoData.ret == 0)
+                    GainRewards(false);
                 UIManager.Open<ChallengeSuccessUI>().SetResult(isWin, 0, gold, spirit, score, instFight.userItem ?? new List<UserItemData>());
                 break;
             case BattleMode.BOSS:
@@ -728,6 +730,7 @@ public class FightMain : MonoBehaviour
                 while (bossResult != null)
                     yield return null;
                 yield return Main.instance.StartCoroutine(OpenBeforeUI(false));
+                yield return Main.instance.StartCoroutine(ReOpen(BossUI.instance));
                 if (bossResult.replay)
                     yield return Main.instance.StartCoroutine(Begin(BattleMode.BOSS));
                 break;
@@ -755,7 +758,22 @@ public class FightMain : MonoBehaviour
     public IEnumerator ReportStageEnd(bool win, bool forceout)
     {
         RpcStageend rpc = new RpcStageend(stageInfo, win, win ? gold : 0, win ? exp : 0, win ? spirit : 0, win ? GetStarNum() : 0, forceout);
+        if (win)
+            GainRewards(true);
         yield return Main.instance.StartCoroutine(rpc.GetRequestEnum());
+    }
+
+    /// <summary>
+    /// A won fight's gold (campaign only), spirit and exp go to the player and to the heroes of the
+    /// mode's formation, as each clear of a sweep gives them (SweepUI).
+    /// </summary>
+    void GainRewards(bool withGold)
+    {
+        if (withGold)
+            Profile.Instance.user.AddGold(gold);
+        Profile.Instance.user.AddSpirit(spirit);
+        foreach (UserHeroData hero in Profile.Instance.GetCurFormation(modeId).GetHeros(false))
+            hero.AddExp(exp);
     }
 
     /// <summary>
@@ -847,8 +865,8 @@ public class FightMain : MonoBehaviour
 
     /// <summary>
     /// Opens the screen again in place of the one from before the battle (and the screens over it),
-    /// so it shows the fight's outcome: BloodUI refreshes the run and ArenaUI reads visitEnemy in
-    /// their Initialite. The old one is gone (its Terminate has run) before the new one opens.
+    /// so it shows the fight's outcome: BloodUI refreshes the run, BossUI its times and score, and
+    /// ArenaUI its score and visitEnemy in their Initialite. The old one is gone (its Terminate has run) before the new one opens.
     /// </summary>
     IEnumerator ReOpen<T>(T before) where T : UIBase
     {

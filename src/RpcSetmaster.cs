@@ -28,7 +28,7 @@ public class RpcSetmaster : RpcSetmasterBase
 
 				} else if (getInfoData.ret == 1) {
 						// ret 1 shows its own failure popup and clears ret before base handling.
-						ret = 0;
+						getInfoData.ret = 0;
 						UIManager.Open<PopUpUI>()
 							.SetPopUI(1, Localization.Get("friend_master_fail"));
 				}

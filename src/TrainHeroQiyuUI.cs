@@ -61,6 +61,7 @@ public class TrainHeroQiyuUI : BaseTrainHeroQiyuUI
 				UIManager.Open<PopUpUI>().SetPopUI(string.Format(Localization.Get("trainHeroQiyu_maxLevel"), herodata.GetName()), null, PopUpUI.TYLE_1, (a, b)=>{
 					AnotherActivityUI.instance.RemoveAdventureAndRefresh ();
 				});
+				return;
 			}
 		}
 		if (go == btnGet2.gameObject)

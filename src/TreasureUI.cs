@@ -143,7 +143,7 @@ public class TreasureUI : BaseTreasureUI, IPushPanel
 
     /// <summary>
     /// The drop awards fill Dropout; the accumulated awards fill Accumulate, each written
-    /// "count_type_id_num" (the hunts it needs, then the award), marked got once the hunts in the
+    /// "count_type_id_num" (the wins it needs, then the award), marked got once the wins in the
     /// treasure log reach its count. The buttons show their hunts and the ticket, Exchange the
     /// tickets held.
     /// </summary>
@@ -153,7 +153,7 @@ public class TreasureUI : BaseTreasureUI, IPushPanel
         dropout.setData(ParseAwards(treasure.award));
 
         string record = Profile.Instance.userTreasure.awardRecord;
-        int hunts = string.IsNullOrEmpty(record) ? 0 : record.Split(';').Length;
+        int wins = string.IsNullOrEmpty(record) ? 0 : record.Split(';').Length;
         List<UserItemData> accumulated = new List<UserItemData>();
         List<int> counts = new List<int>();
         if (!string.IsNullOrEmpty(treasure.accumulateAward))
@@ -169,11 +169,11 @@ public class TreasureUI : BaseTreasureUI, IPushPanel
         UISprite[] gotIcons = new UISprite[] { getIcon, getIcon1, getIcon2, getIcon3 };
         for (int i = 0; i < gotIcons.Length; i++)
         {
-            gotIcons[i].gameObject.SetActive(i < counts.Count && hunts >= counts[i]);
+            gotIcons[i].gameObject.SetActive(i < counts.Count && wins >= counts[i]);
         }
         int top = counts.Count > 0 ? counts[counts.Count - 1] : 0;
-        progressBar.value = top > 0 ? Mathf.Min(1f, (float)hunts / top) : 0f;
-        accumulateNum.text = hunts.ToString();
+        progressBar.value = top > 0 ? Mathf.Min(1f, (float)wins / top) : 0f;
+        accumulateNum.text = wins.ToString();
 
         string ticketIcon = UserItemData.CreateFrom(UserItemDataBase.CATEGORY_PROP, UserItemDataBase.PROP_TREASURE, 0).GetIcon();
         UILabel[] labels = new UILabel[] { labelbtn, labelbtn1, labelbtn2 };

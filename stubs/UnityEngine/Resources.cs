@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources, TextAsset and AssetBundle. Views (Resources/<path>.prefab,
 // the plain one-node-a-line format; trailing "field=path" words set a component's serialized reference to
-// the node at path below it) load as prefab assets; text files load as TextAsset; any other asset
+// the node at path below it, "field=value" a plain bool/number/string field) load as prefab assets; text
+// files load as TextAsset; any other asset
 // is art this project does not have and loads as a blank placeholder ("placeholder: <path>" is logged).
 // An untyped load takes the placeholder's type from an art file <path>.<ext> when there is one (.mesh ->
 // Mesh, .png/.jpg/.tga -> Texture2D, .mat -> Material, .anim -> AnimationClip, .wav/.mp3/.ogg -> AudioClip,
@@ -158,7 +159,8 @@ namespace UnityEngine
 
         /// <summary>
         /// "field=path" sets the serialized field of a component on node to the node at path below it
-        /// ("." = node itself): its GameObject, Transform or component of the field's type.
+        /// ("." = node itself): its GameObject, Transform or component of the field's type. A bool,
+        /// number or string field takes the text after "=" as its value ("toggleOnClick=true").
         /// </summary>
         static void SetReference(string view, Transform node, string fieldRef)
         {
@@ -170,6 +172,11 @@ namespace UnityEngine
                 {
                     System.Reflection.FieldInfo f = t.GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly);
                     if (f == null) continue;
+                    if (f.FieldType.IsPrimitive || f.FieldType == typeof(string))
+                    {
+                        f.SetValue(c, Convert.ChangeType(target, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                        return;
+                    }
                     Object value = at == null ? null : f.FieldType == typeof(GameObject) ? at.gameObject : f.FieldType == typeof(Transform) ? at : (Object)at.gameObject.GetComponent(f.FieldType);
                     if (value == null) Debug.LogError("view " + view + ": nothing for " + fieldRef);
                     else f.SetValue(c, value);

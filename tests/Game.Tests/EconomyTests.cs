@@ -225,4 +225,44 @@ public class EconomyTests : GameTest
         Assert.Equal(StoreType.Diamond, StoreUI.instance.currentSelectIndex);
         AssertNoErrors();
     }
+
+    [Fact]
+    public void TreasureHuntIsWonReportedAndLogged()
+    {
+        TreasureSendBase hunt = null;
+        server.Received += (act, pd) => { if (act == "user.treasure") hunt = ProtoBuf.Serializer.Deserialize<TreasureSendBase>(new MemoryStream(pd)); };
+        EnterGame();
+        Click("TopLeftAnchor/BtnTreasure");
+        Run(0.5f);
+        TreasureUI treasure = TreasureUI.instance;
+        Assert.Equal(8, treasure.dropout.datas.Count);
+        Assert.Equal("2", treasure.needNum.text);
+        Assert.Equal("2", treasure.accumulateNum.text);
+        Click("TreasureUI/AwardLog");
+        Run(0.5f);
+        Assert.Equal(new object[] { "1749030000|3_412500_1", "1749020000|100_1_500" }, TreasureLogUI.instance.elementList.datas);
+        UIManager.Close(TreasureLogUI.instance);
+        Run(0.5f);
+
+        // Five hunts: the two tickets and three bought at 10 diamonds each, played as one battle.
+        Click("TreasureUI/BtnChallenge2");
+        Run(0.5f);
+        Assert.Equal(5, FightPrepareUI.instance.treaNum);
+        Click("RightBottomArea/BtnAdventure");
+        Run(1);
+        Tap(BattleUI.Instance.autoSkillToggle);
+        Assert.True(RunUntil(() => hunt != null && RpcBase.rpcList.Count == 0, 120));
+        Run(1);
+        Assert.Equal(5, hunt.num);
+        Assert.Equal(3, hunt.buyNum);
+        Assert.Equal(290, Profile.Instance.user.cash);
+        Assert.Equal(0, Profile.Instance.GetPropCount(UserItemDataBase.PROP_TREASURE));
+        Assert.Equal(17500, Profile.Instance.user.gold);
+        Assert.NotNull(UIManager.UIBaseList.OfType<GetAwardsUI>().FirstOrDefault());
+        Assert.EndsWith(";1749038500|100_1_5000", Profile.Instance.userTreasure.awardRecord);
+        Assert.Equal("3", treasure.accumulateNum.text);
+        // The wins fly across while the treasure screen is open.
+        Assert.True(RunUntil(() => Profile.Instance.treasureAnnoun[0].isFlyShowed, 11));
+        AssertNoErrors();
+    }
 }

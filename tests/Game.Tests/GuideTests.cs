@@ -130,7 +130,8 @@ public class GuideTests : GameTest
 
         Assert.Equal("100", Label("NickNameUI/BtnRetName/RefreshPrice"));
         Click("NickNameUI/Dice");
-        Assert.Matches("^(Swift|Brave)(Red|Blue)(Fox|Wolf)$", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        // Parts of the random-name table, cut to 12 ("BraveBlueWolf" becomes "BraveBlueWol").
+        Assert.Matches("^(Swift|Brave)(Red|Blue)(Fox|Wolf|Wol)$", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
         // Spaces go and the name is cut to 12 (a wide character counts 2).
         Type("NickNameUI/TextField/Input", "Ka i");
         Assert.Equal("Kai", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
@@ -244,6 +245,77 @@ public class GuideTests : GameTest
         Assert.Equal(message, PopupText());
         Assert.Equal(12500, Profile.Instance.user.gold);
         Assert.Equal(reply == "" ? 0 : 1, Received.Count(a => a == "user.cdkeyAward"));
+        AssertNoErrors();
+    }
+
+    const string Row = "Announ/VipContents/Contents/";
+
+    [Fact]
+    public void AnnouncementsAreListedShownAndFlownBy()
+    {
+        EnterGame();
+
+        // The fly-by starts with the free-text notice while the home screen is up.
+        AnnounceFlyRender fly = MainUI.instance.transform.root.GetComponentInChildren<AnnounceFlyRender>();
+        Assert.Equal("Maintenance on Friday from 02:00 to 04:00.", fly.content.text);
+        Run(12);
+        fly = AnnounceManager.instance.GetComponentsInChildren<AnnounceFlyRender>().Last();
+        Assert.Equal("[f17d00][u]Priest[/u][-]", fly.content2.text);
+
+        Click("MessagePanel/BtnChat");
+        Run(1);
+        AnnounceRender[] rows = AnnounceUI.instance.GetComponentsInChildren<AnnounceRender>();
+        // The free text is wrapped over rows of two lines, then the hero, equip and skill notices.
+        Assert.Equal(new[] { "Priest", "Gear 3", "Ice Wall" }, rows.Where(r => r.annTrans.gameObject.activeSelf).Select(r => r.content2.text.Replace("[f17d00][u]", "").Replace("[/u][-]", "")));
+        AnnounceRender bryn = rows.First(r => r.content2.text.Contains("Priest"));
+        Assert.True(bryn.friendLabel.enabled);
+        Assert.Equal("GOD_VIP_2_64", bryn.vipBkg.spriteName);
+        Assert.Equal("4", bryn.starCount.text);
+        // No visit of one's own notice.
+        Assert.False(rows.First(r => r.content2.text.Contains("Ice Wall")).content1.GetComponent<BoxCollider>().enabled);
+
+        UICamera.Click(bryn.content2.gameObject);
+        Run(1);
+        Assert.Equal(104, AnnounceItemUI.instance.heroInfo.id);
+        Assert.Equal("announce_itemTitle1", AnnounceItemUI.instance.title.text);
+        Click("AnnounceItemUI/BtnClose");
+        Run(1);
+        UICamera.Click(bryn.content1.gameObject);
+        Run(1);
+        Assert.Equal("friend_visit_label", PopupText());
+        AssertNoErrors();
+    }
+
+    [Theory]
+    [InlineData(6, 1002, typeof(StoreUI))]
+    [InlineData(6, 9001, typeof(StoreUI))]
+    [InlineData(6, 6001, typeof(VipTeamUI))]
+    [InlineData(1, 10102, typeof(TollgateUI))]
+    [InlineData(1, 90005, typeof(AnotherActivityUI))]
+    [InlineData(2, 0, typeof(TowerSelectedLayerUI))]
+    [InlineData(3, 0, typeof(BossUI))]
+    [InlineData(4, 0, typeof(ArenaUI))]
+    [InlineData(5, 0, typeof(BloodUI))]
+    [InlineData(7, 0, typeof(FightPrepareUI))]
+    [InlineData(8, 301, typeof(AnotherActivityUI))]
+    [InlineData(9, 0, typeof(TreasureUI))]
+    public void AnnouncementGoesToTheScreenOfItsType(int type, int speId, System.Type screen)
+    {
+        ReplyChanged("user.getInfo", "\"type\": 6, \"speId\": 1002", "\"type\": " + type + ", \"speId\": " + speId);
+        EnterGame();
+        Click("MessagePanel/BtnChat");
+        Run(1);
+
+        AnnounceRender bryn = AnnounceUI.instance.GetComponentsInChildren<AnnounceRender>().First(r => r.content2.text.Contains("Priest"));
+        UICamera.Click(bryn.btnGet.gameObject);
+        Run(2);
+
+        Assert.Null(AnnounceUI.instance);
+        Assert.IsType(screen, UIManager.GetLastPanel());
+        if (screen == typeof(StoreUI))
+            Assert.Equal(speId == 1002 ? StoreType.Hero : StoreType.Mystery, StoreUI.instance.currentSelectIndex);
+        if (screen == typeof(VipTeamUI))
+            Assert.Equal(0, VipTeamUI.index);
         AssertNoErrors();
     }
 }

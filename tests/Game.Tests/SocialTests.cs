@@ -417,6 +417,15 @@ public class SocialTests : GameTest
         Assert.Equal("Bryn", Label("FriendMainUI/TopLeftAnchor/Level/Name/NameLabel"));
         Assert.Equal(2001, FriendMainUI.profile.user.id);
 
+        // The friend's heroes, by star: tapping one shows its details.
+        Click("RightAnchor/FriendHomeRight/BtnFriendHero");
+        Run(0.5f);
+        Assert.Equal("[ffdd00]Lv18[ffffff] Lancer", Label("FriendHeroInfoUI/LeftArea/PhotoInfo/Name"));
+        Click("FriendHeroInfoUI/RightArea/HeroList/Grid/Cell1");
+        Assert.Equal("[ffdd00]Lv22[ffffff] Archer", Label("FriendHeroInfoUI/LeftArea/PhotoInfo/Name"));
+        Click("TopRightAnchor/BtnReturn");
+        Run(0.5f);
+
         Click("RightAnchor/FriendHomeRight/BtnFight");
         Run(0.5f);
         Click("RightBottomArea/BtnAdventure");
@@ -489,6 +498,27 @@ public class SocialTests : GameTest
         Click("PopUpUI/BtnOK");
         Answered("user.disMaster");
         Assert.Equal(0, Profile.Instance.userMaster.inuse);
+        AssertNoErrors();
+    }
+
+    // A refused mentor shows its own notice only, not the service error.
+    [Fact]
+    public void RefusedMentorShowsItsOwnNotice()
+    {
+        Reply("user.setMaster", "{\"ret\": 1, \"retmsg\": \"refused\"}");
+        EnterGame();
+        Click("BtnFriend");
+        Answered("user.getRecomFriend");
+        Click("FriendUI/Tabs/Tab2");
+        Run(0.5f);
+        Click("Master/MasterTabs/Btn1");
+        Run(0.5f);
+        Type("Master/master2/Input", Profile.Instance.getOutName("2001"));
+        Click("Master/master2/Button");
+        Answered("user.setMaster");
+        Assert.Equal("friend_master_fail", Popup());
+        Assert.Null(Main.instance.GetComponentInChildren<PopUpUI>());
+        Assert.Equal(0, Profile.Instance.userMaster.userId);
         AssertNoErrors();
     }
 
