@@ -44,38 +44,67 @@ public class BuffEffectInfoData : BuffEffectInfoDataBase
         return StaticData.Instance.SkillRepelInfoDataDictionary[subEffect];
     }
 
+    /// <summary>
+    /// A feared hero plays its stun animation, which ends by itself; a frozen one stops in its
+    /// pose until the buff ends (FightBuff plays "stand" again then).
+    /// </summary>
     public bool IsPlayStun()
     {
-        throw new System.NotImplementedException();
+        return GetEffectType() == BuffEffectType.FEAR;
     }
 
+    /// <summary>
+    /// The effect on the hero's body, named by its buff's resourceName and kept, as the stun
+    /// effect is, under Prefabs/Effect/BuffEffects/&lt;name&gt;/&lt;name&gt;; null for a buff without one.
+    /// </summary>
     public string GetAssetId()
     {
-        throw new System.NotImplementedException();
+        return GetAssetId(string.Empty);
     }
 
+    /// <summary>
+    /// The effect over the hero's head: the buff's effect name with "_top".
+    /// </summary>
     public string GetTopAssetId()
     {
-        throw new System.NotImplementedException();
+        return GetAssetId("_top");
     }
 
+    /// <summary>
+    /// The effect at the hero's feet: the buff's effect name with "_bottom".
+    /// </summary>
     public string GetBottomAssetId()
     {
-        throw new System.NotImplementedException();
+        return GetAssetId("_bottom");
     }
 
+    /// <summary>
+    /// The ring of an aura's range: the buff's effect name with "_range".
+    /// </summary>
     public string GetRangeAssetId()
     {
-        throw new System.NotImplementedException();
+        return GetAssetId("_range");
     }
 
+    private string GetAssetId(string part)
+    {
+        string name = StaticData.Instance.BuffInfoDataDictionary[buffId].resourceName;
+        return string.IsNullOrEmpty(name) ? null : "Prefabs/Effect/BuffEffects/" + name + "/" + name + part;
+    }
+
+    /// <summary>
+    /// The mark over the head turns to the camera.
+    /// </summary>
     public bool IsTopFaceToCamera()
     {
-        throw new System.NotImplementedException();
+        return true;
     }
 
+    /// <summary>
+    /// The effect at the feet lies on the ground.
+    /// </summary>
     public bool IsBottomFaceToCamera()
     {
-        throw new System.NotImplementedException();
+        return false;
     }
 }

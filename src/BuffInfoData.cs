@@ -90,9 +90,13 @@ public class BuffInfoData : BuffInfoDataBase
         return true;
     }
 
+    /// <summary>
+    /// A buff that acts once (IsDirect: damage, a cast skill, a repel) lands only with a skill's
+    /// last hit; a lasting one lands with any hit (a repeat restarts it).
+    /// </summary>
     public bool IsOnlyAtLastHurt()
     {
-        throw new System.NotImplementedException();
+        return IsDirect();
     }
 
     /// <summary>

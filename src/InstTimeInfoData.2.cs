@@ -63,8 +63,8 @@ public partial class InstTimeInfoData : InstTimeInfoDataBase
         int curDay;
         int nextDay, intervalDay = 0;
         
-        int weekDay = TimeUtil.DayToInt(System.DateTime.Now.DayOfWeek);
-        DateTime dt = System.DateTime.Now;
+        int weekDay = TimeUtil.DayToInt(TimeUtil.GetNow().DayOfWeek);
+        DateTime dt = TimeUtil.GetNow();
         curDay = TimeUtil.DataTimeToInt(new DateTime(dt.Year, dt.Month, dt.Day, 0, 0, 0));       
         if (IsEndDaySameDay())
         {
@@ -81,7 +81,7 @@ public partial class InstTimeInfoData : InstTimeInfoDataBase
 
     public bool IsEndDaySameDay()
     {
-        if (TimeUtil.DayToInt(System.DateTime.Now.DayOfWeek) == endDay)
+        if (TimeUtil.DayToInt(TimeUtil.GetNow().DayOfWeek) == endDay)
         {
             return true;
         }

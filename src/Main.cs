@@ -25,6 +25,9 @@ public class Main : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         AssetMgr.Load();
         UIManager.Init();
+        // The layers of the level's solid buildings and of its glass (which skills shake).
+        Scene.buildingColliderLayer = LayerMask.NameToLayer("Building");
+        Scene.glassColliderLayer = LayerMask.NameToLayer("Glass");
 
         GameObject sdk = new GameObject("SDK", typeof(SDK), typeof(SDKCall));
         DontDestroyOnLoad(sdk);

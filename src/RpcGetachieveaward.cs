@@ -29,7 +29,8 @@ public class RpcGetachieveaward : RpcGetachieveawardBase
         if (infoData != null && infoData.ret == 0)
         {
             userItem = Data.CreateList<UserItemData>(infoData.userItem);
-            Profile.Instance.getAward(userItem);
+            // A single claim shows its awards in GetAwardsUI (the guide waits for it there).
+            Profile.Instance.getAward(userItem, isSingle);
             if (FriendUI.instance)
             {
                 FriendUI.instance.setMasterPage();

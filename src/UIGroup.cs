@@ -58,7 +58,7 @@ public class UIGroup : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Item i gets data[i] (null past the end of data).
+	/// Item i gets data[i]; an item whose data is null (or past the end of data) is hidden.
 	/// </summary>
 	public void setData(IEnumerable data)
 	{
@@ -70,7 +70,12 @@ public class UIGroup : MonoBehaviour
 		for (int i = 0; i < items.Count; i++)
 		{
 			UITemplate template = items[i].GetComponent<UITemplate>();
-			if (template != null)
+			if (template != null && GetData(i) == null)
+			{
+				// An item without data is hidden, not bound (BattleUI leaves empty skill slots).
+				items[i].SetActive(false);
+			}
+			else if (template != null)
 			{
 				template.data = GetData(i);
 			}

@@ -40,7 +40,8 @@ public static class UIManager
 	/// </summary>
 	public static List<UIBase> UIBaseList = new List<UIBase>();
 	/// <summary>
-	/// Skips the animation of the next Open only.
+	/// While set, Open plays no open animation and MainUI switches its navigation without one;
+	/// the caller sets it around one Open and clears it again.
 	/// </summary>
 	public static bool skipAnim = false;
 
@@ -105,7 +106,6 @@ public static class UIManager
 	{
 		Init();
 		bool anim = !skipAnim && !typeof(ITransitionNone).IsAssignableFrom(typeof(T));
-		skipAnim = false;
 		GameObject parent = typeof(IForward).IsAssignableFrom(typeof(T)) ? Forward : Root;
 		GameObject go = NGUITools.AddChild(parent);
 		go.name = typeof(T).Name;

@@ -160,7 +160,12 @@ namespace UnityEngine
             if (!(c is MonoBehaviour)) return;
             MethodInfo m = Magic.Find(c.GetType(), method, null);
             if (m == null) return;
-            try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[m.GetParameters().Length]); }
+            try
+            {
+                object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[m.GetParameters().Length]);
+                // A Start written as an IEnumerator runs as a coroutine.
+                if (r is IEnumerator routine && method == "Start") ((MonoBehaviour)c).StartCoroutine(routine);
+            }
             catch (Exception e) { LogException(e); }
         }
         /// <summary>SendMessage: calls the named method on every MonoBehaviour of go; returns whether one had it.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for Unity's UnityEngine.Resources, TextAsset and AssetBundle. Views (Resources/<path>.prefab,
 // the plain one-node-a-line format; trailing "field=path" words set a component's serialized reference to
-// the node at path below it, "field=value" a plain bool/number/string field) load as prefab assets; text
+// the node at path below it, "field=value" a plain bool/number/string field, "m_IsActive=0" an inactive
+// node) load as prefab assets; text
 // files load as TextAsset; any other asset
 // is art this project does not have and loads as a blank placeholder ("placeholder: <path>" is logged).
 // An untyped load takes the placeholder's type from an art file <path>.<ext> when there is one (.mesh ->
@@ -161,11 +162,17 @@ namespace UnityEngine
         /// "field=path" sets the serialized field of a component on node to the node at path below it
         /// ("." = node itself): its GameObject, Transform or component of the field's type. A bool,
         /// number or string field takes the text after "=" as its value ("toggleOnClick=true").
+        /// "m_IsActive=0" is the GameObject's own flag, as Unity serializes it: the node is inactive.
         /// </summary>
         static void SetReference(string view, Transform node, string fieldRef)
         {
             string name = fieldRef.Substring(0, fieldRef.IndexOf('='));
             string target = fieldRef.Substring(name.Length + 1);
+            if (name == "m_IsActive")
+            {
+                node.gameObject.activeSelfFlag = target != "0";
+                return;
+            }
             Transform at = target == "." ? node : node.Find(target);
             foreach (Component c in node.gameObject.components)
                 for (Type t = c.GetType(); t != null; t = t.BaseType)

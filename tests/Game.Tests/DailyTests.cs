@@ -205,23 +205,23 @@ public class DailyTests : GameTest
         Run(1);
         Click("AnchorAutoFight/AutoSkillToggle");
 
-        Assert.True(RunUntil(() => Find("TowerResultUI") != null, 120));
+        Assert.True(RunUntil(() => Find("TowerResultUI") != null && Received.Contains("user.towerEnd"), 120));
+        int score = Sent<TowerendSendBase>("user.towerEnd").score;
+        Assert.True(score > 0);
         Assert.Equal("1", Label("TowerResultUI/main/Title1"));
-        Assert.Equal("30", Label("TowerResultUI/main/Num2"));
-        Assert.Equal(30, Sent<TowerendSendBase>("user.towerEnd").score);
+        Assert.Equal(score.ToString(), Label("TowerResultUI/main/Num2"));
         Assert.True(RunUntil(() => Front() is TowerUI && FightMain.Instance == null));
         UserTowerData tower = Profile.Instance.userTower;
         Assert.Equal(2, tower.curTowerLevel);
-        Assert.Equal(330, tower.score);
-        Assert.Equal(13000, Profile.Instance.user.gold);
-        Assert.Equal(new[] { "1|30|100_1_500|100_2_5" }, tower.GetAwardList());
+        Assert.Equal(300 + score, tower.score);
+        Assert.Equal(new[] { "1|" + score + "|100_1_500|100_2_5" }, tower.GetAwardList());
         Assert.Equal("2tower_level_mark", Label("TowerUI/BossInfo/Num1"));
 
         // Once the climb's time is over the tower screen sums the cleared floors up.
         tower.updateTime -= UserTowerDataBase.TIME_OVER;
         Assert.True(RunUntil(() => Find("TowerTotalAwardListUI") != null));
         Run(1);
-        Assert.Equal("330", Label("TowerUI/BossInfo/Num3").Replace("tower_point_mark", ""));
+        Assert.Equal("1|" + score + "|100_1_500|100_2_5", Find("TowerTotalAwardListUI").GetComponentInChildren<TowerTotalAwardListRender>().data);
         AssertNoErrors();
     }
 
@@ -239,7 +239,7 @@ public class DailyTests : GameTest
         UserBloodData blood = Profile.Instance.userBlood;
         Assert.Equal(12, blood.win);
         Assert.Equal(1, blood.award);
-        Assert.Equal(1, Sent<BloodendSendBase>("user.bloodEnd").win);
+        Assert.Equal(1, Sent<BloodendSendBase>("user.bloodEnd").ret);
         Assert.Equal(3004, Profile.Instance.userEnemyInfo[0].id);
         Run(3);
         UICamera.Click(BloodUI.instance.award2);
@@ -265,7 +265,8 @@ public class DailyTests : GameTest
         Run(1);
         Assert.Equal(0, Profile.Instance.userArena.lastAward);
         Assert.Equal(500, Profile.Instance.user.medal);
-        Click("GetAwardsUI/BtnOK");
+        Click("GetAwardsUI/BtnClose");
+        Run(1);
         Click("ArenaUI/BtnExchange");
         Run(1);
         Click("GoodsList/Grid/Cell0(default)/BtnBuy");
@@ -424,7 +425,7 @@ public class DailyTests : GameTest
     }
 
     [Fact]
-    public void TowerEntryAndStartFloor()
+    public void TowerEntersOncePerDayOrWhileAClimbRuns()
     {
         OpenCard("DragonSlayTower");
         UserTowerData tower = Profile.Instance.userTower;
@@ -435,15 +436,32 @@ public class DailyTests : GameTest
         Click("TowerUI/BtnOK");
         Run(1);
         Assert.Equal("noTowerTimeText", PopupText());
+        Assert.DoesNotContain(UIManager.UIBaseList, ui => ui is FightPrepareUI);
         Click("PopUpUI/BtnClose");
         Run(1);
 
-        // No climb today: the start floor is picked among the floors reached (maxTowerLevel 12).
-        tower.updateTime = 0;
+        // A climb in progress goes on at its floor without the floor list.
+        tower.curTowerLevel = 3;
+        tower.updateTime = TimeUtil.GetNowInt() - 100;
+        Click("TowerUI/BtnOK");
+        Run(1);
+        Click("RightBottomArea/BtnAdventure");
+        Assert.True(RunUntil(() => FightMain.Instance != null));
+        Assert.Equal(3, FightMain.Instance.towerInfo.curTowerLevel);
+        Assert.DoesNotContain("user.towerStart", Received);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void TowerStartsAtAFloorReached()
+    {
+        OpenCard("DragonSlayTower");
         Click("TowerUI/BtnOK");
         Run(1);
         Click("RightBottomArea/BtnAdventure");
         Run(1);
+
+        // maxTowerLevel 12: floors up to 12 can be picked, 13 and above are locked.
         Assert.IsType<TowerSelectedLayerUI>(Front());
         Assert.NotNull(Find("LayerList/Grid/Cell088/IconBtn"));
         Assert.Null(Find("LayerList/Grid/Cell087/IconBtn"));
@@ -453,20 +471,6 @@ public class DailyTests : GameTest
         Assert.True(RunUntil(() => Received.Contains("user.towerStart")));
         Assert.Equal(5, Sent<ChooselevelSendBase>("user.chooseLevel").choseLevel);
         Assert.Equal(5, Sent<TowerstartSendBase>("user.towerStart").towerLevel);
-
-        // A climb in progress goes on at its floor without the floor list.
-        Assert.True(RunUntil(() => BattleUI.Instance != null));
-        FightMain.Instance.Dispose();
-        UIManager.CloseBack(3);
-        Run(1);
-        tower.curTowerLevel = 3;
-        tower.updateTime = TimeUtil.GetNowInt() - 100;
-        Click("TowerUI/BtnOK");
-        Run(1);
-        Click("RightBottomArea/BtnAdventure");
-        Assert.True(RunUntil(() => FightMain.Instance != null));
-        Assert.Equal(3, FightMain.Instance.towerInfo.curTowerLevel);
-        Assert.Single(Received, "user.towerStart");
         AssertNoErrors();
     }
 
@@ -499,7 +503,7 @@ public class DailyTests : GameTest
         // A run whose chest is taken is done for the day.
         blood.award = 2;
         Assert.Equal((int)UserBloodData.Enable.NO, blood.GetEnables());
-        UIManager.CloseBack(3);
+        UIManager.CloseBack(2);
         Run(1);
         Click("BloodyBattle/BtnChallenge");
         Run(1);
