@@ -52,4 +52,7 @@ public class CostInfoDataBase : Data
 
     // 消耗钻石更改昵称
     public static readonly int COST_NICKNAME_MODIFY = 40;
+
+    // Opening one more chest after a won stage (BattleChestGet, RpcStageaward).
+    public static readonly int COST_STAGE_AWARD = 50;
 }

@@ -942,8 +942,8 @@ public class FightMain : MonoBehaviour
             Destroy(scene.gameObject);
             scene = null;
         }
-        if (Instance == this)
-            Instance = null;
+        // Instance reads as null once the object is gone at the end of the frame; until then the
+        // battle overlay, closing in the same frame, still reads the fight's time.
         Destroy(gameObject);
     }
     #endregion

@@ -117,6 +117,10 @@ public class DailyTests : GameTest
         Assert.Equal("Dragon", Label("GlobalBOSS/TargetName"));
         Assert.Equal("daily_rank50", Label("DragonSlayTower/Rank/RankValue"));
         Assert.Null(Find("DragonSlayTower/TowerTimeText"));
+        // While a climb runs the tower card counts its time down.
+        Profile.Instance.userTower.updateTime = TimeUtil.GetNowInt() - 100;
+        Engine.Frame();
+        Assert.StartsWith("00:58:", Label("DragonSlayTower/TowerTimeText"));
         Assert.Contains("user.getUserArena", Received);
         Assert.DoesNotContain("user.getUserBoss", Received);
         Assert.DoesNotContain("user.getUserTower", Received);

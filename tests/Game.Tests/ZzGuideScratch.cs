@@ -1,8 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class ZzGuideScratch : GameTest
 {
@@ -20,34 +20,47 @@ public class ZzGuideScratch : GameTest
             target = t == null ? "null" : Path(t.transform);
         }
         GameObject dlg = Find("GuideManager/Dialogue/Words");
-        return "guide=" + Profile.Instance.user.newGuide + " guiding=" + g.isGuiding + " top=" + top + " hs=" + (HeroShowerUI.instance != null) + " tip=" + (tip == null ? "" : tip.GetComponent<UILabel>().text)
-            + " dlg=" + (dlg == null ? "" : dlg.GetComponent<UILabel>().text) + " hand=" + target;
+        return "guide=" + Profile.Instance.user.newGuide + " guiding=" + g.isGuiding + " top=" + top + " hs=" + (HeroShowerUI.instance != null ? "close:" + HeroShowerUI.instance.btnClose.gameObject.activeSelf + ",next:" + HeroShowerUI.instance.btnNext.gameObject.activeSelf + ",body:" + (HeroShowerUI.instance.hero.GetBody() != null) + ",ids:" + HeroShowerUI.heroIds.Count : "no") + " tip=" + (tip == null ? "" : tip.GetComponent<UILabel>().text)
+            + " dlg=" + (dlg == null ? "" : dlg.GetComponent<UILabel>().text) + " hand=" + target + " rpc=" + RpcBase.rpcList.Count + " battle=" + (BattleUI.Instance != null) + " chest=" + (BattleChestGet.instance != null);
     }
     static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
     [Fact]
     public void Walk()
     {
-        string script = System.IO.File.ReadAllText("/tmp/guide/scratch/setup.txt");
-        foreach (string line in script.Split('\n'))
+        string dir = "/work/main/tests/Game.Tests/Data/Replies/NewPlayer";
+        foreach (string f in Directory.GetFiles(dir))
+            Reply(System.IO.Path.GetFileNameWithoutExtension(f), File.ReadAllText(f));
+        string[] setup = File.ReadAllLines("/tmp/guide/scratch/setup.txt");
+        Action<string> apply = key =>
         {
-            string[] p = line.Split('|');
-            if (p.Length == 3 && p[0] == "R") ReplyChanged(p[1], p[2].Split("=>"));
-        }
+            foreach (string line in setup)
+            {
+                string[] p = line.Split('|');
+                if (p.Length == 4 && p[0] == key && p[1] == "R") ReplyChanged(p[2], p[3].Split("=>"));
+                if (p.Length == 4 && p[0] == key && p[1] == "T") Reply(p[2], p[3]);
+                if (p.Length == 4 && p[0] == key && p[1] == "S") { string[] r = p[3].Split("=>"); Reply(p[2], File.ReadAllText(dir + "/" + p[2] + ".json").Replace(r[0], r[1])); }
+            }
+        };
+        apply("start");
         EnterGame();
         string log = "";
-        for (int i = 0; i < 60; i++)
+        int last = -1;
+        for (int i = 0; i < 200; i++)
         {
+            int ng = Profile.Instance.user.newGuide;
+            if (ng != last) { apply("g" + ng); last = ng; }
             string s = State();
-            log += i + ": " + s + "\n"; if (AchieveUI.instance != null) log += "   list: " + string.Join(",", AchieveUI.instance.acheiveList.datas.Cast<AchievementInfoData>().Select(a => a.id + ":" + a.isReward)) + " cur=" + AchieveUI.instance.currentSelectId + "\n";
-            System.IO.File.WriteAllText("/tmp/guide/scratch/log.txt", log + string.Join("\n", Errors));
-            if (Find("GuideManager/Dialogue/BtnDialogue") != null) { Click("GuideManager/Dialogue/BtnDialogue"); }
+            log += i + ": " + s + "\n";
+            File.WriteAllText("/tmp/guide/scratch/log.txt", log + string.Join("\n", Errors));
+            if (HeroShowerUI.instance != null && Find("GuideManager/BtnGuide") == null && HeroShowerUI.instance.btnClose.gameObject.activeInHierarchy) { UICamera.Click(HeroShowerUI.instance.btnClose.gameObject); log += "   close show\n"; }
+            else if (Find("GuideManager/Dialogue/BtnDialogue") != null) { Click("GuideManager/Dialogue/BtnDialogue"); }
             else if (Find("GuideManager/BtnGuide") != null) { UICamera.Click(Find("GuideManager/BtnGuide")); Engine.Frame(); }
             else if (NickNameUI.instance != null) { Type("NickNameUI/TextField/Input", "Neo"); UICamera.Click(NickNameUI.instance.btnClose.gameObject); }
             else if (UIManager.UIBaseList.Count > 0 && UIManager.GetLastPanel() is PopUpUI) { log += "   popup: " + UIManager.Get<PopUpUI>().centralLabel.text + "\n"; UICamera.Click(UIManager.Get<PopUpUI>().btnOK.gameObject); }
-            Run(1.5f);
+            Run(1f);
         }
         log += string.Join("\n", Errors);
-        System.IO.File.WriteAllText("/tmp/guide/scratch/log.txt", log);
+        File.WriteAllText("/tmp/guide/scratch/log.txt", log);
     }
 }

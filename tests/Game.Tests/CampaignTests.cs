@@ -1,0 +1,403 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 10: the campaign and the battle. A stage from the chapter list with a helper friend, the
+/// sweep, buying and claiming energy, the real-time battle (skills, rage, pause), the limited-time
+/// dungeons and the guided first battle of a new player; then the stage, sweep and energy rules
+/// and the battle's damage, buffs, stars and time limit.
+/// </summary>
+public class CampaignTests : GameTest
+{
+    const string NewPlayer = @"{""serverTime"": 1749038400,
+ ""user"": {""id"": 1002, ""gold"": 1000, ""cash"": 50, ""energy"": 100, ""maxEnergy"": 100, ""lastModify"": 1749038300, ""lastLoginTime"": 1749038300, ""serverId"": 1,
+  ""stageFormationId"": 1, ""instFormationId"": 1, ""towerForamtionId"": 1, ""bloodForamtionId"": 1, ""bossForamtionId"": 1, ""arenaFormationId"": 1, ""combatFormationId"": 1,
+  ""godshipLevel"": 1, ""heroLimit"": 50, ""equipLimit"": 50, ""skillLimit"": 50, ""newGuide"": 0, ""signId"": 1, ""signFlag"": 1},
+ ""ua"": {}, ""module"": {}, ""userArena"": {}, ""userTower"": {}, ""userRefreshHero"": {}, ""userBoss"": {}, ""boss"": {}, ""userBlood"": {}, ""userMystery"": {}, ""userMaster"": {}, ""userDevilStore"": {},
+ ""userHero"": [{""id"": 1, ""heroId"": 101, ""level"": 1}, {""id"": 2, ""heroId"": 102, ""level"": 1}],
+ ""userFormation"": [{""formationId"": 1, ""heroId_1"": 1, ""heroId_2"": 2}, {""formationId"": 2, ""heroId_1"": 1}, {""formationId"": 3, ""heroId_1"": 2}]}";
+
+    public CampaignTests()
+    {
+        // The chapter list keeps its selection in static fields (a new sign-in clears them).
+        TollgateUI.Clear();
+    }
+
+    static T Screen<T>() where T : UIBase
+    {
+        return UIManager.UIBaseList.OfType<T>().LastOrDefault();
+    }
+
+    static string PopupText()
+    {
+        PopUpUI popup = Screen<PopUpUI>();
+        return popup == null ? null : popup.centralLabel.text;
+    }
+
+    static UserData User
+    {
+        get { return Profile.Instance.user; }
+    }
+
+    /// <summary>
+    /// From the home screen: the chapter list, a chapter tab (null keeps the selected one) and the
+    /// challenge button of a stage row, which opens FightPrepareUI.
+    /// </summary>
+    static void PrepareStage(string chapterTab, int row)
+    {
+        Click("BtnAdvance");
+        Run(1);
+        if (chapterTab != null)
+        {
+            Click("TabList/Grid/" + chapterTab);
+            Run(1);
+        }
+        Click("ContentList/Grid/" + (row == 0 ? "Cell0(default)" : "Cell" + row) + "/BtnChallenge");
+        Run(1);
+    }
+
+    /// <summary>
+    /// From FightPrepareUI: the challenge, the first friend as helper, into the battle.
+    /// </summary>
+    static FightMain StartWithHelper()
+    {
+        Click("RightBottomArea/BtnAdventure");
+        Run(1);
+        Click("FriendList/Grid/Cell0(default)/BtnOk");
+        Run(0.5f);
+        Click("FriendsListUI/BtnChallenge");
+        Assert.True(RunUntil(() => FightMain.Instance != null && BattleUI.Instance != null && !FightMain.Instance.isStop));
+        Run(0.5f);
+        return FightMain.Instance;
+    }
+
+    /// <summary>
+    /// Turns auto battle on and runs until the chest screen of the won stage waits for a pick.
+    /// </summary>
+    static void AutoWin()
+    {
+        Click("AutoSkillToggle");
+        Assert.True(RunUntil(() => BattleChestGet.instance != null && BattleChestGet.instance.waitingForClick, 120));
+        Run(0.5f);
+    }
+
+    [Fact]
+    public void StageWithHelperIsWonAndUnlocksTheNext()
+    {
+        EnterGame();
+        StageInfoData next = StaticData.Instance.StageInfoDataDictionary[10203];
+        Assert.False(next.IsUnlock());
+        PrepareStage(null, 1);
+        Assert.Equal(StaticData.Instance.StageInfoDataDictionary[10202], FightPrepareUI.stageData);
+        UserFriendData helper = Profile.Instance.userFriendData.Find(f => f.name == "Cato");
+        FightMain fight = StartWithHelper();
+        Assert.Equal(54, User.GetCurEnergy());
+        Assert.Equal("Cato", fight.friend.user.name);
+        Assert.True(helper.useTime > 0);
+        Click("SummonHead");
+        Assert.True(fight.friendGroup.IsSummon());
+
+        AutoWin();
+        int gold = User.gold, cash = User.cash;
+        Click("BattleChestGet/Chest2");
+        Assert.True(RunUntil(() => Find("BattleChestGet/QuitBtn") != null));
+        Click("BattleChestGet/BuyBtn");
+        Run(1);
+        Assert.Equal(cash - 20, User.cash);
+        Click("BattleChestGet/QuitBtn");
+        Assert.True(RunUntil(() => ChallengeSuccessUI.instance != null));
+        Run(1);
+
+        Assert.Equal(new[] { "user.stageStart", "user.stageEnd", "user.stageAward" }, Received.Where(a => a.StartsWith("user.stage")));
+        UserStageData passed = Profile.Instance.userStage[10202];
+        Assert.Equal(1, passed.pass);
+        Assert.Equal(3, passed.star);
+        Assert.True(User.gold >= gold + fight.gold);
+        Assert.True(next.IsUnlock() && next.isNewUnlock);
+        Assert.NotNull(Find("ChallengeSuccessUI/BtnNext"));
+        Click("ChallengeSuccessUI/BtnOk");
+        Run(1);
+        Assert.Null(FightMain.Instance);
+        Assert.Same(FightPrepareUI.instance, UIManager.UIBaseList.Last());
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void SweepReplaysOneRowPerClear()
+    {
+        EnterGame();
+        PrepareStage("Cell0(default)", 0);
+        int gold = User.gold, spirit = User.spiritNum;
+        Click("RightBottomArea/Sweep/BtnSweep");
+        Assert.True(RunUntil(() => Find("SweepUI/BtnClose") != null));
+
+        Assert.Single(SweepUI.instance.box.GetComponentsInChildren<SweepUIRender>());
+        Assert.Equal(54, User.GetCurEnergy());
+        Assert.Equal(4, User.sweepNum);
+        Assert.Equal(gold + 60 + 100, User.gold);
+        Assert.Equal(spirit + 6, User.spiritNum);
+        Click("SweepUI/BtnClose");
+        Run(1);
+        Assert.Equal(new[] { "user.stageSweep" }, Received.Where(a => a.StartsWith("user.stage")));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void EnergyIsBoughtFullAndClaimedFree()
+    {
+        Reply("user.buyItem", "{\"userItem\": [{\"itemType\": 100, \"itemId\": 6, \"itemNum\": 1}]}");
+        EnterGame();
+        Click("Energy/BtnEnergy");
+        Run(0.5f);
+        Click("PopUpUI/BtnOK");
+        Run(1);
+        Assert.Equal(160, User.GetCurEnergy());
+        Assert.Equal(300, User.cash);
+        Assert.Equal("160/100", Find("Energy/LabelEnergy").GetComponent<UILabel>().text);
+
+        // 12:00 is in the noon window: the free energy is there once.
+        Click("BtnAdventure");
+        Run(1);
+        Assert.NotNull(RecEnergyUI.instance);
+        Click("GameObject/btn1/btnGet");
+        Run(1);
+        Assert.Equal(200, User.GetCurEnergy());
+        Assert.Equal(-2, RecEnergyUI.GetRewardEndTime());
+        Assert.True(RecEnergyUI.instance.notice.gameObject.activeSelf);
+        Assert.Equal(new[] { "user.buyItem", "user.recEnergy" }, Received.Where(a => a == "user.buyItem" || a == "user.recEnergy"));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void BattleSkillsRageAndPause()
+    {
+        EnterGame();
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        FightHero warrior = fight.group.children[0];
+        foreach (FightHero enemy in fight.mapHeros.Where(h => h.camp == FightMain.ENEMY_CAMP))
+            enemy.health = 1000000;
+        // The goblins see the heroes and come; the player taps the Warrior's skill button.
+        Assert.True(RunUntil(() => warrior.targetHero != null));
+        Click("AnchorSkill/Skills/Skill1");
+        Assert.Same(warrior.data.activeSkill, warrior.nextSkill);
+        Assert.True(RunUntil(() => warrior.curSkill != null && warrior.curSkill.data == warrior.data.activeSkill));
+
+        // Hits charge the rage; a tap on the orb fires the musou skill.
+        Assert.True(RunUntil(() => fight.group.angrySkill.IsUseAble(), 30));
+        Click("AnchorSkill/Anger");
+        Run(0.1f);
+        Assert.True(fight.group.angry < 100);
+
+        Click("AnchorTime/BtnPause");
+        Run(0.5f);
+        Assert.NotNull(GamePauseUI.instance);
+        float time = fight.time;
+        Run(2);
+        Assert.Equal(time, fight.time);
+        Click("GamePauseUI/Btn1");
+        Run(1);
+        Assert.True(fight.time > time || fight.isEnd);
+        if (!fight.isEnd)
+        {
+            Click("AnchorTime/BtnPause");
+            Run(0.5f);
+            Click("GamePauseUI/Btn2");
+            Assert.True(RunUntil(() => FightMain.Instance == null));
+            Assert.Contains("user.stageEnd", Received);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.Same(FightPrepareUI.instance, UIManager.UIBaseList.Last());
+        }
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void LimitedDungeonIsFoughtAfterTheWeaknessWarning()
+    {
+        EnterGame();
+        Click("BtnActivity");
+        Run(1);
+        Click("LimitDungeonDaily1/BtnChallenge");
+        Run(1);
+        Assert.True(LimitDungeonUI.instance.leftTime > 0);
+        Assert.Equal("10", Find("GameObject/items/Cell0/Desc/TxtCost").GetComponent<UILabel>().text);
+        Assert.Null(Find("GameObject/items/Cell1"));
+        Click("GameObject/items/Cell0");
+        Run(1);
+        Click("RightBottomArea/BtnAdventure");
+        Run(0.5f);
+        // Trial 6 is weak to element 1; the Archer and the Mage are not.
+        Assert.Equal("limitDungeon_FormatWeakWarm", PopupText());
+        Click("PopUpUI/BtnOK");
+        Assert.True(RunUntil(() => FightMain.Instance != null && BattleUI.Instance != null));
+        Assert.Equal(BattleMode.TIME, FightMain.Instance.modeId);
+        Assert.Equal(50, User.GetCurEnergy());
+        Run(0.5f);
+        Click("AutoSkillToggle");
+        Assert.True(RunUntil(() => ChallengeSuccessUI.instance != null, 120));
+        Run(1);
+
+        Assert.True(FightMain.Instance.isWin);
+        Assert.Equal(new[] { "user.instStart", "user.instFight" }, Received.Where(a => a.StartsWith("user.inst")));
+        UserInstData inst = StaticData.Instance.StageInfoDataDictionary[90006].GetInstProfile();
+        Assert.Equal(1, inst.times);
+        Assert.Equal(1, inst.pass);
+        Assert.Equal(FightMain.Instance.score.ToString(), ChallengeSuccessUI.instance.limitDungeonScore.text);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void NewPlayerFightsTheGuidedFirstBattle()
+    {
+        Reply("user.getInfo", NewPlayer);
+        Run(1);
+        Type("LogIn/Account/TextField/Input", "player2");
+        Type("LogIn/Password0/TextField/Input", "secret2");
+        Click("LogIn/LogInBtn");
+        Run(1);
+        Click("ChangeServer/EnterGameBtn");
+        Assert.True(RunUntil(() => FightMain.Instance != null && BattleUI.Instance != null && FightMain.Instance.mapHeros.Count > 2, 20));
+        // Two heroes, the scout the guide sends them at (index 2), and the crates (index 7 once
+        // the scout is gone).
+        Assert.Equal(9, FightMain.Instance.mapHeros.Count);
+        Assert.Equal(HeroType.MONSTER, FightMain.Instance.mapHeros[2].type);
+        Assert.Equal(HeroType.TREA, FightMain.Instance.mapHeros[8].type);
+
+        // The player follows the guide's hand until the home screen.
+        for (int i = 0; i < 300 && MainUI.instance == null; i++)
+        {
+            Run(0.5f);
+            if (Find("GuideManager/BtnGuide") != null)
+                Click("GuideManager/BtnGuide");
+        }
+        Assert.NotNull(MainUI.instance);
+        Assert.Equal(1, Profile.Instance.userStage[UserStageDataBase.STAGE_FIRST_FIGHT].pass);
+        Assert.True(User.newGuide >= 1);
+        Assert.Equal(new[] { "user.stageStart", "user.stageEnd" }, Received.Where(a => a.StartsWith("user.stage")));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void StageAndSweepRefusals()
+    {
+        EnterGame();
+        // A stage passed with two stars has no sweep.
+        PrepareStage(null, 0);
+        Assert.Null(Find("RightBottomArea/Sweep/BtnSweep"));
+        Click("BtnReturn");
+        Run(1);
+
+        // Ten sweeps need ten tickets (there are five).
+        Click("TabList/Grid/Cell0(default)");
+        Run(1);
+        Click("ContentList/Grid/Cell0(default)/BtnChallenge");
+        Run(1);
+        Click("RightBottomArea/Sweep/BtnSweepTen");
+        Run(0.5f);
+        Assert.Equal("fightPerpare_sweepNotEnough", PopupText());
+        Click("PopUpUI/BtnClose");
+        Run(0.5f);
+
+        // Without the energy for a run neither the sweep nor the fight starts.
+        User.energy = 3;
+        User.lastModify = TimeUtil.GetNowInt();
+        Click("RightBottomArea/Sweep/BtnSweep");
+        Run(0.5f);
+        Assert.Equal("buyEnergy_notEnough", PopupText());
+        Click("PopUpUI/BtnClose");
+        Run(0.5f);
+        Click("RightBottomArea/BtnAdventure");
+        Run(0.5f);
+        Assert.Equal("buyEnergy_notEnough", PopupText());
+        Assert.Null(Screen<FriendsListUI>());
+        Assert.DoesNotContain(Received, a => a.StartsWith("user.stage"));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void EnergyBuyStopsAtTheVipAllowance()
+    {
+        // VIP 1 may buy energy three times a day.
+        ReplyChanged("user.getInfo", "\"userItem\": [", "\"userLimitGoods\": [{\"goodsId\": 5002, \"number\": 3, \"lastModify\": 1749038000}],\n \"userItem\": [");
+        EnterGame();
+        Click("Energy/BtnEnergy");
+        Run(0.5f);
+        Assert.Equal("buyEnergy_CountOverUpgrade", PopupText());
+        Click("PopUpUI/BtnOK");
+        Run(1);
+        Assert.NotNull(Screen<StoreUI>());
+        Assert.DoesNotContain("user.buyItem", Received);
+        AssertNoErrors();
+    }
+
+    [Theory]
+    [InlineData(180, 60, true, 3)]
+    [InlineData(180, 1, true, 1)]
+    [InlineData(3, 60, false, 0)]
+    public void StarsFallWithTimeAndTheTimeLimitLoses(int maxTime, int starStep, bool win, int star)
+    {
+        EnterGame();
+        StageInfoData stage = StaticData.Instance.StageInfoDataDictionary[10202];
+        stage.maxTime = maxTime;
+        stage.starTime1 = starStep * 3;
+        stage.starTime2 = starStep * 2;
+        stage.starTime3 = starStep;
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        Click("AutoSkillToggle");
+        Assert.True(RunUntil(() => fight.isEnd, 60));
+        if (win)
+        {
+            Assert.True(RunUntil(() => BattleChestGet.instance != null && BattleChestGet.instance.waitingForClick));
+            Run(0.5f);
+            Click("BattleChestGet/Chest1");
+            Assert.True(RunUntil(() => Find("BattleChestGet/QuitBtn") != null));
+            Click("BattleChestGet/QuitBtn");
+        }
+        Assert.True(RunUntil(() => ChallengeSuccessUI.instance != null));
+        Run(1);
+
+        Assert.Equal(win, fight.isWin);
+        Assert.Equal(star, Profile.Instance.userStage[10202].star);
+        Assert.Equal(win ? 1 : 0, Profile.Instance.userStage[10202].pass);
+        Assert.Equal(star, ChallengeSuccessUI.instance.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("PerformanceTag")));
+        Assert.Equal(!win, Find("ChallengeSuccessUI/BtnRetry") != null);
+        Assert.Equal(win, StaticData.Instance.StageInfoDataDictionary[10203].IsUnlock());
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void HitsDealDamageAndSkillsBringBuffs()
+    {
+        EnterGame();
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        FightHero warrior = fight.group.children[0];
+        FightHero goblin = fight.mapHeros.First(h => h.camp == FightMain.ENEMY_CAMP);
+        // The goblins last for this test.
+        foreach (FightHero enemy in fight.mapHeros.Where(h => h.camp == FightMain.ENEMY_CAMP))
+            enemy.health = 1000000;
+
+        // A hit is attack less defence, times the skill's multiplier (± 5 %); defence leaves at
+        // least 5 % of the attack.
+        SkillInfoData attack = warrior.data.normalSkill.GetCurInfo();
+        FightSkillRecordData hurt = attack.records.First(r => r.IsHurt());
+        float m = attack.GetAttackMuit(hurt);
+        float dealt = attack.GetAttackDamage(hurt, warrior, goblin);
+        Assert.InRange(dealt, (warrior.data.damage - goblin.data.defend) * m * 0.95f, (warrior.data.damage - goblin.data.defend) * m * 1.05f);
+        goblin.data.defend = 100000;
+        dealt = attack.GetAttackDamage(hurt, warrior, goblin);
+        Assert.InRange(dealt, warrior.data.damage * 0.05f * m * 0.95f, warrior.data.damage * 0.05f * m * 1.05f);
+        goblin.CalAllProperty();
+
+        // The Warrior's skill angers him (+50 % attack for 5 s); the Mage's burns whom it hits.
+        float damage = warrior.data.damage;
+        Click("AutoSkillToggle");
+        Assert.True(RunUntil(() => warrior.buffs.Any(b => b.data.name == "Fury")));
+        Assert.Equal(Mathf.Floor(warrior.data.damageBase * 1.5f + warrior.data.damageEquip), warrior.data.damage);
+        Assert.True(RunUntil(() => warrior.buffs.Count == 0, 6));
+        Assert.Equal(damage, warrior.data.damage);
+        AssertNoErrors();
+    }
+}
