@@ -562,6 +562,8 @@ public class FightMain : MonoBehaviour
     {
         if (isStop || friendGroup == null || friendGroup.IsSummon() || group.lead == null)
             return;
+        // The guide stops the time while it points at the head; the summon lets it run again.
+        Time.timeScale = 1;
         friendGroup.summonTime = time;
         FightHero hero = friendGroup.children[0];
         mapHeros.Add(hero);

@@ -20,7 +20,8 @@ public class RpcGetgodshipaward : RpcGetgodshipawardBase
         // grant the next level's chest.
         int awardGodLv = LevelInfoData.GetCurAwardGodLevel(Profile.Instance.user.nextGodship);
         List<ChestInfoData> userItemlist = StaticData.Instance.getChestsByChestId(LevelInfoData.GetNextGodLevelChestId(Profile.Instance.user.nextGodship), 1);
-        Profile.Instance.getAward(userItemlist);
+        // Shown in GetAwardsUI, as the other award replies do (the guide waits for it there).
+        Profile.Instance.getAward(userItemlist, true);
 
         // nextGodship then moves to the award level after awardGodLv.
         Profile.Instance.user.nextGodship = LevelInfoData.GetNextAwardGodLevel(awardGodLv);

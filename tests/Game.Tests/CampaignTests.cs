@@ -18,12 +18,6 @@ public class CampaignTests : GameTest
  ""userHero"": [{""id"": 1, ""heroId"": 101, ""level"": 1}, {""id"": 2, ""heroId"": 102, ""level"": 1}],
  ""userFormation"": [{""formationId"": 1, ""heroId_1"": 1, ""heroId_2"": 2}, {""formationId"": 2, ""heroId_1"": 1}, {""formationId"": 3, ""heroId_1"": 2}]}";
 
-    public CampaignTests()
-    {
-        // The chapter list keeps its selection in static fields (a new sign-in clears them).
-        TollgateUI.Clear();
-    }
-
     static T Screen<T>() where T : UIBase
     {
         return UIManager.UIBaseList.OfType<T>().LastOrDefault();
@@ -118,7 +112,7 @@ public class CampaignTests : GameTest
         Assert.NotNull(Find("ChallengeSuccessUI/BtnNext"));
         Click("ChallengeSuccessUI/BtnOk");
         Run(1);
-        Assert.Null(FightMain.Instance);
+        Assert.True(FightMain.Instance == null);
         Assert.Same(FightPrepareUI.instance, UIManager.UIBaseList.Last());
         AssertNoErrors();
     }

@@ -29,13 +29,14 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         // Static state the engine reset does not reach: the request queue, the wait icon's count,
         // the player, the achievements built from it, the home screen's hold on it and the new heroes
-        // queued for the hero show.
+        // queued for the hero show, the chapter list's kept selection.
         RpcBase.rpcList.Clear();
         RpcWaitIcon.Clear();
         Profile.Instance = null;
         AchievementManager.Instance = null;
         MainUI.profile = null;
         HeroShowerUI.heroIds.Clear();
+        TollgateUI.Clear();
         server.Received += (act, pd) => { lock (received) received.Add(act); };
         server.Start(0, overlay, Path.Combine(AppContext.BaseDirectory, "replies"));
         new GameObject("Main", typeof(Main));

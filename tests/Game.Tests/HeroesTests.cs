@@ -112,6 +112,8 @@ public class HeroesTests : GameTest
         Click("LeftArea/Team/BtnTeam2");
         Assert.Equal(3, bag.curFormation.formationId);
         TapRow(bag.heroList, Hero(6));
+        // The formation switch is sent before the detail screen opens.
+        Assert.Single(Received, a => a == "user.setFormation");
         Tap(HeroInfoUI.instance.btnFight);
         // A second Warrior may only take the slot of the Warrior already placed.
         Assert.Equal(new[] { true, false, false }, new[] { bag.arrowTips0.enabled, bag.arrowTips1.enabled, bag.arrowTips2.enabled });
@@ -123,7 +125,7 @@ public class HeroesTests : GameTest
         Click("TeamEffectUI/DetailInfo/BtnConfirm");
         Run(1);
         Click("Top/TopRightAnchor/BtnReturn");
-        Assert.True(RunUntil(() => Received.Contains("user.setFormation")));
+        Assert.True(RunUntil(() => Received.Count(a => a == "user.setFormation") == 2));
         SetformationSendBase sent = Sent<SetformationSendBase>("user.setFormation");
         Assert.Equal(new[] { "1_2_3", "2_3_4", "6_4_5" }, new[] { sent.heroId_1, sent.heroId_2, sent.heroId_3 });
         Assert.Equal(3, sent.playFormation);
@@ -427,8 +429,7 @@ public class HeroesTests : GameTest
     {
         ReplyChanged("user.getInfo", "\"heroLimit\": 50", "\"heroLimit\": 11");
         Home("FunGrp/BtnAdvance");
-        Click("ContentList/Grid/Cell0(default)/BtnChallenge");
-        Run(1);
+        Tap(TollgateUI.instance.contentList.getItem(0).transform.Find("BtnChallenge"));
         Click("RightBottomArea/BtnAdventure");
         Run(1);
         Click("FriendsListUI/BtnChallenge");

@@ -61,13 +61,25 @@ public class UiTests : GameTest
         Click("GetAwardsUI/BtnClose");
         Assert.Equal(0f, tip.itemName.color.a);
         Assert.True(RunUntil(() => Find("HeroShowerUI(Clone)/Anchor/BtnClose") != null));
-        Assert.False(Find("UIRoot/Root/LoginAwardUI") != null);
+        Assert.Null(Find("UIRoot/Root/LoginAwardUI"));
         Click("HeroShowerUI(Clone)/Anchor/BtnClose");
         Run(0.5f);
         Assert.IsType<LoginAwardUI>(UIManager.GetLastPanel());
         Assert.NotNull(Find("UIRoot/Root/LoginAwardUI"));
         // The toast goes after its 2.8 s.
         Assert.True(RunUntil(() => AwardTipsManager.instance.GetComponentInChildren<AwardTipsRender>() == null, 3));
+
+        // A text tip: the reward of a limited dungeon on the daily screen.
+        UIManager.CloseToMain();
+        Click("FunGrp/BtnActivity");
+        Run(0.5f);
+        Click("LimitDungeonDaily2/ItemRoot/ItemInfo");
+        Run(0.2f);
+        Assert.Equal("limitDungeon_reward_weapon", tip.adventureDesc.text);
+        Assert.True(tip.adventureDesc.gameObject.activeSelf);
+        Assert.False(tip.itemInfo.gameObject.activeSelf);
+        Assert.Equal(tip.adventureDesc.GetTextWidth() + 40, tip.background.width);
+        Assert.Equal(1f, tip.background.color.a);
         AssertNoErrors();
     }
 
@@ -78,7 +90,8 @@ public class UiTests : GameTest
 
     // The buy-energy prompt of the home screen has both buttons: Cancel answers no and nothing is
     // bought, OK answers yes and buys. Type 0 shows Cancel only, 1 OK only, 3 Cancel and Buy; a
-    // popup with a check box answers with its state; TopUIPop answers its latest callback.
+    // popup with a check box answers with its state, one with an item shows it; TopUIPop answers
+    // its latest callback.
     [Fact]
     public void PopupsShowTheirButtonsAndAnswer()
     {
@@ -111,6 +124,11 @@ public class UiTests : GameTest
         Run(0.5f);
         Click("PopUpUI/BtnOK");
         Assert.Equal(new[] { true, false }, answer);
+
+        // With an item the text goes to the bottom label, under the item.
+        PopUpUI withItem = PopUpUI.Show("got it", Profile.Instance.userHero[0]);
+        Assert.Equal(new[] { "", "got it", "Warrior" }, new[] { withItem.centralLabel.text, withItem.bottomLabel.text, withItem.itemInfo.labelName.text });
+        UIManager.Close(withItem);
 
         bool? top = null;
         PopUpUI topPopup = TopUIPop.showInfo("top", PopUpUI.TYLE_2, (go, ok) => top = ok);

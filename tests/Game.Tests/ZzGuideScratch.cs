@@ -45,7 +45,7 @@ public class ZzGuideScratch : GameTest
         apply("start");
         EnterGame();
         string log = "";
-        int last = -1;
+        int last = -1; bool sawResult = false;
         for (int i = 0; i < 200; i++)
         {
             int ng = Profile.Instance.user.newGuide;
@@ -53,7 +53,12 @@ public class ZzGuideScratch : GameTest
             string s = State();
             log += i + ": " + s + "\n";
             File.WriteAllText("/tmp/guide/scratch/log.txt", log + string.Join("\n", Errors));
+            if (ChallengeSuccessUI.instance != null) sawResult = true;
+            if (sawResult && ChallengeSuccessUI.instance == null && UIManager.GetLastPanel() is FightPrepareUI) { UIManager.Close(UIManager.GetLastPanel()); log += "   HACK close FightPrepareUI\n"; sawResult = false; }
             if (HeroShowerUI.instance != null && Find("GuideManager/BtnGuide") == null && HeroShowerUI.instance.btnClose.gameObject.activeInHierarchy) { UICamera.Click(HeroShowerUI.instance.btnClose.gameObject); log += "   close show\n"; }
+            else if (Profile.Instance.user.newGuide == 10 && BattleChestGet.instance != null && Find("GuideManager/BtnGuide") == null && BattleChestGet.instance.waitingForClick) { UICamera.Click(BattleChestGet.instance.chests[1].gameObject); log += "   chest\n"; }
+            else if (Profile.Instance.user.newGuide == 10 && BattleChestGet.instance != null && Find("GuideManager/BtnGuide") == null && BattleChestGet.instance.quitBtn.gameObject.activeInHierarchy) { UICamera.Click(BattleChestGet.instance.quitBtn.gameObject); log += "   quit\n"; }
+            else if (ChallengeSuccessUI.instance != null && Find("GuideManager/BtnGuide") == null && !Profile.Instance.user.newGuide.Equals(10)) { }
             else if (Find("GuideManager/Dialogue/BtnDialogue") != null) { Click("GuideManager/Dialogue/BtnDialogue"); }
             else if (Find("GuideManager/BtnGuide") != null) { UICamera.Click(Find("GuideManager/BtnGuide")); Engine.Frame(); }
             else if (NickNameUI.instance != null) { Type("NickNameUI/TextField/Input", "Neo"); UICamera.Click(NickNameUI.instance.btnClose.gameObject); }
