@@ -829,6 +829,10 @@ public class FightMain : MonoBehaviour
             UIManager.CloseAll(false, false, false);
             UIManager.Open<MainUI>();
         }
+        // A campaign fight goes back to the chapter list, opened anew on the stage its end chose
+        // (RpcStageend sets TollgateUI.curStageData), so a new unlock and stars show.
+        if (!toMain && modeId == BattleMode.STAGE && TollgateUI.instance != null)
+            yield return Main.instance.StartCoroutine(ReOpen(TollgateUI.instance));
         yield return null;
     }
 
@@ -875,7 +879,8 @@ public class FightMain : MonoBehaviour
         if (before == null)
             yield break;
         UIManager.CloseBack(UIManager.UIBaseList.IndexOf(before));
-        yield return null;
+        while (before != null)
+            yield return null;
         UIManager.Open<T>();
     }
 

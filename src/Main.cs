@@ -106,8 +106,8 @@ public class Main : MonoBehaviour
         else
         {
             UIManager.Open<MainUI>();
-            // LogInUI faded the screen out on its way to the game.
-            CameraFade.Instance.Fade(1f, 0f, 0.5f);
         }
+        // LogInUI faded the screen out on its way to the game.
+        CameraFade.Instance.Fade(1f, 0f, 0.5f);
     }
 }

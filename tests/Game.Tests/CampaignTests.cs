@@ -110,10 +110,13 @@ public class CampaignTests : GameTest
         Assert.True(User.gold >= gold + fight.gold);
         Assert.True(next.IsUnlock() && next.isNewUnlock);
         Assert.NotNull(Find("ChallengeSuccessUI/BtnNext"));
+        // Back on the chapter list, opened anew on the stage just unlocked.
         Click("ChallengeSuccessUI/BtnOk");
         Run(1);
         Assert.True(FightMain.Instance == null);
-        Assert.Same(FightPrepareUI.instance, UIManager.UIBaseList.Last());
+        Assert.Same(TollgateUI.instance, UIManager.UIBaseList.Last());
+        Assert.Same(next, TollgateUI.curStageData);
+        Assert.False(Find("ContentList/Grid/Cell2/BtnChallenge").GetComponent<UIZoomButton>().disabled);
         AssertNoErrors();
     }
 
@@ -192,17 +195,17 @@ public class CampaignTests : GameTest
         Assert.Equal(time, fight.time);
         Click("GamePauseUI/Btn1");
         Run(1);
-        Assert.True(fight.time > time || fight.isEnd);
-        if (!fight.isEnd)
-        {
-            Click("AnchorTime/BtnPause");
-            Run(0.5f);
-            Click("GamePauseUI/Btn2");
-            Assert.True(RunUntil(() => FightMain.Instance == null));
-            Assert.Contains("user.stageEnd", Received);
-            Assert.Equal(1f, Time.timeScale);
-            Assert.Same(FightPrepareUI.instance, UIManager.UIBaseList.Last());
-        }
+        Assert.True(fight.time > time);
+
+        // Quitting from the pause reports the fight lost and goes back to the chapter list.
+        Click("AnchorTime/BtnPause");
+        Run(0.5f);
+        Click("GamePauseUI/Btn2");
+        Assert.True(RunUntil(() => TollgateUI.instance != null && UIManager.UIBaseList.Last() == TollgateUI.instance));
+        Assert.True(FightMain.Instance == null);
+        Assert.Equal(0, Profile.Instance.userStage[10202].pass);
+        Assert.Equal(new[] { "user.stageStart", "user.stageEnd" }, Received.Where(a => a.StartsWith("user.stage")));
+        Assert.Equal(1f, Time.timeScale);
         AssertNoErrors();
     }
 
@@ -238,6 +241,32 @@ public class CampaignTests : GameTest
         Assert.Equal(1, inst.times);
         Assert.Equal(1, inst.pass);
         Assert.Equal(FightMain.Instance.score.ToString(), ChallengeSuccessUI.instance.limitDungeonScore.text);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void LimitedDungeonsKeepTheirWeeklyWindows()
+    {
+        // It is Wednesday 12:00: the boss dungeon (Monday to Tuesday) is closed and the chest one
+        // (Wednesday until 12:00) has no time left.
+        ReplyChanged("Index.getConstInfo",
+            "{\"id\": 5, \"type\": 5, \"startTime\": \"1 00:00\", \"endTime\": \"7 24:00\"}", "{\"id\": 5, \"type\": 5, \"startTime\": \"1 00:00\", \"endTime\": \"2 24:00\"}",
+            "{\"id\": 6, \"type\": 6, \"startTime\": \"1 00:00\", \"endTime\": \"7 24:00\"}", "{\"id\": 6, \"type\": 6, \"startTime\": \"3 00:00\", \"endTime\": \"3 12:00\"}");
+        EnterGame();
+        Click("BtnActivity");
+        Run(1);
+        Assert.Null(Find("LimitDungeonDaily2/BtnChallenge"));
+        Click("LimitDungeonDaily1/BtnChallenge");
+        Run(1);
+        Assert.True(LimitDungeonUI.instance.leftTime <= 0);
+        Click("GameObject/items/Cell0");
+        Run(0.5f);
+        Assert.Equal("limitDungeon_timeUp", PopupText());
+        Click("PopUpUI/BtnOK");
+        Run(1);
+        Assert.Same(DailyActivityUI.instance, UIManager.UIBaseList.Last());
+        Assert.Null(Screen<FightPrepareUI>());
+        Assert.DoesNotContain("user.instStart", Received);
         AssertNoErrors();
     }
 
@@ -392,6 +421,10 @@ public class CampaignTests : GameTest
         Assert.Equal(Mathf.Floor(warrior.data.damageBase * 1.5f + warrior.data.damageEquip), warrior.data.damage);
         Assert.True(RunUntil(() => warrior.buffs.Count == 0, 6));
         Assert.Equal(damage, warrior.data.damage);
+        FightBuff burn = null;
+        Assert.True(RunUntil(() => (burn = fight.mapHeros.SelectMany(h => h.buffs).FirstOrDefault(b => b.data.name == "Burn")) != null, 10));
+        Assert.True(RunUntil(() => burn.isDestory, 5));
+        Assert.Equal(4, burn.count);
         AssertNoErrors();
     }
 }

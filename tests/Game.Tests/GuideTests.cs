@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -43,17 +45,80 @@ public class GuideTests : GameTest
         Run(1);
     }
 
-    [Fact]
-    public void GuideNamesTheNewPlayerAndLeadsToTheMissionAward()
+    /// <summary>
+    /// The new player of Data/Replies/NewPlayer (past the first battle when newGuide is 1).
+    /// </summary>
+    void ReplyNewPlayer(int newGuide)
     {
-        ReplyChanged("user.getInfo", "\"newGuide\": 16", "\"newGuide\": 1");
+        string dir = Path.Combine(AppContext.BaseDirectory, "Data", "Replies", "NewPlayer");
+        foreach (string file in Directory.GetFiles(dir))
+            Reply(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file).Replace("\"newGuide\": 0", "\"newGuide\": " + newGuide));
+    }
+
+    /// <summary>
+    /// Does what the guide asks: taps its dialogue or its hand, names the player, and picks a chest
+    /// and quits where the guide leaves the chest screen to the player (second stage).
+    /// </summary>
+    static void FollowGuide()
+    {
+        if (Find("GuideManager/Dialogue/BtnDialogue") != null)
+            Click("GuideManager/Dialogue/BtnDialogue");
+        else if (Find("GuideManager/BtnGuide") != null)
+            Click("GuideManager/BtnGuide");
+        else if (NickNameUI.instance != null)
+        {
+            Type("NickNameUI/TextField/Input", "Neo");
+            Click("NickNameUI/BtnClose");
+        }
+        else if (BattleChestGet.instance != null && !GuideManager.instance.isGuiding)
+            UICamera.Click((BattleChestGet.instance.waitingForClick ? BattleChestGet.instance.chests[1] : BattleChestGet.instance.quitBtn).gameObject);
+        Run(1);
+    }
+
+    [Fact]
+    public void NewPlayerIsGuidedFromTheNameToTheRaisedStar()
+    {
+        ReplyNewPlayer(1);
+        EnterGame();
+
+        // The steps as the guide writes them: the server keeps no state, so each achievement claim
+        // is answered with the award of the achievement the guide points at.
+        List<int> steps = new List<int> { 1 };
+        for (int i = 0; i < 300 && Profile.Instance.user.newGuide < 16; i++)
+        {
+            int step = Profile.Instance.user.newGuide;
+            if (steps.Last() != step)
+                steps.Add(step);
+            Reply("user.getAchieveAward", step == 6 || step == 14
+                ? "{\"userItem\": [{\"itemType\": 1, \"itemId\": 102, \"itemNum\": 1}]}"
+                : "{\"userItem\": [{\"itemType\": 3, \"itemId\": 412500, \"itemNum\": 1}]}");
+            FollowGuide();
+        }
+        Run(3);
+
+        Assert.Equal(new[] { 1, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }, steps.Concat(new[] { Profile.Instance.user.newGuide }).Distinct());
+        Assert.False(GuideManager.instance.isGuiding);
+        Assert.Equal("Neo", Profile.Instance.user.name);
+        // Claimed four achievements, recruited, strengthened, won two stages, equipped, took the
+        // team level award, put the skill on and raised a star.
+        Assert.Equal(4, Received.Count(a => a == "user.getAchieveAward"));
+        Assert.Equal(2, Received.Count(a => a == "user.stageEnd"));
+        Assert.Equal(new[] { "user.buyItem", "user.strenHero", "user.setEquipByHeroId", "user.getGodShipAward", "user.setSkillByHeroId", "user.composeHero" },
+            Received.Where(a => a == "user.buyItem" || a == "user.strenHero" || a == "user.setEquipByHeroId" || a == "user.getGodShipAward" || a == "user.setSkillByHeroId" || a == "user.composeHero"));
+        Assert.Contains(Profile.Instance.userSkill, k => k.skillId == 412500 && k.heroId != 0);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void GuideNameIsFreeButNeedsANameTheServerTakes()
+    {
+        ReplyNewPlayer(1);
         EnterGame();
 
         Assert.True(Guide.isGuiding);
         Assert.Equal("GuideTip47", Label("GuideManager/Dialogue/Words"));
         Click("GuideManager/Dialogue/BtnDialogue");
         Run(0.5f);
-        Assert.Equal("GuideTip48", Label("GuideManager/Dialogue/Words"));
         Click("GuideManager/Dialogue/BtnDialogue");
         Run(2);
 
@@ -72,28 +137,20 @@ public class GuideTests : GameTest
         Click("NickNameUI/BtnClose");
         Run(1);
         Assert.Equal("nickNameLengthAlert2", PopupText());
-        Assert.Equal("Ayla", Profile.Instance.user.name);
+        Assert.Equal("", Profile.Instance.user.name);
         Click("PopUpUI/BtnOK");
-        Run(0.5f);
+        Run(2);
+        Assert.NotNull(NickNameUI.instance);
+        Assert.Equal(1, Profile.Instance.user.newGuide);
+
         Reply("user.setNickName", "{}");
         Type("NickNameUI/TextField/Input", "Neo");
         Click("NickNameUI/BtnClose");
         Run(3);
-
         Assert.Equal("Neo", Profile.Instance.user.name);
-        Assert.Equal(320, Profile.Instance.user.cash);
+        Assert.Equal(300, Profile.Instance.user.cash);
         Assert.Null(NickNameUI.instance);
         Assert.Equal("GuideTip49", Label("GuideManager/Dialogue/Words"));
-        Click("GuideManager/Dialogue/BtnDialogue");
-        Run(1);
-
-        // Transform and formation have no actions: the guide goes on to the mission award and
-        // points at the achievement button.
-        Assert.Equal(4, Profile.Instance.user.newGuide);
-        Assert.Equal("GuideTip6", Label("GuideManager/ActionTips/Tips"));
-        Click("GuideManager/BtnGuide");
-        Run(1);
-        Assert.IsType<AchieveUI>(UIManager.GetLastPanel());
         AssertNoErrors();
     }
 
@@ -255,12 +312,11 @@ public class GuideTests : GameTest
     {
         EnterGame();
 
-        // The fly-by starts with the free-text notice while the home screen is up.
-        AnnounceFlyRender fly = MainUI.instance.transform.root.GetComponentInChildren<AnnounceFlyRender>();
-        Assert.Equal("Maintenance on Friday from 02:00 to 04:00.", fly.content.text);
-        Run(12);
-        fly = AnnounceManager.instance.GetComponentsInChildren<AnnounceFlyRender>().Last();
-        Assert.Equal("[f17d00][u]Priest[/u][-]", fly.content2.text);
+        // The fly-by starts with the free-text notice while the home screen is up, then one
+        // notice every 12 s.
+        Assert.True(Profile.Instance.loopAnnoun[0].isFlyShowed);
+        Assert.False(Profile.Instance.announ[0].isFlyShowed);
+        Assert.True(RunUntil(() => AnnounceManager.instance.GetComponentsInChildren<AnnounceFlyRender>().Any(f => f.content2.text == "[f17d00][u]Priest[/u][-]"), 13));
 
         Click("MessagePanel/BtnChat");
         Run(1);

@@ -21,7 +21,7 @@ public class ZzGuideScratch : GameTest
         }
         GameObject dlg = Find("GuideManager/Dialogue/Words");
         return "guide=" + Profile.Instance.user.newGuide + " guiding=" + g.isGuiding + " top=" + top + " hs=" + (HeroShowerUI.instance != null ? "close:" + HeroShowerUI.instance.btnClose.gameObject.activeSelf + ",next:" + HeroShowerUI.instance.btnNext.gameObject.activeSelf + ",body:" + (HeroShowerUI.instance.hero.GetBody() != null) + ",ids:" + HeroShowerUI.heroIds.Count : "no") + " tip=" + (tip == null ? "" : tip.GetComponent<UILabel>().text)
-            + " dlg=" + (dlg == null ? "" : dlg.GetComponent<UILabel>().text) + " hand=" + target + " rpc=" + RpcBase.rpcList.Count + " battle=" + (BattleUI.Instance != null) + " chest=" + (BattleChestGet.instance != null);
+            + " dlg=" + (dlg == null ? "" : dlg.GetComponent<UILabel>().text) + " hand=" + target + " rpc=" + RpcBase.rpcList.Count + " battle=" + (BattleUI.Instance != null) + " chest=" + (BattleChestGet.instance != null) + " tg=" + (TollgateUI.instance == null ? "null" : (TollgateUI.instance == UIManager.GetLastPanel()) + "/" + TollgateUI.instance.transform.localPosition.x + "/" + TollgateUI.instance.contentList.loadComplete);
     }
     static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }
 
@@ -43,18 +43,26 @@ public class ZzGuideScratch : GameTest
             }
         };
         apply("start");
-        EnterGame();
+        Run(1);
+        Type("LogIn/Account/TextField/Input", "player1");
+        Type("LogIn/Password0/TextField/Input", "secret1");
+        Click("LogIn/LogInBtn");
+        Run(1);
+        Click("ChangeServer/EnterGameBtn");
+        RunUntil(() => GuideManager.instance != null, 20);
         string log = "";
         int last = -1; bool sawResult = false;
-        for (int i = 0; i < 200; i++)
+        for (int i = 0; i < 260; i++)
         {
             int ng = Profile.Instance.user.newGuide;
             if (ng != last) { apply("g" + ng); last = ng; }
-            string s = State();
+            string s = MainUI.instance == null && BattleUI.Instance == null && BattleChestGet.instance == null ? "no main" : State();
             log += i + ": " + s + "\n";
+            if (ReplaceUI.instance != null) log += "   replace: " + string.Join(",", ReplaceUI.instance.elementList.datas.Select(d => d.GetType().Name + ":" + (d is UserSkillData ? ((UserSkillData)d).skillId + "/" + ((UserSkillData)d).heroId : ""))) + " skills=" + string.Join(",", Profile.Instance.userSkill.Select(k => k.id + ":" + k.skillId + "/" + k.heroId)) + "\n";
+            if (RaiseHeroStarUI.instance != null) log += "   raise: " + RaiseHeroStarUI.instance.sourceList.loadComplete + " " + string.Join(",", RaiseHeroStarUI.instance.sourceList.datas.Select(d => d is UserHeroData ? ((UserHeroData)d).id + ":" + ((UserHeroData)d).heroId : d.GetType().Name)) + "\n";
+            log += "   heroes=" + string.Join(",", Profile.Instance.userHero.Select(h => h.id + ":" + h.heroId + "/" + h.level + "/" + h.strLevel)) + "\n";
             File.WriteAllText("/tmp/guide/scratch/log.txt", log + string.Join("\n", Errors));
-            if (ChallengeSuccessUI.instance != null) sawResult = true;
-            if (sawResult && ChallengeSuccessUI.instance == null && UIManager.GetLastPanel() is FightPrepareUI) { UIManager.Close(UIManager.GetLastPanel()); log += "   HACK close FightPrepareUI\n"; sawResult = false; }
+
             if (HeroShowerUI.instance != null && Find("GuideManager/BtnGuide") == null && HeroShowerUI.instance.btnClose.gameObject.activeInHierarchy) { UICamera.Click(HeroShowerUI.instance.btnClose.gameObject); log += "   close show\n"; }
             else if (Profile.Instance.user.newGuide == 10 && BattleChestGet.instance != null && Find("GuideManager/BtnGuide") == null && BattleChestGet.instance.waitingForClick) { UICamera.Click(BattleChestGet.instance.chests[1].gameObject); log += "   chest\n"; }
             else if (Profile.Instance.user.newGuide == 10 && BattleChestGet.instance != null && Find("GuideManager/BtnGuide") == null && BattleChestGet.instance.quitBtn.gameObject.activeInHierarchy) { UICamera.Click(BattleChestGet.instance.quitBtn.gameObject); log += "   quit\n"; }
