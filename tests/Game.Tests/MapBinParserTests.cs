@@ -6,23 +6,8 @@ using Xunit;
 /// <summary>
 /// Job 55: the binary map format (MapBinParser) on Data/Map/Scenes/test/map_bin.bytes.
 /// </summary>
-[Collection("Engine")]
-public class MapBinParserTests : IDisposable
+public class MapBinParserTests : MapDataTest
 {
-    readonly string resourcesRoot = Engine.ResourcesRoot;
-
-    public MapBinParserTests()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Data");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = resourcesRoot;
-    }
-
     static Scene NewScene()
     {
         Scene scene = new GameObject("bin").AddComponent<Scene>();

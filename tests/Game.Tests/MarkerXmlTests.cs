@@ -7,23 +7,8 @@ using Xunit;
 /// <summary>
 /// Job 55: MarkerXmlWriter writes what MarkerXmlParser reads.
 /// </summary>
-[Collection("Engine")]
-public class MarkerXmlTests : IDisposable
+public class MarkerXmlTests : MapDataTest
 {
-    readonly string resourcesRoot = Engine.ResourcesRoot;
-
-    public MarkerXmlTests()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Data");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = resourcesRoot;
-    }
-
     [Fact]
     public void WrittenMarkersReadBackTheSame()
     {

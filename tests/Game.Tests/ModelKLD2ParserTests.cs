@@ -6,23 +6,8 @@ using Xunit;
 /// <summary>
 /// Job 56: KLD2 model files (Data/Map/Models), and the header rules: version 2, uncompressed, size.
 /// </summary>
-[Collection("Engine")]
-public class ModelKLD2ParserTests : IDisposable
+public class ModelKLD2ParserTests : MapDataTest
 {
-    readonly string resourcesRoot = Engine.ResourcesRoot;
-
-    public ModelKLD2ParserTests()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Data");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = resourcesRoot;
-    }
-
     static TextAsset Rig()
     {
         return Resources.Load("Map/Models/rig") as TextAsset;

@@ -6,23 +6,8 @@ using Xunit;
 /// <summary>
 /// Job 57: a navmesh file read by NavMeshParser and kept in a NavMesh4Server asset for the server.
 /// </summary>
-[Collection("Engine")]
-public class NavMeshTests : IDisposable
+public class NavMeshTests : MapDataTest
 {
-    readonly string resourcesRoot = Engine.ResourcesRoot;
-
-    public NavMeshTests()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Data");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = resourcesRoot;
-    }
-
     [Fact]
     public void ParsedNavMeshFillsTheServerAsset()
     {

@@ -7,23 +7,8 @@ using Xunit;
 /// <summary>
 /// Job 55: a level loads from its config, map, markers and effects files (tests/Game.Tests/Data/Map).
 /// </summary>
-[Collection("Engine")]
-public class SceneLoadTests : IDisposable
+public class SceneLoadTests : MapDataTest
 {
-    readonly string resourcesRoot = Engine.ResourcesRoot;
-
-    public SceneLoadTests()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Data");
-    }
-
-    public void Dispose()
-    {
-        Engine.Reset();
-        Engine.ResourcesRoot = resourcesRoot;
-    }
-
     [Fact]
     public void AutoStartSceneLoadsTheLevel()
     {
