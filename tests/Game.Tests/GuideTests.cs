@@ -12,6 +12,12 @@ using Xunit;
 /// </summary>
 public class GuideTests : GameTest
 {
+    public GuideTests()
+    {
+        // Static like the rest of the game's state: the home screen of an earlier test left it on.
+        AnnounceManager.isShow = false;
+    }
+
     static string Label(string path)
     {
         return Find(path).GetComponent<UILabel>().text;
@@ -46,13 +52,19 @@ public class GuideTests : GameTest
     }
 
     /// <summary>
-    /// The new player of Data/Replies/NewPlayer (past the first battle when newGuide is 1).
+    /// The new player of Data/Replies/NewPlayer at a guide step (past the first battle at 1), with
+    /// text of the replies replaced in pairs.
     /// </summary>
-    void ReplyNewPlayer(int newGuide)
+    void ReplyNewPlayer(int newGuide, params string[] replacements)
     {
         string dir = Path.Combine(AppContext.BaseDirectory, "Data", "Replies", "NewPlayer");
         foreach (string file in Directory.GetFiles(dir))
-            Reply(Path.GetFileNameWithoutExtension(file), File.ReadAllText(file).Replace("\"newGuide\": 0", "\"newGuide\": " + newGuide));
+        {
+            string text = File.ReadAllText(file).Replace("\"newGuide\": 0", "\"newGuide\": " + newGuide);
+            for (int i = 0; i < replacements.Length; i += 2)
+                text = text.Replace(replacements[i], replacements[i + 1]);
+            Reply(Path.GetFileNameWithoutExtension(file), text);
+        }
     }
 
     /// <summary>
@@ -105,6 +117,38 @@ public class GuideTests : GameTest
         Assert.Equal(2, Received.Count(a => a == "user.stageEnd"));
         Assert.Equal(new[] { "user.buyItem", "user.strenHero", "user.setEquipByHeroId", "user.getGodShipAward", "user.setSkillByHeroId", "user.composeHero" },
             Received.Where(a => a == "user.buyItem" || a == "user.strenHero" || a == "user.setEquipByHeroId" || a == "user.getGodShipAward" || a == "user.setSkillByHeroId" || a == "user.composeHero"));
+        Assert.Contains(Profile.Instance.userSkill, k => k.skillId == 412500 && k.heroId != 0);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void SkillGuideWaitsForTheFirstSkill()
+    {
+        // At the skill step with the skill achievement not reached: nothing to guide, so the
+        // sign-in opens as for any player past the guide.
+        ReplyNewPlayer(12, "{\"id\": 1843, \"proNum\": 1, \"status\": 1, \"award\": 1}", "{\"id\": 1843, \"proNum\": 0, \"status\": 0, \"award\": 0}");
+        ReplyChanged("user.cdkeyAward", "\"itemType\": 100, \"itemId\": 1, \"itemNum\": 1000", "\"itemType\": 3, \"itemId\": 412500, \"itemNum\": 1");
+        EnterGame();
+
+        Assert.False(Guide.isGuiding);
+        Assert.IsType<VipTeamUI>(UIManager.GetLastPanel());
+        Assert.Equal(2, VipTeamUI.index);
+        Click("TopRightAnchor/BtnReturn");
+        Run(1);
+
+        // The first skill (from a gift code here) reaches the achievement: the guide takes the
+        // player to claim it, then to put it on.
+        OpenSettings(1);
+        Type("CDKeyPanel/TextField/Input", "SKILL");
+        Click("CDKeyPanel/BtnExchange");
+        Run(1);
+        Assert.True(Guide.isGuiding);
+        Assert.Equal(12, Profile.Instance.user.newGuide);
+        Click("SystemSettingUI/BtnClose");
+        Run(1);
+        for (int i = 0; i < 60 && Profile.Instance.user.newGuide < 14; i++)
+            FollowGuide();
+        Assert.Equal(14, Profile.Instance.user.newGuide);
         Assert.Contains(Profile.Instance.userSkill, k => k.skillId == 412500 && k.heroId != 0);
         AssertNoErrors();
     }
