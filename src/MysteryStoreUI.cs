@@ -49,9 +49,6 @@ public class MysteryStoreUI : BaseMysteryStoreUI
 		testlist.Add(data8);
 
 		items.setData(testlist);
-		// The slot (1 to 8) a cell's purchase marks sold out; the prefab's cells held it.
-		for (int i = 0; i < testlist.Count; i++)
-			items.GetItem<MysteryStoreRender>(i).index = i + 1;
 		nextRefreshTime.text = GetNextRefreshTime();
 		SetMyCrossIconNum();
 		InitTips();
