@@ -121,6 +121,10 @@ public class FightHero
         GameObject prefab = assetId == null ? null : Assets.Load(assetId) as GameObject;
         GameObject model = prefab != null ? (GameObject)Object.Instantiate(prefab) : new GameObject(data.name ?? "hero");
         model.transform.position = pos;
+        // ActorE takes the model's box as its body (radius, height, taps); a model without one
+        // gets Unity's default box.
+        if (model.GetComponent<BoxCollider>() == null)
+            model.AddComponent<BoxCollider>();
         actor = model.AddComponent<ActorE>();
         actor.userData = this;
         actor.CreateAgent();
@@ -584,6 +588,38 @@ public class FightHero
         fightBuff.skillEffect = effect;
         fightBuff.Start(this, cal, showTip);
         if (showTip && !fightBuff.isDestory && fightBuff.IsShowIcon() && header != null && header.buffBar != null)
+            header.buffBar.AddBuff(fightBuff);
+    }
+
+    /// <summary>
+    /// The buffs a formation's hero brings into the fight, the ones its fight power counts: the
+    /// formation's team, group and relationship buffs (friendBuffs, from CaluFriendBuffs) and the
+    /// map buffs of its passive skills, an aura among them spreading from the hero to its side. Each
+    /// is a buff of its own for its duration (0: the whole fight); the hero starts at its buffed
+    /// full health.
+    /// </summary>
+    public void AddMapBuffs()
+    {
+        foreach (BuffInfoData buff in data.userHero.friendBuffs)
+            StartMapBuff(buff, null);
+        foreach (FightSkillData passive in data.passiveSkills)
+        {
+            foreach (BuffInfoData buff in passive.GetCurInfo().GetAllBuffs())
+                StartMapBuff(buff, passive.GetCurInfo());
+        }
+        CalAllProperty();
+        health = data.maxHealth;
+    }
+
+    void StartMapBuff(BuffInfoData buff, SkillInfoData skill)
+    {
+        if (buff == null)
+            return;
+        FightBuff fightBuff = new FightBuff(buff);
+        fightBuff.caster = this;
+        fightBuff.skill = skill;
+        fightBuff.Start(this, false, false);
+        if (fightBuff.IsShowIcon() && header != null && header.buffBar != null)
             header.buffBar.AddBuff(fightBuff);
     }
 

@@ -21,6 +21,11 @@ public class FightMain : MonoBehaviour
     /// How far the battle camera stands from the player's heroes (SceneCamera's visibleDistance).
     /// </summary>
     public const float CAMERA_DISTANCE = 8f;
+    /// <summary>
+    /// Width and depth of the flat ground box the player taps (the levels' terrain has a collider
+    /// only outside play mode).
+    /// </summary>
+    public const float GROUND_SIZE = 1000f;
 
     public static FightMain Instance;
     public static bool preLoadEffect;
@@ -114,6 +119,7 @@ public class FightMain : MonoBehaviour
         // it closes (OpenBeforeUI).
         main.mStartUICount = UIManager.UIBaseList.Count;
         main.CreateCamera();
+        main.CreateGround();
         main.InitData();
         yield break;
     }
@@ -130,6 +136,14 @@ public class FightMain : MonoBehaviour
         go.AddComponent<Camera>();
         battleCamera = go.AddComponent<EntityE>();
         go.transform.parent = transform;
+    }
+
+    void CreateGround()
+    {
+        GameObject go = new GameObject("Ground");
+        go.transform.parent = transform;
+        ground.collider = go.AddComponent<BoxCollider>();
+        ground.collider.size = new Vector3(GROUND_SIZE, 0f, GROUND_SIZE);
     }
 
     /// <summary>
@@ -207,8 +221,8 @@ public class FightMain : MonoBehaviour
     }
 
     /// <summary>
-    /// One side from a profile's formation for this mode: its heroes in a row across dir at start,
-    /// and its musou skill.
+    /// One side from a profile's formation for this mode: its heroes in a row across dir at start
+    /// with the formation's and their passive skills' buffs, and its musou skill.
     /// </summary>
     FightGroup CreateGroup(Profile profile, int camp, Vector3 start, Vector3 dir)
     {
@@ -218,6 +232,7 @@ public class FightMain : MonoBehaviour
             formation = profile.userFormation[0];
         if (formation == null)
             return g;
+        formation.CaluFriendBuffs();
         foreach (int id in new int[] { formation.heroId_1, formation.heroId_2, formation.heroId_3 })
         {
             UserHeroData userHero = id == 0 ? null : profile.GetHeroById(id);
@@ -240,6 +255,7 @@ public class FightMain : MonoBehaviour
             FightHero hero = g.children[i];
             mapHeros.Add(hero);
             hero.CreateActor(start + rotate * new Vector3(i - (g.children.Count - 1) / 2f, 0f, 0f), rotate);
+            hero.AddMapBuffs();
         }
         return g;
     }
@@ -368,6 +384,7 @@ public class FightMain : MonoBehaviour
         if (isStop)
             return;
         time += Time.deltaTime;
+        UpdateTouch();
         if (stageInfo != null && stageInfo.GetInfo().maxTime > 0)
             leftTimeLimit = stageInfo.GetInfo().maxTime + mExtraTime - time;
 
@@ -415,6 +432,33 @@ public class FightMain : MonoBehaviour
         Quaternion rotate = Quaternion.Euler(angle);
         battleCamera.transform.rotation = rotate;
         battleCamera.transform.position = group.GetCenterPosition() - rotate * Vector3.forward * CAMERA_DISTANCE;
+    }
+
+    /// <summary>
+    /// A touch let go on the field, not over the UI, taps what the battle camera sees under it: the
+    /// nearest actor that takes taps (onHitActor), else the ground (onHitGround).
+    /// </summary>
+    void UpdateTouch()
+    {
+        RaycastHit hit;
+        if (!Function.TouchEnd() || UICamera.Raycast(Input.mousePosition, out hit))
+            return;
+        Ray ray = battleCamera.camera.ScreenPointToRay(Input.mousePosition);
+        FightHero target = null;
+        float nearest = float.MaxValue;
+        foreach (FightHero hero in mapHeros)
+        {
+            if (hero.actor != null && hero.actor.IsAcceptMouseHit && hero.actor.boxCollider != null
+                && hero.actor.boxCollider.Raycast(ray, out hit, nearest))
+            {
+                nearest = hit.distance;
+                target = hero;
+            }
+        }
+        if (target != null)
+            onHitActor(target);
+        else if (ground.collider.Raycast(ray, out hit, float.MaxValue))
+            onHitGround(hit.point);
     }
 
     /// <summary>
@@ -961,6 +1005,10 @@ public class FightMain : MonoBehaviour
     public class Ground
     {
         public SceneAlpha alpha = new SceneAlpha();
+        /// <summary>
+        /// The flat box at height 0 under the field (node FightMain/Ground) that takes ground taps.
+        /// </summary>
+        public BoxCollider collider;
 
         public void Update(float deltaTime)
         {

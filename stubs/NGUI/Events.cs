@@ -89,7 +89,7 @@ public class UICamera : MonoBehaviour
             {
                 foreach (Collider col in root.GetComponentsInChildren<Collider>())
                 {
-                    if (!col.enabled || (cam.cullingMask & (1 << col.gameObject.layer)) == 0) continue;
+                    if (!col.enabled || (cam.cullingMask & (1 << LayerOf(col.gameObject))) == 0) continue;
                     RaycastHit h;
                     if (!col.Raycast(ray, out h, dist)) continue;
                     int depth = RaycastDepth(col.gameObject);
@@ -110,6 +110,27 @@ public class UICamera : MonoBehaviour
         return false;
     }
 
+    /// <summary>
+    /// The layer go is drawn on. The text views carry no layers, so their nodes are on Default (0);
+    /// in Unity a UI prefab's nodes are on its UI layer, here the layer of the nearest parent that has one.
+    /// </summary>
+    static int LayerOf(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+            if (t.gameObject.layer != 0) return t.gameObject.layer;
+        return 0;
+    }
+
+    /// <summary>The camera go is seen through: the UI camera that draws its UI layer, else Camera.main.</summary>
+    static Camera CameraFor(GameObject go)
+    {
+        int layer = LayerOf(go);
+        if (layer != 0)
+            foreach (Camera cam in Camera.allCameras)
+                if (cam.GetComponent<UICamera>() != null && (cam.cullingMask & (1 << layer)) != 0) return cam;
+        return Camera.main != null ? Camera.main : currentCamera;
+    }
+
     /// <summary>Widget depth on the object (or the lowest one below it), above its panel's depth.</summary>
     static int RaycastDepth(GameObject go)
     {
@@ -126,9 +147,11 @@ public class UICamera : MonoBehaviour
     /// <summary>
     /// Host and test API: delivers a touch on go the way NGUI does. Sets lastHit (go's collider, its
     /// position), lastTouchPosition and currentTouch, then notifies go with OnPress(true),
-    /// OnPress(false) and OnClick; genericEventHandler, when set, gets a copy of each. As in NGUI,
-    /// input goes through an enabled UICamera: while there is none (UIManager.ToggleUICamera ...),
-    /// the touch is dropped and a line is logged.
+    /// OnPress(false) and OnClick; genericEventHandler, when set, gets a copy of each. The touch is
+    /// also Unity's mouse (Engine.Touch) at go's screen point through the camera that sees it, pressed
+    /// in the next frame and released in the frame after. As in NGUI, input goes through an enabled
+    /// UICamera: while there is none (UIManager.ToggleUICamera ...), the touch is dropped and a line
+    /// is logged.
     /// </summary>
     public static void Click(GameObject go)
     {
@@ -144,8 +167,10 @@ public class UICamera : MonoBehaviour
         h.collider = go.GetComponent<Collider>();
         h.point = pos;
         lastHit = h;
-        Vector3 sp = currentCamera != null ? currentCamera.WorldToScreenPoint(pos) : Vector3.zero;
+        Camera cam = CameraFor(go);
+        Vector3 sp = cam != null ? cam.WorldToScreenPoint(pos) : Vector3.zero;
         lastTouchPosition = new Vector2(sp.x, sp.y);
+        Engine.Touch(new Vector3(sp.x, sp.y, 0f));
         currentTouch = new MouseOrTouch { pos = lastTouchPosition, delta = Vector2.zero };
         Notify(go, "OnPress", true);
         Notify(go, "OnPress", false);

@@ -77,6 +77,10 @@ namespace UnityEngine
         internal static bool InGUI { get { return phase == Phase.GUI; } }
         internal static bool TakeGUIPress(string text) { return guiPresses.Remove(text); }
 
+        /// <summary>A touch at that screen point as the mouse gives it: Input.mousePosition moves there now,
+        /// GetMouseButtonDown(0) holds in the next frame and GetMouseButtonUp(0) in the frame after.</summary>
+        public static void Touch(Vector3 screenPoint) { Input.Touch(screenPoint); }
+
         /// <summary>Runs frames for that much virtual (unscaled) time.</summary>
         public static void Run(float seconds)
         {
@@ -111,6 +115,7 @@ namespace UnityEngine
             Resources.ClearCache();
             WWW.ForgetInFlight();
             Time.Reset();
+            Input.Reset();
             frameCount = 0;
             phase = Phase.Outside;
             QuitRequested = false;

@@ -81,15 +81,25 @@ namespace UnityEngine
         public TouchPhase phase { get; internal set; }
     }
 
-    /// <summary>No device: no key, button or touch is ever down; the pointer rests at (0,0).</summary>
+    /// <summary>A mouse that only the host moves (Engine.Touch); no key or finger is ever down. A touch puts
+    /// the pointer on its screen point at once, presses the left button in the next frame and lets it go
+    /// in the frame after.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        static Vector3 position;
+        static int pressFrame = -1;
+        public static Vector3 mousePosition { get { return position; } }
         public static int touchCount { get { return 0; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
         public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && pressFrame >= 0 && Engine.FrameCount == pressFrame; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && pressFrame >= 0 && Engine.FrameCount == pressFrame + 1; }
+        internal static void Touch(Vector3 screenPoint)
+        {
+            position = screenPoint;
+            pressFrame = Engine.FrameCount + 1;
+        }
+        internal static void Reset() { position = Vector3.zero; pressFrame = -1; }
     }
 
     /// <summary>Kept in memory for the run (Engine.Reset clears it).</summary>

@@ -72,6 +72,12 @@ namespace UnityEngine
             Rect p = pixelRect;
             return ViewportToWorldPoint(new Vector3((position.x - p.x) / p.width, (position.y - p.y) / p.height, position.z));
         }
+        /// <summary>The ray from the near plane through the screen point (z ignored).</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
+            return new Ray(near, ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane + 1f)) - near);
+        }
     }
 
     public class Renderer : Component

@@ -6,7 +6,7 @@ using Xunit;
 /// Issue 10: the campaign and the battle. A stage from the chapter list with a helper friend, the
 /// sweep, buying and claiming energy, the real-time battle (skills, rage, pause), the limited-time
 /// dungeons and the guided first battle of a new player; then the stage, sweep and energy rules
-/// and the battle's damage, buffs, stars and time limit.
+/// and the battle's damage, buffs, stars and time limit, taps on the field and the formation's buffs.
 /// </summary>
 public class CampaignTests : GameTest
 {
@@ -413,18 +413,73 @@ public class CampaignTests : GameTest
         dealt = attack.GetAttackDamage(hurt, warrior, goblin);
         Assert.InRange(dealt, warrior.data.damage * 0.05f * m * 0.95f, warrior.data.damage * 0.05f * m * 1.05f);
         goblin.CalAllProperty();
+        goblin.health = 1000000;
 
-        // The Warrior's skill angers him (+50 % attack for 5 s); the Mage's burns whom it hits.
-        float damage = warrior.data.damage;
+        // The Warrior's skill angers him (+50 % attack for 5 s) over his map buffs, each a share of
+        // the base attack; the Mage's burns whom it hits.
+        System.Func<float> buffedAttack = () => Mathf.Floor(warrior.data.damageBase * (1 + warrior.buffs.SelectMany(b => b.data.GetEffects())
+            .Where(e => e.GetEffectType() == BuffEffectType.ADD_AP).Sum(e => e.percent)) + warrior.data.damageEquip);
         Click("AutoSkillToggle");
         Assert.True(RunUntil(() => warrior.buffs.Any(b => b.data.name == "Fury")));
-        Assert.Equal(Mathf.Floor(warrior.data.damageBase * 1.5f + warrior.data.damageEquip), warrior.data.damage);
-        Assert.True(RunUntil(() => warrior.buffs.Count == 0, 6));
-        Assert.Equal(damage, warrior.data.damage);
+        Assert.Equal(buffedAttack(), warrior.data.damage);
+        Assert.True(RunUntil(() => !warrior.buffs.Any(b => b.data.name == "Fury"), 6));
+        Assert.Equal(buffedAttack(), warrior.data.damage);
         FightBuff burn = null;
         Assert.True(RunUntil(() => (burn = fight.mapHeros.SelectMany(h => h.buffs).FirstOrDefault(b => b.data.name == "Burn")) != null, 10));
         Assert.True(RunUntil(() => burn.isDestory, 5));
         Assert.Equal(4, burn.count);
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void TapsOnTheGroundAndOnAnEnemyLeadTheHeroes()
+    {
+        EnterGame();
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        FightHero warrior = fight.group.children[0];
+        FightHero[] goblins = fight.mapHeros.Where(h => h.camp == FightMain.ENEMY_CAMP).ToArray();
+        foreach (FightHero enemy in goblins)
+            enemy.health = 1000000;
+        Assert.True(RunUntil(() => warrior.targetHero != null && warrior.position.x > 2));
+
+        // A tap on the ground calls the heroes back to the point tapped, here the start.
+        Click("FightMain/Ground");
+        Run(0.1f);
+        Assert.All(fight.group.children, h => Assert.True(h.targetHero == null && (h.moveTarget.Value - Vector3.zero).magnitude < 0.5f));
+        Assert.True(RunUntil(() => warrior.position.magnitude < 0.5f));
+
+        // A tap on a goblin (the one in front, seen from the camera south of them) sets them all on it.
+        FightHero goblin = goblins.OrderBy(g => g.position.z).First();
+        UICamera.Click(goblin.actor.gameObject);
+        Run(0.1f);
+        Assert.All(fight.group.children, h => Assert.Same(goblin, h.targetHero));
+        Assert.True(RunUntil(() => goblin.health < 1000000));
+        AssertNoErrors();
+    }
+
+    [Fact]
+    public void FormationAndPassiveBuffsHoldInTheFight()
+    {
+        EnterGame();
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        // Warrior, Archer and Mage are three heroes of 3 stars or more (team buff Shield, +10 %
+        // attack for 5 s) and the whole Vanguard group (Guard, +20 defence); the Warrior's Blade
+        // relationship with his sword brings a Shield more, and his Fire Ball passive its map buff
+        // Might (+5 % attack).
+        FightHero warrior = fight.group.children[0];
+        FightHeroData data = warrior.data;
+        Assert.Equal(new[] { "Shield", "Guard", "Shield", "Might" }, warrior.buffs.Select(b => b.data.name));
+        Assert.Equal(Mathf.Floor(data.damageBase * 1.25f + data.damageEquip), data.damage);
+        Assert.Equal(Mathf.Floor(data.defendBase + data.defendEquip + 20), data.defend);
+        Assert.Equal(new[] { "Shield", "Guard" }, fight.group.children[2].buffs.Select(b => b.data.name));
+
+        foreach (FightHero enemy in fight.mapHeros.Where(h => h.camp == FightMain.ENEMY_CAMP))
+            enemy.health = 1000000;
+        Run(5);
+        Assert.Equal(new[] { "Guard", "Might" }, warrior.buffs.Select(b => b.data.name).Where(n => n != "Fury"));
+        Assert.Equal(Mathf.Floor(data.damageBase * 1.05f + data.damageEquip), data.damage);
         AssertNoErrors();
     }
 }
