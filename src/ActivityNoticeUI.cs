@@ -38,7 +38,6 @@ public class ActivityNoticeUI : BaseActivityNoticeUI, IModal
         }
         tabList.setSelected(index);
         tabList.gotoData(index);
-        ShowNotice(AssetMgr.activityAnnouns[index]);
     }
 
     private void ShowNotice(ActivityNoticeData notice)

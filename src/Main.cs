@@ -53,14 +53,8 @@ public class Main : MonoBehaviour
     /// </summary>
     private static void AddLayerCamera(GameObject go, string layerName, float depth)
     {
-        int layer = LayerMask.NameToLayer(layerName);
-        go.layer = layer;
-        Camera cam = go.AddComponent<Camera>();
-        cam.orthographic = true;
-        cam.orthographicSize = 1f;
-        cam.depth = depth;
-        cam.cullingMask = 1 << layer;
-        go.AddComponent<UICamera>();
+        go.layer = LayerMask.NameToLayer(layerName);
+        UIManager.AddCamera(go, depth);
     }
 
     /// <summary>
@@ -87,12 +81,12 @@ public class Main : MonoBehaviour
 
         // These read the player's data from their Start on.
         gameObject.AddComponent<TimeManager>();
-        GameObject achieveTips = AddManager<AchieveTipsManager>(UIManager.UIRoot).gameObject;
-        AddLayerCamera(achieveTips, "UITips", 3f);
-        achieveTips.GetComponent<AchieveTipsManager>().tipsPrefab = Assets.Load("Prefabs/Gui/AchieveTipsRender") as GameObject;
+        AchieveTipsManager achieveTips = AddManager<AchieveTipsManager>(UIManager.UIRoot);
+        AddLayerCamera(achieveTips.gameObject, "UITips", 3f);
+        achieveTips.tipsPrefab = Assets.Load("Prefabs/Gui/AchieveTipsRender") as GameObject;
         // The tips are seen by the UITips camera only: the scene's prefab is on that layer (a view
         // holds no layer), and its clones keep it.
-        NGUITools.SetLayer(achieveTips.GetComponent<AchieveTipsManager>().tipsPrefab, achieveTips.layer);
+        NGUITools.SetLayer(achieveTips.tipsPrefab, achieveTips.gameObject.layer);
         GameObject guide = NGUITools.AddChild(UIManager.UIRoot, Assets.Load("Prefabs/Gui/GuideManager") as GameObject);
         guide.name = "GuideManager";
         AddLayerCamera(guide, "UIGuide", 2f);

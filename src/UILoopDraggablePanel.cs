@@ -110,10 +110,7 @@ public class UILoopDraggablePanel : UIScrollView
 		{
 			BuildCells();
 		}
-		for (int i = 0; i < cells.Count; i++)
-		{
-			UpdateRow(i);
-		}
+		updateScrollListItems();
 		if (!save || oldCount == 0)
 		{
 			SetDragAmount(0f, true);

@@ -81,19 +81,26 @@ public static class UIManager
 
 	private static GameObject CreateLayer(string name, string layerName, float cameraDepth, out GameObject camera)
 	{
-		int layer = LayerMask.NameToLayer(layerName);
 		GameObject go = NGUITools.AddChild(UIRoot);
 		go.name = name;
-		go.layer = layer;
+		go.layer = LayerMask.NameToLayer(layerName);
 		camera = NGUITools.AddChild(go);
 		camera.name = "Camera";
-		Camera cam = camera.AddComponent<Camera>();
+		AddCamera(camera, cameraDepth);
+		return go;
+	}
+
+	/// <summary>
+	/// Puts on go an orthographic UI camera at depth that sees and takes taps on go's layer only.
+	/// </summary>
+	public static void AddCamera(GameObject go, float depth)
+	{
+		Camera cam = go.AddComponent<Camera>();
 		cam.orthographic = true;
 		cam.orthographicSize = 1f;
-		cam.depth = cameraDepth;
-		cam.cullingMask = 1 << layer;
-		camera.AddComponent<UICamera>();
-		return go;
+		cam.depth = depth;
+		cam.cullingMask = 1 << go.layer;
+		go.AddComponent<UICamera>();
 	}
 
 	/// <summary>
