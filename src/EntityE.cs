@@ -55,21 +55,7 @@ public class EntityE : MonoBehaviour
     public Transform Find(string name)
     {
         Transform t = mVisible != null ? mVisible.GetChildByName(name) : null;
-        return t != null ? t : FindDeep(mTrans, name);
-    }
-
-    static Transform FindDeep(Transform parent, string name)
-    {
-        for (int i = 0; i < parent.childCount; i++)
-        {
-            Transform child = parent.GetChild(i);
-            if (child.name == name)
-                return child;
-            Transform t = FindDeep(child, name);
-            if (t != null)
-                return t;
-        }
-        return null;
+        return t != null ? t : Util.FindChildByName(mTrans, name);
     }
 
     /// <summary>

@@ -51,12 +51,7 @@ public class FightGroup
 
     public bool IsAllDie()
     {
-        foreach (FightHero hero in children)
-        {
-            if (!hero.isDie)
-                return false;
-        }
-        return true;
+        return lead == null;
     }
 
     public Vector3 GetCenterPosition()
@@ -65,7 +60,7 @@ public class FightGroup
         int n = 0;
         foreach (FightHero hero in children)
         {
-            if (!hero.isDie && hero.actor != null)
+            if (hero.isActive)
             {
                 sum += hero.position;
                 n++;
@@ -82,7 +77,7 @@ public class FightGroup
         float min = float.MaxValue;
         foreach (FightHero hero in children)
         {
-            if (!hero.isDie && hero.actor != null)
+            if (hero.isActive)
                 min = Mathf.Min(min, hero.GetDistance(target, true, true));
         }
         return min;
@@ -90,7 +85,7 @@ public class FightGroup
 
     public FightHero GetRandomLifeHero()
     {
-        List<FightHero> lives = children.FindAll(h => !h.isDie && h.actor != null);
+        List<FightHero> lives = children.FindAll(h => h.isActive);
         return lives.Count == 0 ? null : lives[Random.Range(0, lives.Count)];
     }
 

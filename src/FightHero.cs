@@ -587,8 +587,8 @@ public class FightHero
         fightBuff.skill = skill;
         fightBuff.skillEffect = effect;
         fightBuff.Start(this, cal, showTip);
-        if (showTip && !fightBuff.isDestory && fightBuff.IsShowIcon() && header != null && header.buffBar != null)
-            header.buffBar.AddBuff(fightBuff);
+        if (showTip && !fightBuff.isDestory)
+            ShowBuffIcon(fightBuff);
     }
 
     /// <summary>
@@ -619,8 +619,7 @@ public class FightHero
         fightBuff.caster = this;
         fightBuff.skill = skill;
         fightBuff.Start(this, false, false);
-        if (fightBuff.IsShowIcon() && header != null && header.buffBar != null)
-            header.buffBar.AddBuff(fightBuff);
+        ShowBuffIcon(fightBuff);
     }
 
     public void AddAuraBuff(FightBuff source)
@@ -633,8 +632,13 @@ public class FightHero
         child.skillEffect = source.skillEffect;
         child.auraSource = source;
         child.Start(this, true, false);
-        if (child.IsShowIcon() && header != null && header.buffBar != null)
-            header.buffBar.AddBuff(child);
+        ShowBuffIcon(child);
+    }
+
+    void ShowBuffIcon(FightBuff buff)
+    {
+        if (buff.IsShowIcon() && header != null && header.buffBar != null)
+            header.buffBar.AddBuff(buff);
     }
 
     public void RemoveAuraBuff(FightBuff source)

@@ -678,7 +678,7 @@ public class FightMain : MonoBehaviour
         float min = allMap || distance <= 0 ? float.MaxValue : distance;
         foreach (FightHero other in mapHeros)
         {
-            if (other.camp == camp || other.isDie || other.actor == null || (checkActive && !other.isActive))
+            if (other.camp == camp || !other.isActive)
                 continue;
             float d = hero.GetDistance(other, true, true);
             if (d <= min)

@@ -68,8 +68,7 @@ public class UIActorHeaderMgr
         if (hero.header == null)
             return;
         mHeaders.Remove(hero.header);
-        if (hero.header != null)
-            Object.Destroy(hero.header.gameObject);
+        Object.Destroy(hero.header.gameObject);
         hero.header = null;
     }
 
