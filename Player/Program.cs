@@ -48,8 +48,8 @@ namespace Player
                         Engine.Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                         break;
                     case "show":
-                        foreach (GameObject root in Engine.Roots.ToList())
-                            Show(root.transform, root.name);
+                        foreach (KeyValuePair<string, GameObject> node in Nodes())
+                            Show(node.Key, node.Value);
                         break;
                     case "quit":
                         return 0;
@@ -64,9 +64,7 @@ namespace Player
         // A path names the nodes from a root, or is a unique tail of such a path.
         static GameObject Find(string path)
         {
-            List<KeyValuePair<string, GameObject>> all = new List<KeyValuePair<string, GameObject>>();
-            foreach (GameObject root in Engine.Roots.ToList())
-                Collect(root.transform, root.name, all);
+            List<KeyValuePair<string, GameObject>> all = Nodes();
             List<GameObject> hits = all.Where(p => p.Key == path).Select(p => p.Value).ToList();
             if (hits.Count == 0)
                 hits = all.Where(p => p.Key.EndsWith("/" + path)).Select(p => p.Value).ToList();
@@ -74,6 +72,15 @@ namespace Player
                 return hits[0];
             Console.WriteLine(hits.Count == 0 ? "nothing active at " + path : "more than one node at " + path);
             return null;
+        }
+
+        // Every active node with its path, parents before children.
+        static List<KeyValuePair<string, GameObject>> Nodes()
+        {
+            List<KeyValuePair<string, GameObject>> all = new List<KeyValuePair<string, GameObject>>();
+            foreach (GameObject root in Engine.Roots.ToList())
+                Collect(root.transform, root.name, all);
+            return all;
         }
 
         static void Collect(Transform t, string path, List<KeyValuePair<string, GameObject>> all)
@@ -85,27 +92,23 @@ namespace Player
                 Collect(child, path + "/" + child.name, all);
         }
 
-        static void Show(Transform t, string path)
+        static void Show(string path, GameObject go)
         {
-            if (!t.gameObject.activeInHierarchy)
-                return;
             List<string> shown = new List<string>();
-            UILabel label = t.GetComponent<UILabel>();
+            UILabel label = go.GetComponent<UILabel>();
             if (label != null && label.enabled)
                 shown.Add("label \"" + label.text + "\"");
-            UISprite sprite = t.GetComponent<UISprite>();
+            UISprite sprite = go.GetComponent<UISprite>();
             if (sprite != null && sprite.enabled)
                 shown.Add("sprite " + sprite.spriteName);
-            UIInput input = t.GetComponent<UIInput>();
+            UIInput input = go.GetComponent<UIInput>();
             if (input != null)
                 shown.Add("input \"" + input.value + "\"");
-            UIZoomButton button = t.GetComponent<UIZoomButton>();
+            UIZoomButton button = go.GetComponent<UIZoomButton>();
             if (button != null)
                 shown.Add("button" + (button.disabled ? " disabled" : "") + (button.selected ? " selected" : ""));
             if (shown.Count > 0)
                 Console.WriteLine(path + ": " + string.Join(", ", shown));
-            foreach (Transform child in t)
-                Show(child, path + "/" + child.name);
         }
     }
 }

@@ -121,13 +121,12 @@ public class UICamera : MonoBehaviour
         return 0;
     }
 
-    /// <summary>The camera go is seen through: the UI camera that draws its UI layer, else Camera.main.</summary>
+    /// <summary>The camera go is seen through: the camera that draws its UI layer, else Camera.main.</summary>
     static Camera CameraFor(GameObject go)
     {
         int layer = LayerOf(go);
-        if (layer != 0)
-            foreach (Camera cam in Camera.allCameras)
-                if (cam.GetComponent<UICamera>() != null && (cam.cullingMask & (1 << layer)) != 0) return cam;
+        Camera cam = layer != 0 ? NGUITools.FindCameraForLayer(layer) : null;
+        if (cam != null) return cam;
         return Camera.main != null ? Camera.main : currentCamera;
     }
 

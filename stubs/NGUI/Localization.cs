@@ -1,6 +1,5 @@
 // Stand-in for NGUI 3's Localization (key lookup in Resources/Localization.txt) and UILocalize.
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 /// <summary>Looks keys up in Resources/Localization.txt (lines "key = value").</summary>
@@ -25,7 +24,6 @@ public static class Localization
             if (mDictionary != null && mRoot == Engine.ResourcesRoot) return mDictionary;
             mRoot = Engine.ResourcesRoot;
             mDictionary = new Dictionary<string, string>();
-            if (!File.Exists(Path.Combine(mRoot, "Localization.txt"))) return mDictionary;
             TextAsset asset = Resources.Load("Localization", typeof(TextAsset)) as TextAsset;
             if (asset == null) return mDictionary;
             foreach (string line in asset.text.Split('\n'))
