@@ -35,7 +35,7 @@ public static class TimeUtil
 	/// </summary>
 	public static int DataTimeToInt(DateTime time)
 	{
-		return (int)new DateTimeOffset(time.Kind == DateTimeKind.Utc ? time.ToLocalTime() : time).ToUnixTimeSeconds();
+		return (int)new DateTimeOffset(time).ToUnixTimeSeconds();
 	}
 
 	public static TimeSpan IntToTimeSpan(int seconds)
