@@ -17,27 +17,18 @@ namespace UnityEngine
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
         readonly Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 
-        internal static Object Clone(Object original)
-        {
-            if (original is GameObject go) return new Cloner().CloneTree(go);
-            if (original is Component c)
-            {
-                Cloner cl = new Cloner();
-                cl.CloneTree(c.gameObject);
-                return cl.map[c];
-            }
-            return original.CloneAsset();
-        }
-        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
+        /// <summary>A GameObject or component clones its whole GameObject (placed by place, when given) and
+        /// answers its copy; any other object is a plain asset copy.</summary>
+        internal static Object Clone(Object original, Action<Transform> place)
         {
             GameObject go = original as GameObject ?? (original as Component)?.gameObject;
-            if (go == null) return Clone(original);
+            if (go == null) return original.CloneAsset();
             Cloner cl = new Cloner();
-            GameObject copy = cl.CloneTree(go, t => { t.position = position; t.rotation = rotation; });
+            GameObject copy = cl.CloneTree(go, place);
             return original is Component ? cl.map[original] : copy;
         }
 
-        GameObject CloneTree(GameObject source, Action<Transform> place = null)
+        GameObject CloneTree(GameObject source, Action<Transform> place)
         {
             GameObject root = Copy(source.transform, null);
             root.name = source.name + "(Clone)";
@@ -73,7 +64,7 @@ namespace UnityEngine
             return g;
         }
 
-        internal object Remap(object v, Type declared, int depth)
+        internal object Remap(object v, int depth)
         {
             if (v == null) return null;
             if (v is Object o) { Object m; return map.TryGetValue(o, out m) ? m : o; }
@@ -85,7 +76,7 @@ namespace UnityEngine
                 Type et = t.GetElementType();
                 if (a.Rank != 1 || !Serializable(et)) return null;
                 Array r = Array.CreateInstance(et, a.Length);
-                for (int i = 0; i < a.Length; i++) r.SetValue(Remap(a.GetValue(i), et, depth + 1), i);
+                for (int i = 0; i < a.Length; i++) r.SetValue(Remap(a.GetValue(i), depth + 1), i);
                 return r;
             }
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
@@ -93,13 +84,13 @@ namespace UnityEngine
                 Type et = t.GetGenericArguments()[0];
                 if (!Serializable(et)) return null;
                 IList r = (IList)Activator.CreateInstance(t);
-                foreach (object e in (IList)v) r.Add(Remap(e, et, depth + 1));
+                foreach (object e in (IList)v) r.Add(Remap(e, depth + 1));
                 return r;
             }
             if (!Serializable(t)) return null;
             object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                 ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
-            foreach (FieldInfo f in SerializedFields(t)) f.SetValue(copy, Remap(f.GetValue(v), f.FieldType, depth + 1));
+            foreach (FieldInfo f in SerializedFields(t)) f.SetValue(copy, Remap(f.GetValue(v), depth + 1));
             return copy;
         }
 

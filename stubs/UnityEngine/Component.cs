@@ -39,7 +39,7 @@ namespace UnityEngine
             if (this is Behaviour b) b.enabledFlag = ((Behaviour)src).enabledFlag;
             CopyState(src, cl);
             foreach (System.Reflection.FieldInfo f in Cloner.SerializedFields(GetType()))
-                f.SetValue(this, cl.Remap(f.GetValue(src), f.FieldType, 0));
+                f.SetValue(this, cl.Remap(f.GetValue(src), 0));
         }
         /// <summary>The stand-in's own component state: all fields, arrays copied, references remapped.</summary>
         internal virtual void CopyState(Component src, Cloner cl)
@@ -47,7 +47,7 @@ namespace UnityEngine
             foreach (System.Reflection.FieldInfo f in Cloner.EngineFields(GetType()))
             {
                 object v = f.GetValue(src);
-                f.SetValue(this, v is Object || v is Array ? cl.Remap(v, f.FieldType, 0) : v);
+                f.SetValue(this, v is Object || v is Array ? cl.Remap(v, 0) : v);
             }
         }
     }

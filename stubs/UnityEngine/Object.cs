@@ -57,12 +57,12 @@ namespace UnityEngine
         public static Object Instantiate(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            return Cloner.Clone(original);
+            return Cloner.Clone(original, null);
         }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            return Cloner.Clone(original, position, rotation);
+            return Cloner.Clone(original, t => { t.position = position; t.rotation = rotation; });
         }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 

@@ -44,6 +44,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
         static readonly HashSet<string> logged = new HashSet<string>();
         static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
+        static int assembliesRead;
         static readonly Dictionary<string, Type> artTypes = new Dictionary<string, Type>
         {
             { ".mesh", typeof(Mesh) }, { ".png", typeof(Texture2D) }, { ".jpg", typeof(Texture2D) }, { ".tga", typeof(Texture2D) },
@@ -192,20 +193,25 @@ namespace UnityEngine
             Debug.LogError("view " + view + ": no field " + name + " on " + node.name);
         }
 
+        /// <summary>Component classes by Name and FullName, the first in the loaded assemblies winning; the
+        /// index is read again only when a name is missing and more assemblies have been loaded since.</summary>
         static Type FindType(string name)
         {
             Type t;
             if (typesByName.TryGetValue(name, out t)) return t;
-            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            System.Reflection.Assembly[] all = AppDomain.CurrentDomain.GetAssemblies();
+            if (all.Length == assembliesRead) return null;
+            assembliesRead = all.Length;
+            typesByName.Clear();
+            foreach (System.Reflection.Assembly a in all)
             {
                 Type[] types;
                 try { types = a.GetTypes(); }
                 catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(x => x != null).ToArray(); }
-                t = types.FirstOrDefault(x => (x.Name == name || x.FullName == name) && typeof(Component).IsAssignableFrom(x) && !x.IsAbstract);
-                if (t != null) break;
+                foreach (Type x in types)
+                    if (typeof(Component).IsAssignableFrom(x) && !x.IsAbstract) { typesByName.TryAdd(x.Name, x); typesByName.TryAdd(x.FullName, x); }
             }
-            if (t != null) typesByName[name] = t;
-            return t;
+            return typesByName.TryGetValue(name, out t) ? t : null;
         }
     }
 }
