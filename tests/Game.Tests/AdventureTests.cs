@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -17,42 +16,6 @@ using Xunit;
 /// </summary>
 public class AdventureTests : GameTest
 {
-    readonly List<KeyValuePair<string, byte[]>> sent = new List<KeyValuePair<string, byte[]>>();
-
-    public AdventureTests()
-    {
-        server.Received += (act, pd) => { lock (sent) sent.Add(new KeyValuePair<string, byte[]>(act, pd)); };
-        // Static state of the hub that outlives a scene.
-        AnotherActivityUI.curr_adventure_uid = 0;
-        AnotherActivityUI.newAdvenList.Clear();
-    }
-
-    T Sent<T>(string act)
-    {
-        byte[] pd;
-        lock (sent) pd = sent.Last(p => p.Key == act).Value;
-        return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(pd));
-    }
-
-    int Count(string act)
-    {
-        return Received.Count(a => a == act);
-    }
-
-    /// <summary>
-    /// The shipped player with some of its text replaced (pairs of old, new).
-    /// </summary>
-    void Player(params string[] edits)
-    {
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", "user.getInfo.json"));
-        for (int i = 0; i < edits.Length; i += 2)
-        {
-            Assert.Contains(edits[i], json);
-            json = json.Replace(edits[i], edits[i + 1]);
-        }
-        Reply("user.getInfo", json);
-    }
-
     static void OpenAdventures()
     {
         EnterGame();
@@ -75,8 +38,7 @@ public class AdventureTests : GameTest
     {
         AnotherActivityButtonRender cell = Cells().FirstOrDefault(c => c.adinfo.id == id);
         Assert.True(cell != null, "no entry " + id);
-        UICamera.Click(cell.gameObject);
-        Engine.Frame();
+        Click(cell.gameObject);
         Run(0.5f);
     }
 
@@ -90,16 +52,9 @@ public class AdventureTests : GameTest
 
     static void Tap(Component button)
     {
-        UICamera.Click(button.gameObject);
-        Engine.Frame();
+        Click(button.gameObject);
         Assert.True(RunUntil(() => RpcBase.rpcList.Count == 0));
         Run(0.5f);
-    }
-
-    static string Popup()
-    {
-        PopUpUI popup = UIManager.Get<PopUpUI>();
-        return popup == null ? null : popup.centralLabel.text;
     }
 
     static void ClosePopup()
@@ -156,7 +111,7 @@ public class AdventureTests : GameTest
     public void NewAdventureFromASweepIsOfferedAndOpensTheHub()
     {
         // Sweeping takes three stars on the stage (and the stage 10315 passed).
-        Player("{\"stageId\": 10201, \"star\": 2,", "{\"stageId\": 10201, \"star\": 3,");
+        ReplyChanged("user.getInfo", "{\"stageId\": 10201, \"star\": 2,", "{\"stageId\": 10201, \"star\": 3,");
         Reply("user.stageSweep", "{\"gold\": 200, \"exp\": 100, \"userItem\": [{\"itemType\": 100, \"itemId\": 1, \"itemNum\": 20}]," +
             " \"userAdventure\": [{\"id\": 11, \"adventureId\": 303, \"createTime\": 1749038400}]}");
         OpenAdventures();
@@ -191,7 +146,7 @@ public class AdventureTests : GameTest
     public void ExpiredEntriesDropAndSelectingClearsTheNewMark()
     {
         // 3 ran out before the session; hero 4 already stands at the level 2 would lift it to.
-        Player("{\"id\": 3, \"adventureId\": 303, \"status\": 0, \"createTime\": 1749037800}",
+        ReplyChanged("user.getInfo", "{\"id\": 3, \"adventureId\": 303, \"status\": 0, \"createTime\": 1749037800}",
             "{\"id\": 3, \"adventureId\": 303, \"status\": 0, \"createTime\": 1749030000}",
             "\"preLevel\": 15", "\"preLevel\": 10");
         OpenAdventures();
@@ -225,7 +180,7 @@ public class AdventureTests : GameTest
     [Fact]
     public void AdventuresStayLockedUntilTheirStageIsPassed()
     {
-        Player("{\"stageId\": 10107, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 1}",
+        ReplyChanged("user.getInfo", "{\"stageId\": 10107, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 1}",
             "{\"stageId\": 10107, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 0}");
         EnterGame();
         Click("FunGrp/BtnAdventure");
@@ -249,7 +204,7 @@ public class AdventureTests : GameTest
 
         HitbossSendBase hit = Sent<HitbossSendBase>("user.hitBoss");
         Assert.Equal(new[] { 2001, 4, 1 }, new[] { hit.friendId, hit.adventureId, hit.property });
-        Assert.Equal("friendBoss_hitTips1", Popup());
+        Assert.Equal("friendBoss_hitTips1", PopupText());
         Assert.Equal(8, Profile.Instance.GetAdventureById(4).bossHp);
         Assert.Equal(100, Profile.Instance.GetAdventureById(4).itemId);
         Assert.Equal("9/10", boss.challengeCountValue.text);
@@ -258,7 +213,7 @@ public class AdventureTests : GameTest
         // The boss rests for CD_BOSS after the player's hit.
         Tap(boss.btn2);
         Assert.Equal(1, Count("user.hitBoss"));
-        Assert.Equal("friendBoss_warning1", Popup());
+        Assert.Equal("friendBoss_warning1", PopupText());
         AssertNoErrors();
     }
 
@@ -266,20 +221,20 @@ public class AdventureTests : GameTest
     public void FriendBossNeedsHitsLeftAndTimeLeft()
     {
         // No hit left: the last one was used just now.
-        Player("\"newGuide\": 16,", "\"newGuide\": 16, \"fbossNum\": 0, \"fbossLastModify\": 1749038400,");
+        ReplyChanged("user.getInfo", "\"newGuide\": 16,", "\"newGuide\": 16, \"fbossNum\": 0, \"fbossLastModify\": 1749038400,");
         OpenAdventures();
         Select(7);
         FriendBossUI boss = Content<FriendBossUI>();
         Assert.Equal("0/10", boss.challengeCountValue.text);
         Tap(boss.btn1);
         Assert.Equal(0, Count("user.hitBoss"));
-        Assert.Equal("friendBoss_warning2", Popup());
+        Assert.Equal("friendBoss_warning2", PopupText());
         ClosePopup();
 
         // Its time runs out while shown: it says so and leaves.
         Profile.Instance.GetAdventureById(7).createTime -= 14400;
         Run(0.5f);
-        Assert.Equal("friendboss_over", Popup());
+        Assert.Equal("friendboss_over", PopupText());
         ClosePopup();
         Assert.Null(Profile.Instance.GetAdventureById(7));
         Assert.DoesNotContain(7, Listed());
@@ -293,7 +248,7 @@ public class AdventureTests : GameTest
         OpenAdventures();
         Select(7);
         Tap(Content<FriendBossUI>().btn3);
-        Assert.Equal("friendBoss_slayedfriendBoss_slayedAward", Popup());
+        Assert.Equal("friendBoss_slayedfriendBoss_slayedAward", PopupText());
         Assert.Null(Profile.Instance.GetAdventureById(7));
         ClosePopup();
 
@@ -348,7 +303,7 @@ public class AdventureTests : GameTest
 
         GetadventureawardSendBase claim = Sent<GetadventureawardSendBase>("user.getAdventureAward");
         Assert.Equal(new[] { 1, 101, 0 }, new[] { claim.id, claim.heroId, claim.cost });
-        Assert.Equal("trainHeroQiyu_Result", Popup());
+        Assert.Equal("trainHeroQiyu_Result", PopupText());
         Assert.Equal(exp + 500, hero.exp);
         Assert.Equal(12500, Profile.Instance.user.gold);
         Assert.Null(Profile.Instance.GetAdventureById(1));
@@ -360,7 +315,7 @@ public class AdventureTests : GameTest
     public void TrainingTiersChargeTheirPriceAndAHeroAtMaxLevelIsRefused()
     {
         // Cash 5 is short of the 4x tier's 6 (0.012 x 500); entry 12 trains hero 3, at max level.
-        Player("\"cash\": 320,", "\"cash\": 5,",
+        ReplyChanged("user.getInfo", "\"cash\": 320,", "\"cash\": 5,",
             "{\"id\": 3, \"heroId\": 103, \"level\": 15, \"exp\": 10500}", "{\"id\": 3, \"heroId\": 103, \"level\": 60, \"exp\": 10500}",
             "\"userAdventure\": [", "\"userAdventure\": [{\"id\": 12, \"adventureId\": 301, \"createTime\": 1749037800, \"heroId\": 3},");
         OpenAdventures();
@@ -372,7 +327,7 @@ public class AdventureTests : GameTest
 
         Tap(training.btnGet3);
         Assert.Equal(0, Count("user.getAdventureAward"));
-        Assert.Equal("storeShortDiamond", Popup());
+        Assert.Equal("storeShortDiamond", PopupText());
         Click("PopUpUI/BtnClose");
         Run(0.5f);
 
@@ -385,7 +340,7 @@ public class AdventureTests : GameTest
         Select(12);
         Tap(Content<TrainHeroQiyuUI>().btnGet1);
         Assert.Equal(1, Count("user.getAdventureAward"));
-        Assert.Equal("trainHeroQiyu_maxLevel", Popup());
+        Assert.Equal("trainHeroQiyu_maxLevel", PopupText());
         ClosePopup();
         Assert.Null(Profile.Instance.GetAdventureById(12));
         AssertNoErrors();
@@ -403,7 +358,7 @@ public class AdventureTests : GameTest
         UserHeroData hero = Profile.Instance.GetHeroById(4);
         Assert.Equal(15, hero.level);
         Assert.Equal(StaticData.Instance.LevelInfoDataDictionary[15].exp, hero.exp);
-        Assert.Equal("getEXPInstant_over", Popup());
+        Assert.Equal("getEXPInstant_over", PopupText());
         Assert.Null(Profile.Instance.GetAdventureById(2));
         AssertNoErrors();
     }
@@ -427,7 +382,7 @@ public class AdventureTests : GameTest
     public void TimedGoalIsClaimedOnlyWhenReachedAndInTime()
     {
         // Goal 13 wants a Sage, whom the player lacks.
-        Player("\"userAdventure\": [", "\"userAdventure\": [{\"id\": 13, \"adventureId\": 310, \"createTime\": 1749037800, \"needId\": 112, \"itemType\": 2, \"itemId\": 2005, \"itemNum\": 1},");
+        ReplyChanged("user.getInfo", "\"userAdventure\": [", "\"userAdventure\": [{\"id\": 13, \"adventureId\": 310, \"createTime\": 1749037800, \"needId\": 112, \"itemType\": 2, \"itemId\": 2005, \"itemNum\": 1},");
         OpenAdventures();
         Select(13);
         Assert.False(Content<GodBlessHardworkerUI>().btnGetAward.gameObject.activeSelf);
@@ -439,7 +394,7 @@ public class AdventureTests : GameTest
         Profile.Instance.GetAdventureById(10).createTime -= 7200;
         Tap(goal.btnGetAward);
         Assert.Equal(0, Count("user.getAdventureAward"));
-        Assert.Equal("godBlessHardWorker_btnTip2", Popup());
+        Assert.Equal("godBlessHardWorker_btnTip2", PopupText());
         AssertNoErrors();
     }
 
@@ -462,13 +417,13 @@ public class AdventureTests : GameTest
     [Fact]
     public void BargainGoodsNeedTheirPrice()
     {
-        Player("\"gold\": 12500,", "\"gold\": 700,");
+        ReplyChanged("user.getInfo", "\"gold\": 12500,", "\"gold\": 700,");
         OpenAdventures();
         Select(3);
         Tap(Content<BargainGoodsUI>().buybutton);
 
         Assert.Equal(0, Count("user.buyItem"));
-        Assert.Equal("storeShortGold", Popup());
+        Assert.Equal("storeShortGold", PopupText());
         Assert.Equal(700, Profile.Instance.user.gold);
         Assert.NotNull(Profile.Instance.GetAdventureById(3));
         AssertNoErrors();
@@ -497,7 +452,7 @@ public class AdventureTests : GameTest
         int items = Profile.Instance.userItem.Count;
         Tap(Content<SkillChestUI>().btnGet);
 
-        Assert.Equal("storeNoCharge", Popup());
+        Assert.Equal("storeNoCharge", PopupText());
         RechargeSendBase order = Sent<RechargeSendBase>("user.recharge");
         Assert.Equal(3001, order.goodsId);
         Assert.True(string.IsNullOrEmpty(order.orderId));

@@ -18,17 +18,6 @@ public class CampaignTests : GameTest
  ""userHero"": [{""id"": 1, ""heroId"": 101, ""level"": 1}, {""id"": 2, ""heroId"": 102, ""level"": 1}],
  ""userFormation"": [{""formationId"": 1, ""heroId_1"": 1, ""heroId_2"": 2}, {""formationId"": 2, ""heroId_1"": 1}, {""formationId"": 3, ""heroId_1"": 2}]}";
 
-    static T Screen<T>() where T : UIBase
-    {
-        return UIManager.UIBaseList.OfType<T>().LastOrDefault();
-    }
-
-    static string PopupText()
-    {
-        PopUpUI popup = Screen<PopUpUI>();
-        return popup == null ? null : popup.centralLabel.text;
-    }
-
     static UserData User
     {
         get { return Profile.Instance.user; }
@@ -114,7 +103,7 @@ public class CampaignTests : GameTest
         Click("ChallengeSuccessUI/BtnOk");
         Run(1);
         Assert.True(FightMain.Instance == null);
-        Assert.Same(TollgateUI.instance, UIManager.UIBaseList.Last());
+        Assert.Same(TollgateUI.instance, UIManager.GetLastPanel());
         Assert.Same(next, TollgateUI.curStageData);
         Assert.False(Find("ContentList/Grid/Cell2/BtnChallenge").GetComponent<UIZoomButton>().disabled);
         AssertNoErrors();
@@ -151,7 +140,7 @@ public class CampaignTests : GameTest
         Run(1);
         Assert.Equal(160, User.GetCurEnergy());
         Assert.Equal(300, User.cash);
-        Assert.Equal("160/100", Find("Energy/LabelEnergy").GetComponent<UILabel>().text);
+        Assert.Equal("160/100", Label("Energy/LabelEnergy"));
 
         // 12:00 is in the noon window: the free energy is there once.
         Click("BtnAdventure");
@@ -201,7 +190,7 @@ public class CampaignTests : GameTest
         Click("AnchorTime/BtnPause");
         Run(0.5f);
         Click("GamePauseUI/Btn2");
-        Assert.True(RunUntil(() => TollgateUI.instance != null && UIManager.UIBaseList.Last() == TollgateUI.instance));
+        Assert.True(RunUntil(() => TollgateUI.instance != null && UIManager.GetLastPanel() == TollgateUI.instance));
         Assert.True(FightMain.Instance == null);
         Assert.Equal(0, Profile.Instance.userStage[10202].pass);
         Assert.Equal(new[] { "user.stageStart", "user.stageEnd" }, Received.Where(a => a.StartsWith("user.stage")));
@@ -218,7 +207,7 @@ public class CampaignTests : GameTest
         Click("LimitDungeonDaily1/BtnChallenge");
         Run(1);
         Assert.True(LimitDungeonUI.instance.leftTime > 0);
-        Assert.Equal("10", Find("GameObject/items/Cell0/Desc/TxtCost").GetComponent<UILabel>().text);
+        Assert.Equal("10", Label("GameObject/items/Cell0/Desc/TxtCost"));
         Assert.Null(Find("GameObject/items/Cell1"));
         Click("GameObject/items/Cell0");
         Run(1);
@@ -264,8 +253,8 @@ public class CampaignTests : GameTest
         Assert.Equal("limitDungeon_timeUp", PopupText());
         Click("PopUpUI/BtnOK");
         Run(1);
-        Assert.Same(DailyActivityUI.instance, UIManager.UIBaseList.Last());
-        Assert.Null(Screen<FightPrepareUI>());
+        Assert.Same(DailyActivityUI.instance, UIManager.GetLastPanel());
+        Assert.Null(UIManager.Get<FightPrepareUI>());
         Assert.DoesNotContain("user.instStart", Received);
         AssertNoErrors();
     }
@@ -333,7 +322,7 @@ public class CampaignTests : GameTest
         Click("RightBottomArea/BtnAdventure");
         Run(0.5f);
         Assert.Equal("buyEnergy_notEnough", PopupText());
-        Assert.Null(Screen<FriendsListUI>());
+        Assert.Null(UIManager.Get<FriendsListUI>());
         Assert.DoesNotContain(Received, a => a.StartsWith("user.stage"));
         AssertNoErrors();
     }
@@ -349,7 +338,7 @@ public class CampaignTests : GameTest
         Assert.Equal("buyEnergy_CountOverUpgrade", PopupText());
         Click("PopUpUI/BtnOK");
         Run(1);
-        Assert.NotNull(Screen<StoreUI>());
+        Assert.NotNull(UIManager.Get<StoreUI>());
         Assert.DoesNotContain("user.buyItem", Received);
         AssertNoErrors();
     }

@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,41 +10,10 @@ using Xunit;
 /// </summary>
 public class DailyTests : GameTest
 {
-    readonly List<KeyValuePair<string, byte[]>> sent = new List<KeyValuePair<string, byte[]>>();
-
-    public DailyTests()
-    {
-        server.Received += (act, pd) => { lock (sent) sent.Add(new KeyValuePair<string, byte[]>(act, pd)); };
-    }
-
     public override void Dispose()
     {
         TimeUtil.resultStart = TimeUtil.resultEnd = 0;
         base.Dispose();
-    }
-
-    /// <summary>
-    /// The last request body of act.
-    /// </summary>
-    T Sent<T>(string act)
-    {
-        byte[] pd;
-        lock (sent) pd = sent.Last(p => p.Key == act).Value;
-        return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(pd));
-    }
-
-    /// <summary>
-    /// The shipped player with some of its text replaced (pairs of old, new).
-    /// </summary>
-    void Player(params string[] edits)
-    {
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", "user.getInfo.json"));
-        for (int i = 0; i < edits.Length; i += 2)
-        {
-            Assert.Contains(edits[i], json);
-            json = json.Replace(edits[i], edits[i + 1]);
-        }
-        Reply("user.getInfo", json);
     }
 
     static void OpenHub()
@@ -83,28 +49,12 @@ public class DailyTests : GameTest
         Click("AnchorAutoFight/AutoSkillToggle");
     }
 
-    static string Label(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
-
-    static UIBase Front()
-    {
-        return UIManager.UIBaseList.Last();
-    }
-
-    static string PopupText()
-    {
-        PopUpUI popup = UIManager.UIBaseList.OfType<PopUpUI>().LastOrDefault();
-        return popup == null ? null : popup.centralLabel.text;
-    }
-
     [Fact]
     public void HubShowsTheActivitiesAndJoinsTheBloodBattle()
     {
         // The arena rank is 2 hours old (refetched), boss and tower ranks 1 minute (kept); the
         // player has never joined the blood battle.
-        Player("\"rankModify\": 1749038340, \"join\": 1},\n \"userTower\"", "\"rankModify\": 1749031200, \"join\": 1},\n \"userTower\"",
+        ReplyChanged("user.getInfo", "\"rankModify\": 1749038340, \"join\": 1},\n \"userTower\"", "\"rankModify\": 1749031200, \"join\": 1},\n \"userTower\"",
                "\"status\": 0, \"lastModify\": 1749034800}", "\"status\": 0, \"lastModify\": 0}");
         Reply("user.getUserArena", "{\"userArena\": {\"score\": 1300, \"energy\": 5, \"lastModify\": 1749034800, \"rank\": 90, \"percent\": 0.2, \"rankModify\": 1749038400}}");
         OpenHub();
@@ -163,7 +113,7 @@ public class DailyTests : GameTest
         Run(1);
         Click("ArenaResultUI/Box/Btn2");
 
-        Assert.True(RunUntil(() => Front() is ArenaUI && FightMain.Instance == null));
+        Assert.True(RunUntil(() => UIManager.GetLastPanel() is ArenaUI && FightMain.Instance == null));
         Run(1);
         Assert.Equal("3tower_time_mark", Label("ArenaUI/BossInfo/Num3"));
         Assert.Equal(arena.score + "tower_point_mark", Label("ArenaUI/BossInfo/Num1"));
@@ -187,7 +137,7 @@ public class DailyTests : GameTest
         Run(1);
         Click("BossResultUI/Box/Btn2");
 
-        Assert.True(RunUntil(() => Front() is BossUI && FightMain.Instance == null));
+        Assert.True(RunUntil(() => UIManager.GetLastPanel() is BossUI && FightMain.Instance == null));
         Run(1);
         Assert.Equal("3/5", Label("BossUI/BossInfo/Num5"));
         Assert.Equal("31", Label("BossUI/BossInfo/Num4"));
@@ -214,7 +164,7 @@ public class DailyTests : GameTest
         Assert.True(score > 0);
         Assert.Equal("1", Label("TowerResultUI/main/Title1"));
         Assert.Equal(score.ToString(), Label("TowerResultUI/main/Num2"));
-        Assert.True(RunUntil(() => Front() is TowerUI && FightMain.Instance == null));
+        Assert.True(RunUntil(() => UIManager.GetLastPanel() is TowerUI && FightMain.Instance == null));
         UserTowerData tower = Profile.Instance.userTower;
         Assert.Equal(2, tower.curTowerLevel);
         Assert.Equal(300 + score, tower.score);
@@ -259,7 +209,7 @@ public class DailyTests : GameTest
     [Fact]
     public void HelpsAwardsAndShops()
     {
-        Player("\"firstJoin\": 15", "\"firstJoin\": 0", "\"medal\": 40", "\"medal\": 400");
+        ReplyChanged("user.getInfo", "\"firstJoin\": 15", "\"firstJoin\": 0", "\"medal\": 40", "\"medal\": 400");
         OpenCard("Arenas");
         Click("ArenaHelpUI/BtnClose");
         Run(1);
@@ -308,9 +258,7 @@ public class DailyTests : GameTest
         Run(1);
         Click("BloodHelpUI/BtnClose");
         Run(1);
-        List<int> pops;
-        lock (sent) pops = sent.Where(p => p.Key == "user.isPop").Select(p => ProtoBuf.Serializer.Deserialize<IspopSendBase>(new MemoryStream(p.Value)).type).ToList();
-        Assert.Equal(new[] { 2, 3, 1, 4 }, pops);
+        Assert.Equal(new[] { 2, 3, 1, 4 }, SentAll<IspopSendBase>("user.isPop").Select(p => p.type));
         Assert.Equal(15, Profile.Instance.user.firstJoin);
         Assert.Contains("user.arenaAward", Received);
         Assert.Contains("user.bossAward", Received);
@@ -322,7 +270,7 @@ public class DailyTests : GameTest
     public void LockedCardsWarnInsteadOfOpening()
     {
         // Stages up to 10104 passed: the world boss and blood battle are open, arena and tower not.
-        Player("{\"stageId\": 10105, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 1}", "{\"stageId\": 10105, \"star\": 0, \"times\": 0, \"lastTime\": 0, \"pass\": 0}",
+        ReplyChanged("user.getInfo", "{\"stageId\": 10105, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 1}", "{\"stageId\": 10105, \"star\": 0, \"times\": 0, \"lastTime\": 0, \"pass\": 0}",
                "{\"stageId\": 10106, \"star\": 3, \"times\": 1, \"lastTime\": 1748952000, \"pass\": 1}", "{\"stageId\": 10106, \"star\": 0, \"times\": 0, \"lastTime\": 0, \"pass\": 0}");
         OpenHub();
 
@@ -332,11 +280,11 @@ public class DailyTests : GameTest
         Assert.Null(Find("GlobalBOSS/LockSp"));
         Click("Arenas/BtnChallenge");
         Run(1);
-        Assert.IsType<DailyActivityUI>(Front());
+        Assert.IsType<DailyActivityUI>(UIManager.GetLastPanel());
         Assert.Equal(Profile.Instance.subSystemWarning(SubSystem.Arena), TipsManager.instance.adventureDesc.text);
         Click("GlobalBOSS/BtnChallenge");
         Run(1);
-        Assert.IsType<BossUI>(Front());
+        Assert.IsType<BossUI>(UIManager.GetLastPanel());
         AssertNoErrors();
     }
 
@@ -351,7 +299,7 @@ public class DailyTests : GameTest
         costs.costNum = 60;
         Assert.Equal(50, costs.GetChallengCost());
 
-        Player("\"energy\": 5, \"lastModify\": 1749034800", "\"energy\": 0, \"costNum\": 25, \"lastModify\": 1749038400");
+        ReplyChanged("user.getInfo", "\"energy\": 5, \"lastModify\": 1749034800", "\"energy\": 0, \"costNum\": 25, \"lastModify\": 1749038400");
         Reply("user.getUserArena", "{\"userArena\": {\"energy\": 0, \"costNum\": 25, \"lastModify\": 1749038400, \"rankModify\": 1749038400}}");
         OpenCard("Arenas");
         Assert.Equal("0/20", Label("ArenaUI/BossInfo/Num4"));
@@ -369,7 +317,7 @@ public class DailyTests : GameTest
         Assert.Equal("noArenaTimeText", PopupText());
         Click("PopUpUI/BtnOK");
         Run(1);
-        Assert.IsType<FightPrepareUI>(Front());
+        Assert.IsType<FightPrepareUI>(UIManager.GetLastPanel());
         Click("RightBottomArea/BtnAdventure");
         Run(1);
         Click("BuffUI/Btn1");
@@ -395,25 +343,25 @@ public class DailyTests : GameTest
         Assert.Equal("daily_cantEnter_time", PopupText());
         Click("PopUpUI/BtnOK");
         Run(1);
-        Assert.IsType<DailyActivityUI>(Front());
+        Assert.IsType<DailyActivityUI>(UIManager.GetLastPanel());
 
         foreach (string card in new[] { "Arenas", "GlobalBOSS", "DragonSlayTower" })
         {
             Click(card + "/BtnChallenge");
             Run(1);
-            Assert.IsType<DailyActivityUI>(Front());
+            Assert.IsType<DailyActivityUI>(UIManager.GetLastPanel());
             Assert.Equal("daily_cantEnter_time", TipsManager.instance.adventureDesc.text);
         }
         Click("BloodyBattle/BtnChallenge");
         Run(1);
-        Assert.IsType<BloodUI>(Front());
+        Assert.IsType<BloodUI>(UIManager.GetLastPanel());
         AssertNoErrors();
     }
 
     [Fact]
     public void BossFightsStopAtFiveTimesADay()
     {
-        Player("\"userBoss\": {\"times\": 1", "\"userBoss\": {\"times\": 5");
+        ReplyChanged("user.getInfo", "\"userBoss\": {\"times\": 1", "\"userBoss\": {\"times\": 5");
         Reply("user.getUserBoss", "{\"userBoss\": {\"times\": 5, \"lastModify\": 1749034800, \"rankModify\": 1749038400}, \"boss\": {\"stageId\": 90101, \"hpPercent\": 80.0}}");
         OpenCard("GlobalBOSS");
 
@@ -466,7 +414,7 @@ public class DailyTests : GameTest
         Run(1);
 
         // maxTowerLevel 12: floors up to 12 can be picked, 13 and above are locked.
-        Assert.IsType<TowerSelectedLayerUI>(Front());
+        Assert.IsType<TowerSelectedLayerUI>(UIManager.GetLastPanel());
         Assert.NotNull(Find("LayerList/Grid/Cell088/IconBtn"));
         Assert.Null(Find("LayerList/Grid/Cell087/IconBtn"));
         Assert.NotNull(Find("LayerList/Grid/Cell087/IconUp"));

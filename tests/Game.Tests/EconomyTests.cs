@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -12,20 +10,6 @@ using Xunit;
 /// </summary>
 public class EconomyTests : GameTest
 {
-    /// <summary>
-    /// The shipped player with some text replaced, e.g. "\"cash\": 320" -> "\"cash\": 50".
-    /// </summary>
-    void ReplyPlayer(params string[] replacements)
-    {
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", "user.getInfo.json"));
-        for (int i = 0; i < replacements.Length; i += 2)
-        {
-            Assert.Contains(replacements[i], json);
-            json = json.Replace(replacements[i], replacements[i + 1]);
-        }
-        Reply("user.getInfo", json);
-    }
-
     static void Tap(Component button)
     {
         UICamera.Click(button.gameObject);
@@ -35,11 +19,6 @@ public class EconomyTests : GameTest
     static StoreRender Row(int goodsId)
     {
         return StoreUI.instance.storeList.GetComponentsInChildren<StoreRender>().First(r => r.goods.id == goodsId);
-    }
-
-    static PopUpUI Popup()
-    {
-        return UIManager.UIBaseList.OfType<PopUpUI>().LastOrDefault();
     }
 
     void OpenStore(string tab)
@@ -77,7 +56,7 @@ public class EconomyTests : GameTest
 
         Tap(Row(1004).buyBtn);
         Assert.Equal("user.buyItem", Received.Last());
-        Assert.Equal("storeHasOver", Popup().centralLabel.text);
+        Assert.Equal("storeHasOver", PopupText());
         Assert.Equal(1, Profile.Instance.GetGoodsNumber(1004));
         Assert.Equal(320, Profile.Instance.user.cash);
         Assert.Equal(12500, Profile.Instance.user.gold);
@@ -87,14 +66,14 @@ public class EconomyTests : GameTest
     [Fact]
     public void ShortOfDiamondsAsksToChargeAndOpensTheDiamondTab()
     {
-        ReplyPlayer("\"cash\": 320", "\"cash\": 50");
+        ReplyChanged("user.getInfo", "\"cash\": 320", "\"cash\": 50");
         OpenStore("BtnHero");
 
         Tap(Row(1002).buyBtn);
         Assert.DoesNotContain("user.buyItem", Received);
-        Assert.Equal("storeShortDiamond", Popup().centralLabel.text);
-        Tap(Popup().btnOK);
-        Assert.Null(Popup());
+        Assert.Equal("storeShortDiamond", PopupText());
+        Tap(UIManager.Get<PopUpUI>().btnOK);
+        Assert.Null(UIManager.Get<PopUpUI>());
         Assert.Equal(StoreType.Diamond, StoreUI.instance.currentSelectIndex);
         AssertNoErrors();
     }
@@ -102,13 +81,11 @@ public class EconomyTests : GameTest
     [Fact]
     public void RechargeGrantsOnlyAPaidOrderThroughTheSecondStep()
     {
-        List<string> orders = new List<string>();
-        server.Received += (act, pd) => { if (act == "user.recharge") lock (orders) orders.Add(ProtoBuf.Serializer.Deserialize<RechargeSendBase>(new MemoryStream(pd)).orderId ?? ""); };
         OpenStore("BtnDiamond");
 
         // The platform answers unpaid: the order is dropped and nothing is granted.
         Tap(Row(5001).buyBtn);
-        Assert.Equal(new[] { "" }, orders);
+        Assert.Equal(new[] { "" }, SentAll<RechargeSendBase>("user.recharge").Select(o => o.orderId ?? ""));
         Assert.Empty(SDKCall.instance.purchases);
         Assert.Equal(320, Profile.Instance.user.cash);
         Assert.Equal(150, Profile.Instance.user.vipPoint);
@@ -123,7 +100,7 @@ public class EconomyTests : GameTest
         {
             PlatformSDK.PurchasePaid = false;
         }
-        Assert.Equal(new[] { "", "", "order-7" }, orders);
+        Assert.Equal(new[] { "", "", "order-7" }, SentAll<RechargeSendBase>("user.recharge").Select(o => o.orderId ?? ""));
         Assert.Empty(SDKCall.instance.purchases);
         Assert.Equal(380, Profile.Instance.user.cash);
         Assert.Equal(156, Profile.Instance.user.vipPoint);
@@ -158,14 +135,14 @@ public class EconomyTests : GameTest
     [Fact]
     public void MysteryRefreshNeedsItsCostAndTheLastSlotSoldFetchesTheFreeStore()
     {
-        ReplyPlayer("\"cash\": 320", "\"cash\": 10",
+        ReplyChanged("user.getInfo", "\"cash\": 320", "\"cash\": 10",
             "\"goodsId_8\": 9008}", "\"goodsId_8\": 9008, \"status_1\": 1, \"status_2\": 1, \"status_3\": 1, \"status_4\": 1, \"status_5\": 1, \"status_6\": 1, \"status_7\": 1}");
         OpenStore("BtnSpec");
 
         Tap(StoreUI.instance.mysteryStoreUI.btnRefreshStore);
         Assert.DoesNotContain("user.refreshMystery", Received);
-        Assert.Equal("storeShortDiamond", Popup().centralLabel.text);
-        Tap(Popup().btnClose);
+        Assert.Equal("storeShortDiamond", PopupText());
+        Tap(UIManager.Get<PopUpUI>().btnClose);
 
         Click("MysteryStoreUI/Items/Cell7");
         Run(0.5f);
@@ -180,7 +157,7 @@ public class EconomyTests : GameTest
     public void MysteryStoreRefreshesByItselfAtTheNextRefreshHour()
     {
         DateTime today = TimeUtil.IntToDataTime(1749038400).Date;
-        ReplyPlayer("\"serverTime\": 1749038400", "\"serverTime\": " + TimeUtil.DataTimeToInt(today.AddHours(10)));
+        ReplyChanged("user.getInfo", "\"serverTime\": 1749038400", "\"serverTime\": " + TimeUtil.DataTimeToInt(today.AddHours(10)));
         EnterGame();
         Run(1);
         Assert.DoesNotContain("user.getMysteryFree", Received);
@@ -221,7 +198,7 @@ public class EconomyTests : GameTest
         Run(1);
         Assert.DoesNotContain("user.buyItem", Received);
         Assert.Equal(320, Profile.Instance.user.cash);
-        Tap(Popup().btnOK);
+        Tap(UIManager.Get<PopUpUI>().btnOK);
         Assert.Equal(StoreType.Diamond, StoreUI.instance.currentSelectIndex);
         AssertNoErrors();
     }
@@ -229,8 +206,6 @@ public class EconomyTests : GameTest
     [Fact]
     public void TreasureHuntIsWonReportedAndLogged()
     {
-        TreasureSendBase hunt = null;
-        server.Received += (act, pd) => { if (act == "user.treasure") hunt = ProtoBuf.Serializer.Deserialize<TreasureSendBase>(new MemoryStream(pd)); };
         EnterGame();
         Click("TopLeftAnchor/BtnTreasure");
         Run(0.5f);
@@ -251,8 +226,9 @@ public class EconomyTests : GameTest
         Click("RightBottomArea/BtnAdventure");
         Run(1);
         Tap(BattleUI.Instance.autoSkillToggle);
-        Assert.True(RunUntil(() => hunt != null && RpcBase.rpcList.Count == 0, 120));
+        Assert.True(RunUntil(() => Received.Contains("user.treasure") && RpcBase.rpcList.Count == 0, 120));
         Run(1);
+        TreasureSendBase hunt = Sent<TreasureSendBase>("user.treasure");
         Assert.Equal(5, hunt.num);
         Assert.Equal(3, hunt.buyNum);
         Assert.Equal(290, Profile.Instance.user.cash);

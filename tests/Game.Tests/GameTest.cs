@@ -18,7 +18,7 @@ public abstract class GameTest : IDisposable
 {
     protected readonly GameServer.Server server = new GameServer.Server();
     readonly string overlay = Directory.CreateTempSubdirectory("replies").FullName;
-    readonly List<string> received = new List<string>();
+    readonly List<KeyValuePair<string, byte[]>> received = new List<KeyValuePair<string, byte[]>>();
     readonly TextWriter console = Console.Out;
     readonly LogWriter log;
 
@@ -29,7 +29,8 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         // Static state the engine reset does not reach: the request queue, the wait icon's count,
         // the player, the achievements built from it, the home screen's hold on it and the new heroes
-        // queued for the hero show, the chapter list's kept selection.
+        // queued for the hero show, the chapter list's kept selection, the adventure hub's entry and
+        // new adventures, the mail box's fetch time, the announcements' fly-by switch.
         RpcBase.rpcList.Clear();
         RpcWaitIcon.Clear();
         Profile.Instance = null;
@@ -37,7 +38,11 @@ public abstract class GameTest : IDisposable
         MainUI.profile = null;
         HeroShowerUI.heroIds.Clear();
         TollgateUI.Clear();
-        server.Received += (act, pd) => { lock (received) received.Add(act); };
+        AnotherActivityUI.curr_adventure_uid = 0;
+        AnotherActivityUI.newAdvenList.Clear();
+        RpcGetusermail.lastModify = 0;
+        AnnounceManager.isShow = false;
+        server.Received += (act, pd) => { lock (received) received.Add(new KeyValuePair<string, byte[]>(act, pd)); };
         server.Start(0, overlay, Path.Combine(AppContext.BaseDirectory, "replies"));
         new GameObject("Main", typeof(Main));
         // Main.Awake read the address from settings.json.
@@ -86,7 +91,31 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected List<string> Received
     {
-        get { lock (received) return received.ToList(); }
+        get { lock (received) return received.Select(r => r.Key).ToList(); }
+    }
+
+    /// <summary>
+    /// How many times the server received act.
+    /// </summary>
+    protected int Count(string act)
+    {
+        return Received.Count(a => a == act);
+    }
+
+    /// <summary>
+    /// The request bodies of act the server received, in order, decoded.
+    /// </summary>
+    protected List<T> SentAll<T>(string act)
+    {
+        lock (received) return received.Where(r => r.Key == act).Select(r => ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(r.Value))).ToList();
+    }
+
+    /// <summary>
+    /// The last request body of act, decoded.
+    /// </summary>
+    protected T Sent<T>(string act)
+    {
+        return SentAll<T>(act).Last();
     }
 
     /// <summary>
@@ -143,7 +172,16 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected static void Click(string path)
     {
-        UICamera.Click(Get(path));
+        Click(Get(path));
+    }
+
+    /// <summary>
+    /// A touch on go, then a frame.
+    /// </summary>
+    protected static void Click(GameObject go)
+    {
+        Assert.NotNull(go);
+        UICamera.Click(go);
         Engine.Frame();
     }
 
@@ -156,6 +194,31 @@ public abstract class GameTest : IDisposable
         Assert.True(input != null, "no UIInput at " + path);
         input.value = text;
         Engine.Frame();
+    }
+
+    /// <summary>
+    /// The text of the UILabel at path.
+    /// </summary>
+    protected static string Label(string path)
+    {
+        return Get(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// The value of the UIInput at path.
+    /// </summary>
+    protected static string Input(string path)
+    {
+        return Get(path).GetComponent<UIInput>().value;
+    }
+
+    /// <summary>
+    /// The central text of the front-most popup, or null when none is open.
+    /// </summary>
+    protected static string PopupText()
+    {
+        PopUpUI popup = UIManager.Get<PopUpUI>();
+        return popup == null ? null : popup.centralLabel.text;
     }
 
     protected static void Run(float seconds)

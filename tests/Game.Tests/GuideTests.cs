@@ -12,22 +12,6 @@ using Xunit;
 /// </summary>
 public class GuideTests : GameTest
 {
-    public GuideTests()
-    {
-        // Static like the rest of the game's state: the home screen of an earlier test left it on.
-        AnnounceManager.isShow = false;
-    }
-
-    static string Label(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
-
-    static string PopupText()
-    {
-        return UIManager.Get<PopUpUI>().centralLabel.text;
-    }
-
     static GuideManager Guide
     {
         get { return GuideManager.instance; }
@@ -113,8 +97,8 @@ public class GuideTests : GameTest
         Assert.Equal("Neo", Profile.Instance.user.name);
         // Claimed four achievements, recruited, strengthened, won two stages, equipped, took the
         // team level award, put the skill on and raised a star.
-        Assert.Equal(4, Received.Count(a => a == "user.getAchieveAward"));
-        Assert.Equal(2, Received.Count(a => a == "user.stageEnd"));
+        Assert.Equal(4, Count("user.getAchieveAward"));
+        Assert.Equal(2, Count("user.stageEnd"));
         Assert.Equal(new[] { "user.buyItem", "user.strenHero", "user.setEquipByHeroId", "user.getGodShipAward", "user.setSkillByHeroId", "user.composeHero" },
             Received.Where(a => a == "user.buyItem" || a == "user.strenHero" || a == "user.setEquipByHeroId" || a == "user.getGodShipAward" || a == "user.setSkillByHeroId" || a == "user.composeHero"));
         Assert.Contains(Profile.Instance.userSkill, k => k.skillId == 412500 && k.heroId != 0);
@@ -232,12 +216,12 @@ public class GuideTests : GameTest
         Assert.Equal("100", Label("NickNameUI/BtnRetName/RefreshPrice"));
         Click("NickNameUI/Dice");
         // Parts of the random-name table, cut to 12 ("BraveBlueWolf" becomes "BraveBlueWol").
-        Assert.Matches("^(Swift|Brave)(Red|Blue)(Fox|Wolf|Wol)$", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        Assert.Matches("^(Swift|Brave)(Red|Blue)(Fox|Wolf|Wol)$", Input("NickNameUI/TextField/Input"));
         // Spaces go and the name is cut to 12 (a wide character counts 2).
         Type("NickNameUI/TextField/Input", "Ka i");
-        Assert.Equal("Kai", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        Assert.Equal("Kai", Input("NickNameUI/TextField/Input"));
         Type("NickNameUI/TextField/Input", "Abcdefghij龍龍");
-        Assert.Equal("Abcdefghij龍", Find("NickNameUI/TextField/Input").GetComponent<UIInput>().value);
+        Assert.Equal("Abcdefghij龍", Input("NickNameUI/TextField/Input"));
         Type("NickNameUI/TextField/Input", "Kai");
         Click("NickNameUI/BtnRetName");
         Run(2);
@@ -345,7 +329,7 @@ public class GuideTests : GameTest
 
         Assert.Equal(message, PopupText());
         Assert.Equal(12500, Profile.Instance.user.gold);
-        Assert.Equal(reply == "" ? 0 : 1, Received.Count(a => a == "user.cdkeyAward"));
+        Assert.Equal(reply == "" ? 0 : 1, Count("user.cdkeyAward"));
         AssertNoErrors();
     }
 

@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -32,12 +30,6 @@ public class HeroesTests : GameTest
         Tap(row);
     }
 
-    static string PopupText()
-    {
-        PopUpUI popup = UIManager.UIBaseList.OfType<PopUpUI>().LastOrDefault();
-        return popup == null ? null : popup.centralLabel.text;
-    }
-
     static UserHeroData Hero(int id)
     {
         return Profile.Instance.GetHeroById(id);
@@ -51,23 +43,6 @@ public class HeroesTests : GameTest
     static UserSkillData Skill(int id)
     {
         return Profile.Instance.GetSkillById(id);
-    }
-
-    /// <summary>
-    /// The last request of act, decoded.
-    /// </summary>
-    T Sent<T>(string act)
-    {
-        byte[] pd;
-        lock (requests) pd = requests.Last(r => r.Key == act).Value;
-        return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(pd));
-    }
-
-    readonly List<KeyValuePair<string, byte[]>> requests = new List<KeyValuePair<string, byte[]>>();
-
-    public HeroesTests()
-    {
-        server.Received += (act, pd) => { lock (requests) requests.Add(new KeyValuePair<string, byte[]>(act, pd)); };
     }
 
     void Home(string button)
@@ -121,11 +96,11 @@ public class HeroesTests : GameTest
         Assert.Equal(new[] { 6, 4, 5 }, bag.curFormation.GetHeros(true).Select(h => h.id));
 
         Tap(bag.btnTeamEffect);
-        Assert.Equal("buffEffect1[ffff00]+10%[-]", Find("TeamEffectUI/DetailInfo/CurEffect/Heros/HerosEffect1").GetComponent<UILabel>().text);
+        Assert.Equal("buffEffect1[ffff00]+10%[-]", Label("TeamEffectUI/DetailInfo/CurEffect/Heros/HerosEffect1"));
         Click("TeamEffectUI/DetailInfo/BtnConfirm");
         Run(1);
         Click("Top/TopRightAnchor/BtnReturn");
-        Assert.True(RunUntil(() => Received.Count(a => a == "user.setFormation") == 2));
+        Assert.True(RunUntil(() => Count("user.setFormation") == 2));
         SetformationSendBase sent = Sent<SetformationSendBase>("user.setFormation");
         Assert.Equal(new[] { "1_2_3", "2_3_4", "6_4_5" }, new[] { sent.heroId_1, sent.heroId_2, sent.heroId_3 });
         Assert.Equal(3, sent.playFormation);
@@ -150,7 +125,7 @@ public class HeroesTests : GameTest
         Tap(HeroInfoUI.instance.skillInfo2);
         TapRow(ReplaceUI.instance.elementList, Skill(3));
         Tap(ReplaceUI.instance.btnReplace);
-        Assert.Equal("replace_sameSkillGroup", UIManager.UIBaseList.OfType<PopUpUI>().Last().bottomLabel.text);
+        Assert.Equal("replace_sameSkillGroup", UIManager.Get<PopUpUI>().bottomLabel.text);
         Click("PopUpUI/BtnOK");
         Run(1);
         Assert.Equal(new[] { 3, 0 }, new[] { Hero(1).pSkillId_1, Hero(1).pSkillId_2 });
@@ -305,7 +280,8 @@ public class HeroesTests : GameTest
         Tap(ui.confirm);
         Assert.True(RunUntil(() => HeroShowerUI.instance != null && HeroShowerUI.instance.btnClose.gameObject.activeSelf, 20));
         Tap(HeroShowerUI.instance.btnClose);
-        Assert.Equal(new[] { 9, 10 }, new[] { Sent<ComposeheroSendBase>("user.composeHero").heroId_1, Sent<ComposeheroSendBase>("user.composeHero").heroId_2 });
+        ComposeheroSendBase sent = Sent<ComposeheroSendBase>("user.composeHero");
+        Assert.Equal(new[] { 9, 10 }, new[] { sent.heroId_1, sent.heroId_2 });
         Assert.Null(Hero(9));
         Assert.Null(Hero(10));
         Assert.Equal(106, Profile.Instance.userHero.Last().heroId);
@@ -434,7 +410,7 @@ public class HeroesTests : GameTest
         Run(1);
         Click("FriendsListUI/BtnChallenge");
         Run(1);
-        Assert.Equal("bagLimit_tips", Find("BagLimitUI/CentralLabel").GetComponent<UILabel>().text);
+        Assert.Equal("bagLimit_tips", Label("BagLimitUI/CentralLabel"));
 
         Click("BagLimitUI/BtnExpand");
         Run(1);
@@ -459,7 +435,7 @@ public class HeroesTests : GameTest
         {
             Tap(PackageUI.instance.btnExpand);
             Click("PopUpUI/BtnOK");
-            Assert.True(RunUntil(() => Received.Count(a => a == "user.addBag") == i + 1));
+            Assert.True(RunUntil(() => Count("user.addBag") == i + 1));
             Run(1);
         }
         Assert.Equal(3, Sent<AddbagSendBase>("user.addBag").type);
@@ -483,11 +459,10 @@ public class HeroesTests : GameTest
     }
 
     /// <summary>
-    /// The transform screens with target hero 112 chosen and source hero 11 (a 5-star) picked.
+    /// From the target list: target hero 112 chosen and source hero 11 (a 5-star) picked.
     /// </summary>
-    void ChooseTransform()
+    static void ChooseTransform()
     {
-        Home("LeftAnchor/BtnTransform");
         TapRow(TransformHeroTargetListUI.instance.heroList, StaticData.Instance.HeroInfoDataDictionary[112]);
         Tap(TransformHeroTargetListUI.instance.btnTransform);
         Tap(TransformHeroSelectUI.instance.btnSelectHero);
@@ -500,6 +475,7 @@ public class HeroesTests : GameTest
     [Fact]
     public void TransformTurnsTheChosenHeroIntoTheTargetForFree()
     {
+        Home("LeftAnchor/BtnTransform");
         ChooseTransform();
         Assert.Equal("2/2", TransformHeroSelectUI.instance.label2.text);
         Tap(TransformHeroSelectUI.instance.btnTransform);
@@ -516,6 +492,7 @@ public class HeroesTests : GameTest
     public void TransformWithoutFreeTimesCostsCash()
     {
         ReplyChanged("user.getInfo", "\"changeTime\": 2", "\"changeTime\": 0");
+        Home("LeftAnchor/BtnTransform");
         ChooseTransform();
         Tap(TransformHeroSelectUI.instance.btnTransform);
         Assert.Equal("transformTip5", PopupText());
@@ -541,10 +518,7 @@ public class HeroesTests : GameTest
         Click("PopUpUI/BtnOK");
         Run(1);
 
-        TapRow(targets.heroList, StaticData.Instance.HeroInfoDataDictionary[112]);
-        Tap(targets.btnTransform);
-        Tap(TransformHeroSelectUI.instance.btnSelectHero);
-        TapRow(TransformHeroFromListUI.instance.list, Hero(11));
+        ChooseTransform();
         Tap(TransformHeroSelectUI.instance.btnTransform);
         Assert.Equal("storeShortDiamond", PopupText());
         Assert.DoesNotContain("user.transformHero", Received);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -65,17 +64,5 @@ public class MapBinParserTests : MapDataTest
         bytes[at + 7] = 0xA9;
         Exception e = Assert.ThrowsAny<Exception>(() => MapBinParser.ParseMap(LoadBytes(bytes), NewScene()));
         Assert.Equal("parse blocks chunk error", e.Message);
-    }
-
-    /// <summary>
-    /// A TextAsset holding these bytes, loaded through Resources like the game's own files.
-    /// </summary>
-    internal static TextAsset LoadBytes(byte[] bytes)
-    {
-        string name = "patched" + Guid.NewGuid().ToString("N");
-        string file = Path.Combine(Engine.ResourcesRoot, name + ".bytes");
-        File.WriteAllBytes(file, bytes);
-        try { return Resources.Load(name) as TextAsset; }
-        finally { File.Delete(file); }
     }
 }

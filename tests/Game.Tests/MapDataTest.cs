@@ -21,4 +21,16 @@ public abstract class MapDataTest : IDisposable
         Engine.Reset();
         Engine.ResourcesRoot = resourcesRoot;
     }
+
+    /// <summary>
+    /// A TextAsset holding these bytes, loaded through Resources like the game's own files.
+    /// </summary>
+    protected static TextAsset LoadBytes(byte[] bytes)
+    {
+        string name = "patched" + Guid.NewGuid().ToString("N");
+        string file = Path.Combine(Engine.ResourcesRoot, name + ".bytes");
+        File.WriteAllBytes(file, bytes);
+        try { return Resources.Load(name) as TextAsset; }
+        finally { File.Delete(file); }
+    }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -50,7 +49,7 @@ public class ModelKLD2ParserTests : MapDataTest
         byte[] bytes = Rig().bytes;
         // Byte 3 is the version, byte 4 the compression type, bytes 8-11 the data size.
         bytes[offset] = (byte)value;
-        Exception e = Assert.ThrowsAny<Exception>(() => new ModelKLD2Parser().ParseMeshAndMaterials(MapBinParserTests.LoadBytes(bytes)));
+        Exception e = Assert.ThrowsAny<Exception>(() => new ModelKLD2Parser().ParseMeshAndMaterials(LoadBytes(bytes)));
         Assert.Equal(message, e.Message);
     }
 }

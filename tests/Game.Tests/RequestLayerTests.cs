@@ -76,8 +76,7 @@ public class RequestLayerTests : GameTest
 
         Assert.True(Engine.RunUntil(() => Popup() != null, 10));
         Assert.Equal(popupText, Popup().centralLabel.text);
-        UICamera.Click(Popup().btnOK.gameObject);
-        Engine.Frame();
+        Click(Popup().btnOK.gameObject);
         Assert.Null(Popup());
         Assert.Equal(quits, Engine.QuitRequested);
         Assert.Null(rpc.getInfoData);
@@ -95,8 +94,7 @@ public class RequestLayerTests : GameTest
         Assert.True(Engine.RunUntil(() => Popup() != null, 10));
         Assert.Equal("服务错误(busy)", Popup().centralLabel.text);
         Assert.Equal(1, Profile.Instance.userArena.lastAward);
-        UICamera.Click(Popup().btnOK.gameObject);
-        Engine.Frame();
+        Click(Popup().btnOK.gameObject);
         Assert.False(Engine.QuitRequested);
     }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -12,15 +11,6 @@ using Xunit;
 /// </summary>
 public class SocialTests : GameTest
 {
-    readonly List<KeyValuePair<string, byte[]>> requests = new List<KeyValuePair<string, byte[]>>();
-
-    public SocialTests()
-    {
-        server.Received += (act, pd) => { lock (requests) requests.Add(new KeyValuePair<string, byte[]>(act, pd)); };
-        // Mail is fetched when the box opens the first time in a run.
-        RpcGetusermail.lastModify = 0;
-    }
-
     /// <summary>
     /// The shipped player, changed by edit.
     /// </summary>
@@ -29,32 +19,6 @@ public class SocialTests : GameTest
         JsonObject player = JsonNode.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies", "user.getInfo.json"))).AsObject();
         edit(player);
         Reply("user.getInfo", player.ToJsonString());
-    }
-
-    /// <summary>
-    /// The request body of the last act sent.
-    /// </summary>
-    T Sent<T>(string act)
-    {
-        byte[] pd;
-        lock (requests) pd = requests.Last(r => r.Key == act).Value;
-        return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(pd));
-    }
-
-    int Count(string act)
-    {
-        return Received.Count(a => a == act);
-    }
-
-    static string Label(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
-
-    static string Popup()
-    {
-        PopUpUI popup = UIManager.Get<PopUpUI>();
-        return popup == null ? null : popup.centralLabel.text;
     }
 
     /// <summary>
@@ -69,13 +33,6 @@ public class SocialTests : GameTest
                 return row.gameObject;
         }
         return null;
-    }
-
-    static void Click(GameObject go)
-    {
-        Assert.NotNull(go);
-        UICamera.Click(go);
-        Engine.Frame();
     }
 
     void Answered(string act, int count = 1)
@@ -121,7 +78,7 @@ public class SocialTests : GameTest
 
         Click("SignInUI(Clone)/ItemList/Grid/Cell8");
         Run(0.5f);
-        Assert.Equal("signInUI_popUI_content", Popup());
+        Assert.Equal("signInUI_popUI_content", PopupText());
         Click("PopUpUI/BtnClose");
         Run(0.5f);
         Assert.Equal(1, Count("user.getSignAward"));
@@ -318,7 +275,7 @@ public class SocialTests : GameTest
         Click("MailPopUI/BtnReceive");
         Answered("user.receiveMail");
         Assert.Equal(bagFull, UIManager.Get<BagLimitUI>() != null);
-        Assert.Equal(bagFull ? null : "mail_over", Popup());
+        Assert.Equal(bagFull ? null : "mail_over", PopupText());
         Assert.Equal(3, Profile.Instance.getMailList(Profile.MailType.mail).Count);
         Assert.Equal(12500, Profile.Instance.user.gold);
         AssertNoErrors();
@@ -368,12 +325,12 @@ public class SocialTests : GameTest
         Answered("user.getRecomFriend");
         Click("MeetFriendsList/Grid/Cell0(default)/BtnAgree");
         Run(0.5f);
-        Assert.Equal("friend_over_flow", Popup());
+        Assert.Equal("friend_over_flow", PopupText());
         Click("PopUpUI/BtnOK");
         Run(0.5f);
         Click("RecommendFriendsList/Grid/Cell0(default)/BtnInvite");
         Run(0.5f);
-        Assert.Equal("friendUI_overFlow", Popup());
+        Assert.Equal("friendUI_overFlow", PopupText());
         Assert.Equal(0, Count("user.requestApply") + Count("user.requestFriend"));
         AssertNoErrors();
     }
@@ -447,7 +404,7 @@ public class SocialTests : GameTest
         Type("MeetFriend/Search/Input", Profile.Instance.getOutName("1001"));
         Click("MeetFriend/Search/BtnSearch");
         Run(0.5f);
-        Assert.Equal("friend_input_myself", Popup());
+        Assert.Equal("friend_input_myself", PopupText());
         Assert.Equal(0, Count("user.searchFriend") + Count("user.friendInfo"));
         AssertNoErrors();
     }
@@ -467,7 +424,7 @@ public class SocialTests : GameTest
         Type("Master/master2/Input", Profile.Instance.getOutName("2001"));
         Click("Master/master2/Button");
         Answered("user.setMaster");
-        Assert.Equal("friend_master_suc", Popup());
+        Assert.Equal("friend_master_suc", PopupText());
         Click("PopUpUI/BtnOK");
         Assert.Equal("Bryn", Label("Master/master22/MasterNameLabel"));
         // The mentor gift is chest 501: 1000 gold and 10 diamonds.
@@ -516,7 +473,7 @@ public class SocialTests : GameTest
         Type("Master/master2/Input", Profile.Instance.getOutName("2001"));
         Click("Master/master2/Button");
         Answered("user.setMaster");
-        Assert.Equal("friend_master_fail", Popup());
+        Assert.Equal("friend_master_fail", PopupText());
         Assert.Null(Main.instance.GetComponentInChildren<PopUpUI>());
         Assert.Equal(0, Profile.Instance.userMaster.userId);
         AssertNoErrors();
@@ -548,7 +505,7 @@ public class SocialTests : GameTest
         Assert.Equal("(99[-]/100)", Label("MasterSendList/Grid/Cell1/NumLabel"));
         Click("MasterSendList/Grid/Cell1/BtnSend");
         Run(0.5f);
-        Assert.Equal("friend_master_slave_nosend", Popup());
+        Assert.Equal("friend_master_slave_nosend", PopupText());
         Assert.Null(FriendMasterSendPop.instance);
         AssertNoErrors();
     }

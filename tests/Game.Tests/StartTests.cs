@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,16 +9,6 @@ using Xunit;
 /// </summary>
 public class StartTests : GameTest
 {
-    static string Input(string path)
-    {
-        return Find(path).GetComponent<UIInput>().value;
-    }
-
-    static string Label(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
-
     [Fact]
     public void RegisterSignInChooseServerAndEnter()
     {
@@ -122,13 +111,11 @@ public class StartTests : GameTest
     public void SessionLoginLoadsTablesAndPlayer()
     {
         PlayerPrefs.SetString("ELETRIC_STORE", "1");
-        byte[] loginRequest = null;
-        server.Received += (act, pd) => { if (act == "user.login") loginRequest = pd; };
 
         EnterGame("ayla_01", "abc123");
 
         Assert.Equal(new[] { "user.login", "Index.getConstInfo", "user.getInfo" }, Received.Take(3));
-        LoginSendBase sent = ProtoBuf.Serializer.Deserialize<LoginSendBase>(new MemoryStream(loginRequest));
+        LoginSendBase sent = Sent<LoginSendBase>("user.login");
         Assert.Equal(SDKCall.instance.sso, sent.klsso);
         Assert.Equal("ayla_01", sent.klperson);
         Assert.Equal(1, sent.serverId);

@@ -11,11 +11,6 @@ using Xunit;
 /// </summary>
 public class UiTests : GameTest
 {
-    static string Label(string path)
-    {
-        return Find(path).GetComponent<UILabel>().text;
-    }
-
     static bool RootInput()
     {
         return UIManager.RootCamera.GetComponent<UICamera>().enabled;
@@ -133,8 +128,7 @@ public class UiTests : GameTest
         bool? top = null;
         PopUpUI topPopup = TopUIPop.showInfo("top", PopUpUI.TYLE_2, (go, ok) => top = ok);
         Assert.Equal(new[] { true, true, false }, Buttons(topPopup));
-        UICamera.Click(topPopup.btnClose.gameObject);
-        Engine.Frame();
+        Click(topPopup.btnClose.gameObject);
         Assert.False(top);
         Assert.True(topPopup == null);
         AssertNoErrors();
@@ -181,14 +175,12 @@ public class UiTests : GameTest
         }
         Assert.Null(list.getItem(2));
 
-        UICamera.Click(row(1).btnOk.gameObject);
-        Engine.Frame();
+        Click(row(1).btnOk.gameObject);
         Assert.Equal(1, list.curSelectedIndex);
         Assert.Same(list.getItem(1), list.curSelectedItem);
         Assert.Equal(new[] { false, true }, new[] { row(0).selected, row(1).selected });
         Assert.False(row(1).btnOk.gameObject.activeSelf);
-        UICamera.Click(row(0).btnOk.gameObject);
-        Engine.Frame();
+        Click(row(0).btnOk.gameObject);
         Assert.Equal(new[] { true, false }, new[] { row(0).selected, row(1).selected });
         Assert.True(row(1).btnOk.gameObject.activeSelf);
 
@@ -197,8 +189,7 @@ public class UiTests : GameTest
         Assert.Same(list.datas[0], row(0).data);
         Assert.Equal("Cato", ((UserFriendData)list.curSelectedData).name);
         Assert.Equal(new[] { false, true }, new[] { row(0).selected, row(1).selected });
-        UICamera.Click(row(1).btnCancel.gameObject);
-        Engine.Frame();
+        Click(row(1).btnCancel.gameObject);
         Assert.Equal(-1, list.curSelectedIndex);
         Assert.False(row(1).selected);
         AssertNoErrors();
