@@ -14,7 +14,7 @@ public class FightMain : MonoBehaviour
     public const int ENEMY_CAMP = 1;
     /// <summary>
     /// Where a level has no marker for a wave, waves stand this far apart along +x from the
-    /// player's start (the stand-in has no level art).
+    /// player's start, facing it.
     /// </summary>
     public const float WAVE_SPACING = 8f;
     /// <summary>
@@ -171,7 +171,9 @@ public class FightMain : MonoBehaviour
             mScenes.Add(StaticData.Instance.SceneInfoDataDictionary[int.Parse(towerInfo.GetInfo().sceneId)]);
         }
 
-        group = CreateGroup(Profile.Instance, PLAYER_CAMP, Vector3.zero, Vector3.right);
+        if (mScenes.Count > 0)
+            StartScene(0);
+        group = CreateGroup(Profile.Instance, PLAYER_CAMP, GetStart(), Vector3.right);
         List<FightHero> others = new List<FightHero>();
         if (IsPVP())
         {
@@ -191,8 +193,6 @@ public class FightMain : MonoBehaviour
             friendGroup.Add(new FightHero(data, PLAYER_CAMP));
             others.AddRange(friendGroup.children);
         }
-        if (mScenes.Count > 0)
-            StartScene(0);
 
         if (stageInfo != null && modeId != BattleMode.BOSS)
             ui.SetData(stageInfo, modeId);
@@ -324,16 +324,14 @@ public class FightMain : MonoBehaviour
     FightGroup SpawnGroup(SceneMapInfoData map, int index)
     {
         FightGroup g = new FightGroup();
-        Vector3 pos = new Vector3(WAVE_SPACING * (index + 1), 0f, 0f);
-        if (scene != null && scene.markers != null)
+        Vector3 pos = GetStart() + new Vector3(WAVE_SPACING * (index + 1), 0f, 0f);
+        Quaternion rotate = Quaternion.LookRotation(Vector3.left);
+        MarkerData marker = GetMarker(map.refreshPosition);
+        if (marker != null)
         {
-            MarkerData marker = scene.markers.Find(m => m.id == map.refreshPosition);
-            if (marker != null)
-                pos = marker.position;
+            pos = marker.position;
+            rotate = marker.rotation;
         }
-        Vector3 toPlayer = -pos;
-        toPlayer.y = 0;
-        Quaternion rotate = toPlayer == Vector3.zero ? Quaternion.identity : Quaternion.LookRotation(toPlayer);
         // Each row brings monsterNum of its monster (at least one).
         List<MonsterGroupInfoData> monsters = new List<MonsterGroupInfoData>();
         foreach (MonsterGroupInfoData row in map.GetMonsters())
@@ -353,6 +351,21 @@ public class FightMain : MonoBehaviour
             hero.CreateActor(pos + rotate * new Vector3(i - (monsters.Count - 1) / 2f, 0f, 0f), rotate);
         }
         return g;
+    }
+
+    /// <summary>
+    /// The level's marker of that id: a wave comes at its refreshPosition marker, the player's side
+    /// starts at marker 0.
+    /// </summary>
+    MarkerData GetMarker(int id)
+    {
+        return scene != null && scene.markers != null ? scene.markers.Find(m => m.id == id) : null;
+    }
+
+    Vector3 GetStart()
+    {
+        MarkerData marker = GetMarker(0);
+        return marker != null ? marker.position : Vector3.zero;
     }
 
     /// <summary>
@@ -670,7 +683,7 @@ public class FightMain : MonoBehaviour
 
     /// <summary>
     /// Nearest living enemy of camp to hero (edge to edge) within distance; allMap or a distance of
-    /// 0 looks over the whole field.
+    /// 0 looks over the whole field. Chests are not sought: they break when tapped (onHitActor).
     /// </summary>
     public FightHero FindNearestEnemy(FightHero hero, int camp, float distance, bool checkActive, bool allMap)
     {
@@ -678,7 +691,7 @@ public class FightMain : MonoBehaviour
         float min = allMap || distance <= 0 ? float.MaxValue : distance;
         foreach (FightHero other in mapHeros)
         {
-            if (other.camp == camp || !other.isActive)
+            if (other.camp == camp || !other.isActive || other.type == HeroType.TREA)
                 continue;
             float d = hero.GetDistance(other, true, true);
             if (d <= min)

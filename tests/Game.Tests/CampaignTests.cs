@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,14 +12,6 @@ using Xunit;
 /// </summary>
 public class CampaignTests : GameTest
 {
-    const string NewPlayer = @"{""serverTime"": 1749038400,
- ""user"": {""id"": 1002, ""gold"": 1000, ""cash"": 50, ""energy"": 100, ""maxEnergy"": 100, ""lastModify"": 1749038300, ""lastLoginTime"": 1749038300, ""serverId"": 1,
-  ""stageFormationId"": 1, ""instFormationId"": 1, ""towerForamtionId"": 1, ""bloodForamtionId"": 1, ""bossForamtionId"": 1, ""arenaFormationId"": 1, ""combatFormationId"": 1,
-  ""godshipLevel"": 1, ""heroLimit"": 50, ""equipLimit"": 50, ""skillLimit"": 50, ""newGuide"": 0, ""signId"": 1, ""signFlag"": 1},
- ""ua"": {}, ""module"": {}, ""userArena"": {}, ""userTower"": {}, ""userRefreshHero"": {}, ""userBoss"": {}, ""boss"": {}, ""userBlood"": {}, ""userMystery"": {}, ""userMaster"": {}, ""userDevilStore"": {},
- ""userHero"": [{""id"": 1, ""heroId"": 101, ""level"": 1}, {""id"": 2, ""heroId"": 102, ""level"": 1}],
- ""userFormation"": [{""formationId"": 1, ""heroId_1"": 1, ""heroId_2"": 2}, {""formationId"": 2, ""heroId_1"": 1}, {""formationId"": 3, ""heroId_1"": 2}]}";
-
     static UserData User
     {
         get { return Profile.Instance.user; }
@@ -260,9 +254,9 @@ public class CampaignTests : GameTest
     }
 
     [Fact]
-    public void NewPlayerFightsTheGuidedFirstBattle()
+    public void NewPlayerIsGuidedThroughTheFirstBattleToTheName()
     {
-        Reply("user.getInfo", NewPlayer);
+        Reply("user.getInfo", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "replies-new", "user.getInfo.json")));
         Run(1);
         Type("LogIn/Account/TextField/Input", "player2");
         Type("LogIn/Password0/TextField/Input", "secret2");
@@ -270,22 +264,27 @@ public class CampaignTests : GameTest
         Run(1);
         Click("ChangeServer/EnterGameBtn");
         Assert.True(RunUntil(() => FightMain.Instance != null && BattleUI.Instance != null && FightMain.Instance.mapHeros.Count > 2, 20));
-        // Two heroes, the scout the guide sends them at (index 2), and the crates (index 7 once
-        // the scout is gone).
-        Assert.Equal(9, FightMain.Instance.mapHeros.Count);
-        Assert.Equal(HeroType.MONSTER, FightMain.Instance.mapHeros[2].type);
-        Assert.Equal(HeroType.TREA, FightMain.Instance.mapHeros[8].type);
+        // The first stage's level: two heroes at its start, the scout the guide sends them at
+        // (index 2) at its EnemyPos, and the crate it taps (index 7 once the scout is gone) at its
+        // ChestPos.
+        FightMain main = FightMain.Instance;
+        Assert.Equal("first_battle", main.scene.sceneName);
+        Assert.Equal(9, main.mapHeros.Count);
+        Assert.True((new Vector3(-23f, 0f, -1.2f) - main.group.GetCenterPosition()).magnitude < 0.6f);
+        Assert.True((new Vector3(-15.3f, 0f, -0.78f) - main.mapHeros[2].position).magnitude < 0.01f);
+        Assert.True((new Vector3(-8.7f, 0f, -1.69f) - main.mapHeros[8].position).magnitude < 0.01f);
 
-        // The player follows the guide's hand until the home screen.
-        for (int i = 0; i < 300 && MainUI.instance == null; i++)
+        // The player follows the guide's hand and its dialogue until the name window.
+        for (int i = 0; i < 300 && NickNameUI.instance == null; i++)
         {
             Run(0.5f);
-            if (Find("GuideManager/BtnGuide") != null)
+            if (Find("GuideManager/Dialogue/BtnDialogue") != null)
+                Click("GuideManager/Dialogue/BtnDialogue");
+            else if (Find("GuideManager/BtnGuide") != null)
                 Click("GuideManager/BtnGuide");
         }
-        Assert.NotNull(MainUI.instance);
+        Assert.NotNull(NickNameUI.instance);
         Assert.Equal(1, Profile.Instance.userStage[UserStageDataBase.STAGE_FIRST_FIGHT].pass);
-        Assert.True(User.newGuide >= 1);
         Assert.Equal(new[] { "user.stageStart", "user.stageEnd" }, Received.Where(a => a.StartsWith("user.stage")));
         AssertNoErrors();
     }

@@ -36,13 +36,13 @@ public class GuideTests : GameTest
     }
 
     /// <summary>
-    /// The new player of Data/Replies/NewPlayer at a guide step (past the first battle at 1), with
-    /// text of the replies replaced in pairs.
+    /// The shipped new player (replies-new) at a guide step (past the first battle at 1) with the
+    /// replies of Data/Replies/NewPlayer, text of the replies replaced in pairs.
     /// </summary>
     void ReplyNewPlayer(int newGuide, params string[] replacements)
     {
         string dir = Path.Combine(AppContext.BaseDirectory, "Data", "Replies", "NewPlayer");
-        foreach (string file in Directory.GetFiles(dir))
+        foreach (string file in Directory.GetFiles(dir).Append(Path.Combine(AppContext.BaseDirectory, "replies-new", "user.getInfo.json")))
         {
             string text = File.ReadAllText(file).Replace("\"newGuide\": 0", "\"newGuide\": " + newGuide);
             for (int i = 0; i < replacements.Length; i += 2)
