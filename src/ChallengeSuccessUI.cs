@@ -98,20 +98,38 @@ public class ChallengeSuccessUI : BaseChallengeSuccessUI, IModal
 
     /// <summary>
     /// A limited-time stage restarts at once (RpcInststart restarts the battle in place); a
-    /// campaign stage first asks for a helper friend, as FightPrepareUI does.
+    /// campaign stage first asks for a helper friend, as FightPrepareUI does. Without the energy
+    /// the stage needs, the start waits for a full energy purchase, as in FightPrepareUI.
     /// </summary>
     private void StartStage(StageInfoData stage)
     {
-        if (mode == BattleMode.TIME)
+        System.Action start = delegate
         {
-            new RpcInststart(stage).GetRequest();
+            if (mode == BattleMode.TIME)
+            {
+                new RpcInststart(stage).GetRequest();
+            }
+            else
+            {
+                UIManager.Open<FriendsListUI>().onBattleEvt += delegate (UserFriendData friend)
+                {
+                    new RpcStagestart(stage, friend, 0).GetRequest();
+                };
+            }
+        };
+        if (Profile.Instance.user.GetCurEnergy() < stage.energy)
+        {
+            UIManager.Open<PopUpUI>().SetPopUI(2, Localization.Get("buyEnergy_notEnough"), null, null, delegate (GameObject go, bool confirm)
+            {
+                if (confirm)
+                {
+                    Main.instance.StartCoroutine(Profile.Instance.BuyFullEnergy(start));
+                }
+            });
         }
         else
         {
-            UIManager.Open<FriendsListUI>().onBattleEvt += delegate (UserFriendData friend)
-            {
-                new RpcStagestart(stage, friend, 0).GetRequest();
-            };
+            start();
         }
     }
 }

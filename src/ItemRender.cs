@@ -184,6 +184,10 @@ public class ItemRender : UITemplate
             {
                 plusIcon.enabled = true;
             }
+            if (labelName != null)
+            {
+                labelName.text = string.Empty;
+            }
             
         }
     }

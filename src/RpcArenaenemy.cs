@@ -22,7 +22,7 @@ public class RpcArenaenemy : RpcArenaenemyBase
         UserArenaData arena = Profile.Instance.userArena;
         if (cost == 1)
         {
-            Profile.Instance.user.cash -= arena.GetChallengCost();
+            Profile.Instance.user.AddCash(-arena.GetChallengCost());
             arena.costNum++;
         }
         else

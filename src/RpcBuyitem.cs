@@ -71,7 +71,7 @@ public class RpcBuyitem : RpcBuyitemBase
             }
             else
             {
-                Profile.Instance.getAward(userItemlist);
+                Profile.Instance.getAward(userItemlist, true);
             }
         }
         else

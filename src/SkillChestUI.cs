@@ -31,10 +31,9 @@ public class SkillChestUI : BaseSkillChestUI {
 	{
 		base.ButtonClickHandler (go);
 
-        // Only charge-type goods react here: a notice, then the recharge path (order, platform store).
+        // Only charge-type goods react here, by showing a notice.
         if( go == btnGet.gameObject && goodsInfo.buyType == GoodsInfoData.CHARGE_TYPE) {
 			PopUpUI.Show (Localization.Get("storeNoCharge"));
-			StartCoroutine(purchaseGoods());
 		}
 	}
 	

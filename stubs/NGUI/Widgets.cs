@@ -1,5 +1,5 @@
 // Stand-in for NGUI 3's widgets and containers (UIRect, UIWidget, UIBasicSprite, UISprite, UITexture,
-// UILabel, UIAtlas, UIPanel, UIAnchor, UIRoot, UIWidgetContainer, UIButton, UIGrid, UITable).
+// UILabel, UIAtlas, UIPanel, UIAnchor, UIRoot, UIWidgetContainer, UIButton, UIGrid).
 // Widgets keep the values set on them; nothing is drawn.
 using UnityEngine;
 
@@ -84,11 +84,8 @@ public class UIWidget : UIRect
 public class UIBasicSprite : UIWidget
 {
     public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
     public Type type = Type.Simple;
-    public FillDirection fillDirection = FillDirection.Radial360;
-    public bool invert = false;
     [SerializeField] protected float mFillAmount = 1f;
 
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
@@ -218,10 +215,5 @@ public class UIButton : UIWidgetContainer
 
 /// <summary>NGUI grid layout (used only as a field type here).</summary>
 public class UIGrid : UIWidgetContainer
-{
-}
-
-/// <summary>NGUI table layout (used only as a field type here).</summary>
-public class UITable : UIWidgetContainer
 {
 }

@@ -18,15 +18,10 @@ public static class PlatformSDK
 	/// </summary>
 	public static bool PurchasePaid { get; set; }
 
-	public static string GameCode { get; private set; }
-	public static string Server { get; private set; }
-	public static bool FloatButtonShown { get; private set; } = true;
-	public static int UserCenterOpened { get; private set; }
 	public static Dictionary<string, object> RoleInfo { get; private set; }
 
 	public static void Init(string location, string productedId, string unionId, string unionSId, string gameCode, bool debug)
 	{
-		GameCode = gameCode;
 	}
 
 	public static void Login(string username, string password)
@@ -46,7 +41,6 @@ public static class PlatformSDK
 
 	public static void InitServer(string server)
 	{
-		Server = server;
 		Answer(new Dictionary<string, object> { { "op", OpInitServer }, { "code", 0 }, { "server", server } });
 	}
 
@@ -63,12 +57,10 @@ public static class PlatformSDK
 
 	public static void ShowFloatButton(bool show)
 	{
-		FloatButtonShown = show;
 	}
 
 	public static void ShowUserCenter()
 	{
-		UserCenterOpened++;
 	}
 
 	/// <summary>

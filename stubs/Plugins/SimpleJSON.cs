@@ -20,10 +20,6 @@ namespace SimpleJSON
         public virtual int Count { get { return 0; } }
         public JSONObject AsObject { get { return this as JSONObject; } }
         public JSONArray AsArray { get { return this as JSONArray; } }
-        public int AsInt { get { return (int)AsDouble; } }
-        public float AsFloat { get { return (float)AsDouble; } }
-        public bool AsBool { get { bool b; return bool.TryParse(Value, out b) ? b : !string.IsNullOrEmpty(Value); } }
-        double AsDouble { get { double d; return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) ? d : 0.0; } }
 
         /// <summary>Parses JSON text; empty text gives null, malformed text throws.</summary>
         public static JSONNode Parse(string aJSON)

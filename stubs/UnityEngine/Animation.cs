@@ -33,16 +33,6 @@ namespace UnityEngine
             return keys.IndexOf(key);
         }
         internal float EndTime { get { return keys.Count == 0 ? 0f : keys[keys.Count - 1].time; } }
-        /// <summary>Linear between keys, clamped at the ends.</summary>
-        public float Evaluate(float time)
-        {
-            if (keys.Count == 0) return 0f;
-            if (time <= keys[0].time) return keys[0].value;
-            for (int i = 1; i < keys.Count; i++)
-                if (time <= keys[i].time)
-                    return Mathf.Lerp(keys[i - 1].value, keys[i].value, (time - keys[i - 1].time) / (keys[i].time - keys[i - 1].time));
-            return keys[keys.Count - 1].value;
-        }
     }
 
     public sealed class AnimationClip : Object

@@ -163,9 +163,7 @@ namespace UnityEngine
         public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
         public Texture GetTexture(string propertyName) { object v; return props.TryGetValue(propertyName, out v) ? v as Texture : null; }
         public void SetVector(string propertyName, Vector4 vector) { props[propertyName] = vector; }
-        public Vector4 GetVector(string propertyName) { object v; return props.TryGetValue(propertyName, out v) && v is Vector4 x ? x : Vector4.zero; }
         public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
-        public float GetFloat(string propertyName) { object v; return props.TryGetValue(propertyName, out v) && v is float x ? x : 0f; }
         public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
         public Color GetColor(string propertyName) { object v; return props.TryGetValue(propertyName, out v) && v is Color x ? x : new Color(0, 0, 0, 0); }
     }

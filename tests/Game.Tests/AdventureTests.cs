@@ -445,7 +445,7 @@ public class AdventureTests : GameTest
     }
 
     [Fact]
-    public void SkillChestTakesTheRechargePathAndAnUnpaidPurchaseGrantsNothing()
+    public void SkillChestOnlyShowsTheNoChargeNotice()
     {
         OpenAdventures();
         Select(-1);
@@ -453,30 +453,9 @@ public class AdventureTests : GameTest
         Tap(Content<SkillChestUI>().btnGet);
 
         Assert.Equal("storeNoCharge", PopupText());
-        RechargeSendBase order = Sent<RechargeSendBase>("user.recharge");
-        Assert.Equal(3001, order.goodsId);
-        Assert.True(string.IsNullOrEmpty(order.orderId));
-        // The platform store answered unpaid: no report, nothing granted, the pack still offered.
-        Assert.Equal(1, Count("user.recharge"));
-        Assert.Empty(SDKCall.instance.purchases);
+        Assert.Equal(0, Count("user.recharge"));
         Assert.Equal(items, Profile.Instance.userItem.Count);
         Assert.Contains(-1, Listed());
-
-        // Paid (a test's own setting), the report grants the pack and its one purchase ends it.
-        Reply("user.recharge", "{\"orderId\": \"order-9\", \"status\": 1, \"userItem\": [{\"itemType\": 4, \"itemId\": 603, \"itemNum\": 1}]}");
-        PlatformSDK.PurchasePaid = true;
-        try
-        {
-            ClosePopup();
-            Tap(Content<SkillChestUI>().btnGet);
-        }
-        finally
-        {
-            PlatformSDK.PurchasePaid = false;
-        }
-        Assert.Equal(3, Count("user.recharge"));
-        Assert.Equal("order-9", Sent<RechargeSendBase>("user.recharge").orderId);
-        Assert.DoesNotContain(-1, Listed());
         AssertNoErrors();
     }
 }

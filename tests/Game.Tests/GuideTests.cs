@@ -349,7 +349,7 @@ public class GuideTests : GameTest
         Click("MessagePanel/BtnChat");
         Run(1);
         AnnounceRender[] rows = AnnounceUI.instance.GetComponentsInChildren<AnnounceRender>();
-        // The free text is wrapped over rows of two lines, then the hero, equip and skill notices.
+        // The free text in a row of its own, then the hero, equip and skill notices.
         Assert.Equal(new[] { "Priest", "Gear 3", "Ice Wall" }, rows.Where(r => r.annTrans.gameObject.activeSelf).Select(r => r.content2.text.Replace("[f17d00][u]", "").Replace("[/u][-]", "")));
         AnnounceRender bryn = rows.First(r => r.content2.text.Contains("Priest"));
         Assert.True(bryn.friendLabel.enabled);

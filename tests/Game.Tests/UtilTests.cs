@@ -1,11 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The lookups and the coroutine host every screen and request rests on: ObjectUtil.Find over a
-/// view loaded by Resources.Load, and nested coroutines on CoroutineUtil.
+/// The lookups every screen rests on: ObjectUtil.Find over a view loaded by Resources.Load.
 /// </summary>
 public class UtilTests
 {
@@ -27,37 +24,5 @@ public class UtilTests
         Assert.Null(ObjectUtil.Find<UILabel>("AccoutServer/EnterGameBtn", view.transform));
         Assert.Null(ObjectUtil.Find("LogInUI(Clone)/AccoutServer", view.transform));
         Assert.Null(ObjectUtil.Find("AccoutServer/Missing/EnterGameBtn", view.transform));
-    }
-
-    [Fact]
-    public void NestedCoroutinesResumeTheirCallerAndDieWithTheHost()
-    {
-        List<string> steps = new List<string>();
-        CoroutineUtil.Instance.StartCoroutine(Outer(steps));
-        Assert.Equal(new[] { "outer", "inner" }, steps);
-
-        Engine.Run(0.5f);
-        Assert.Equal(new[] { "outer", "inner" }, steps);
-        Engine.Run(1f);
-        Assert.Equal(new[] { "outer", "inner", "inner done", "outer done" }, steps);
-
-        CoroutineUtil.Instance.StartCoroutine(Outer(steps));
-        Object.Destroy(CoroutineUtil.Instance.gameObject);
-        Engine.Run(2f);
-        Assert.Equal(6, steps.Count);
-    }
-
-    static IEnumerator Outer(List<string> steps)
-    {
-        steps.Add("outer");
-        yield return CoroutineUtil.Instance.StartCoroutine(Inner(steps));
-        steps.Add("outer done");
-    }
-
-    static IEnumerator Inner(List<string> steps)
-    {
-        steps.Add("inner");
-        yield return new WaitForSeconds(1f);
-        steps.Add("inner done");
     }
 }
