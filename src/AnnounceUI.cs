@@ -59,7 +59,15 @@ public class AnnounceUI : BaseAnnounceUI, IPushPanel
 				string text;
 				NGUIText.WrapText(str, out text);
 				newdata.content = text;
-				str = str.Substring(Mathf.Min(text.Length, str.Length));
+				// The row holds the notice's characters up to its end; a break inside a word adds a
+				// newline that is not the notice's.
+				int count = 0;
+				foreach (char c in text)
+				{
+					if (c != '\n' || count < str.Length && char.IsWhiteSpace(str[count]))
+						count++;
+				}
+				str = str.Substring(Mathf.Min(count, str.Length));
 				annDataList.Add(newdata);
 			}while (str.Length > 0);
 		}

@@ -424,6 +424,7 @@ public class CollectionListUI : BaseCollectionListUI, IPushPanel
     public void ArrangeData(List<IPackageData>[] dataLists)
     {
         listData.Clear();
+        curData = null;
 
         for (int i = 0; i < topStar; ++i)
         {
@@ -442,9 +443,9 @@ public class CollectionListUI : BaseCollectionListUI, IPushPanel
 
                 listData.Add(tmpData);
 
-                // The default selection is the first entry of star 0, or of star 1 when star 0 is
-                // empty. If both are empty curData keeps its old value.
-                if (i == 0 || (dataLists[0].Count == 0 && i == 1))
+                // The default selection is the first entry of the lowest star that has one; a tab
+                // with no entries has none.
+                if (curData == null)
                 {
                     curData = dataLists[i][0];
                 }

@@ -290,7 +290,9 @@ public class FightHero
     /// <summary>
     /// Picks a target and then either casts a skill that reaches it or walks toward it. Heroes look
     /// for enemies within their vision (a monster's guard range); the player's side in auto battle
-    /// and a PVP enemy look over the whole field.
+    /// and a PVP enemy look over the whole field. While the guide leads the fight (isGuiding) the
+    /// player's heroes seek no enemy on their own: they take the tapped one, and a tapped skill
+    /// takes the nearest on the field.
     /// </summary>
     void Think()
     {
@@ -309,8 +311,9 @@ public class FightHero
         if (targetHero == null && group != null && group.targetHero != null && group.targetHero.isActive)
             targetHero = group.targetHero;
         bool player = camp == FightMain.PLAYER_CAMP;
-        if (targetHero == null)
-            targetHero = main.FindNearestEnemy(this, camp, data.visionDistance, true, player ? main.IsAuto() : main.IsPVP());
+        bool guided = player && main.isGuiding;
+        if (targetHero == null && (!guided || nextSkill != null))
+            targetHero = main.FindNearestEnemy(this, camp, data.visionDistance, true, guided || (player ? main.IsAuto() : main.IsPVP()));
         FightSkillData skill = ChooseSkill(player);
         FightSkillData reachSkill = skill != null ? skill : data.normalSkill;
         if (targetHero == null || reachSkill == null)

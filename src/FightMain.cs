@@ -294,7 +294,8 @@ public class FightMain : MonoBehaviour
     }
 
     /// <summary>
-    /// A wave comes when the waves it follows (preMonsterGroupId) are all spawned and dead.
+    /// A wave comes when the waves it follows (preMonsterGroupId) are all spawned and their
+    /// fighting members dead (chests need not be broken).
     /// </summary>
     void SpawnWaves()
     {
@@ -309,7 +310,7 @@ public class FightMain : MonoBehaviour
                 foreach (SceneMapInfoData prev in map.GetPrevMonsters())
                 {
                     FightGroup g;
-                    if (all.Contains(prev) && (!mSpawned.TryGetValue(prev, out g) || !g.IsAllDie()))
+                    if (all.Contains(prev) && (!mSpawned.TryGetValue(prev, out g) || g.children.Exists(h => !h.isDie && h.type != HeroType.TREA)))
                         ready = false;
                 }
             }

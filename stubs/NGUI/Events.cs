@@ -147,8 +147,10 @@ public class UICamera : MonoBehaviour
     /// Host and test API: delivers a touch on go the way NGUI does. Sets lastHit (go's collider, its
     /// position), lastTouchPosition and currentTouch, then notifies go with OnPress(true),
     /// OnPress(false) and OnClick; genericEventHandler, when set, gets a copy of each. The touch is
-    /// also Unity's mouse (Engine.Touch) at go's screen point through the camera that sees it, pressed
-    /// in the next frame and released in the frame after. As in NGUI, input goes through an enabled
+    /// also Unity's mouse (Engine.Touch) at go's screen point through the camera that sees it: on a
+    /// widget (seen by a UICamera) released in the frame of the OnClick, as NGUI's touch is, so it
+    /// never reaches the field as well; elsewhere pressed in the next frame and released in the
+    /// frame after. As in NGUI, input goes through an enabled
     /// UICamera: while there is none (UIManager.ToggleUICamera ...), the touch is dropped and a line
     /// is logged.
     /// </summary>
@@ -169,7 +171,7 @@ public class UICamera : MonoBehaviour
         Camera cam = CameraFor(go);
         Vector3 sp = cam != null ? cam.WorldToScreenPoint(pos) : Vector3.zero;
         lastTouchPosition = new Vector2(sp.x, sp.y);
-        Engine.Touch(new Vector3(sp.x, sp.y, 0f));
+        Engine.Touch(new Vector3(sp.x, sp.y, 0f), cam != null && cam.GetComponent<UICamera>() != null);
         currentTouch = new MouseOrTouch { pos = lastTouchPosition, delta = Vector2.zero };
         Notify(go, "OnPress", true);
         Notify(go, "OnPress", false);

@@ -78,8 +78,9 @@ namespace UnityEngine
         internal static bool TakeGUIPress(string text) { return guiPresses.Remove(text); }
 
         /// <summary>A touch at that screen point as the mouse gives it: Input.mousePosition moves there now,
-        /// GetMouseButtonDown(0) holds in the next frame and GetMouseButtonUp(0) in the frame after.</summary>
-        public static void Touch(Vector3 screenPoint) { Input.Touch(screenPoint); }
+        /// GetMouseButtonDown(0) holds in the next frame and GetMouseButtonUp(0) in the frame after; a touch
+        /// already released was pressed and let go in the frame that has run.</summary>
+        public static void Touch(Vector3 screenPoint, bool released = false) { Input.Touch(screenPoint, released); }
 
         /// <summary>Runs frames for that much virtual (unscaled) time.</summary>
         public static void Run(float seconds)

@@ -94,10 +94,10 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return false; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && pressFrame >= 0 && Engine.FrameCount == pressFrame; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && pressFrame >= 0 && Engine.FrameCount == pressFrame + 1; }
-        internal static void Touch(Vector3 screenPoint)
+        internal static void Touch(Vector3 screenPoint, bool released)
         {
             position = screenPoint;
-            pressFrame = Engine.FrameCount + 1;
+            pressFrame = released ? Engine.FrameCount - 1 : Engine.FrameCount + 1;
         }
         internal static void Reset() { position = Vector3.zero; pressFrame = -1; }
     }

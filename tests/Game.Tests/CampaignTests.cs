@@ -274,18 +274,46 @@ public class CampaignTests : GameTest
         Assert.True((new Vector3(-15.3f, 0f, -0.78f) - main.mapHeros[2].position).magnitude < 0.01f);
         Assert.True((new Vector3(-8.7f, 0f, -1.69f) - main.mapHeros[8].position).magnitude < 0.01f);
 
-        // The player follows the guide's hand and its dialogue until the name window.
+        // The player follows the guide's hand and its dialogue until the name window, and waits at
+        // the enemy step: the guide holds the fight, so the heroes leave the scout to the tap.
+        bool waited = false;
+        FightHero[] heroes = main.group.children.ToArray();
+        FightHero scout = main.mapHeros[2];
         for (int i = 0; i < 300 && NickNameUI.instance == null; i++)
         {
             Run(0.5f);
+            if (!waited && Find("GuideManager/ActionTips") != null && Label("GuideManager/ActionTips/Tips") == "GuideTip50")
+            {
+                waited = true;
+                Run(10);
+                Assert.True(scout.isActive);
+            }
             if (Find("GuideManager/Dialogue/BtnDialogue") != null)
                 Click("GuideManager/Dialogue/BtnDialogue");
             else if (Find("GuideManager/BtnGuide") != null)
                 Click("GuideManager/BtnGuide");
         }
         Assert.NotNull(NickNameUI.instance);
+        Assert.True(waited);
+        Assert.All(heroes, h => Assert.False(h.isDie));
         Assert.Equal(1, Profile.Instance.userStage[UserStageDataBase.STAGE_FIRST_FIGHT].pass);
         Assert.Equal(new[] { "user.stageStart", "user.stageEnd" }, Received.Where(a => a.StartsWith("user.stage")));
+        AssertNoErrors();
+    }
+
+    // Rule: a wave that follows a wave of chests comes while the chests stand.
+    [Fact]
+    public void AWaveAfterAChestWaveComes()
+    {
+        ReplyChanged("Index.getConstInfo", "{\"id\": 10202, \"sceneId\": 10202, \"monsterGroupId\": 1, \"preMonsterGroupId\": 0,",
+            "{\"id\": 10212, \"sceneId\": 10202, \"monsterGroupId\": 1, \"preMonsterGroupId\": 5, \"refreshPosition\": 1},"
+            + "{\"id\": 10202, \"sceneId\": 10202, \"monsterGroupId\": 5, \"preMonsterGroupId\": 0,");
+        EnterGame();
+        PrepareStage(null, 1);
+        FightMain fight = StartWithHelper();
+        Assert.Equal(6, fight.mapHeros.Count(h => h.type == HeroType.TREA));
+        AutoWin();
+        Assert.True(fight.isWin);
         AssertNoErrors();
     }
 

@@ -338,19 +338,23 @@ public class GuideTests : GameTest
     [Fact]
     public void AnnouncementsAreListedShownAndFlownBy()
     {
+        // A notice without spaces is cut into rows inside its words.
+        const string notice = "亲爱的玩家：服务器将于本周五凌晨两点至四点进行停机维护，届时将无法登录游戏，维护完成后将发放补偿，给您带来的不便敬请谅解，感谢您的支持！";
+        ReplyChanged("user.getInfo", "04:00.\", \"createTime\": 1749030000}", "04:00.\", \"createTime\": 1749030000},\n  {\"content\": \"" + notice + "\", \"createTime\": 1749030001}");
         EnterGame();
 
-        // The fly-by starts with the free-text notice while the home screen is up, then one
-        // notice every 12 s.
+        // The fly-by starts with the free-text notices while the home screen is up, one notice
+        // every 12 s.
         Assert.True(Profile.Instance.loopAnnoun[0].isFlyShowed);
         Assert.False(Profile.Instance.announ[0].isFlyShowed);
-        Assert.True(RunUntil(() => AnnounceManager.instance.GetComponentsInChildren<AnnounceFlyRender>().Any(f => f.content2.text == "[f17d00][u]Priest[/u][-]"), 13));
+        Assert.True(RunUntil(() => AnnounceManager.instance.GetComponentsInChildren<AnnounceFlyRender>().Any(f => f.content2.text == "[f17d00][u]Priest[/u][-]"), 25));
 
         Click("MessagePanel/BtnChat");
         Run(1);
         AnnounceRender[] rows = AnnounceUI.instance.GetComponentsInChildren<AnnounceRender>();
         // The free text in a row of its own, then the hero, equip and skill notices.
         Assert.Equal(new[] { "Priest", "Gear 3", "Ice Wall" }, rows.Where(r => r.annTrans.gameObject.activeSelf).Select(r => r.content2.text.Replace("[f17d00][u]", "").Replace("[/u][-]", "")));
+        Assert.Contains(notice, string.Concat(rows.Where(r => r.loopannTrans.gameObject.activeSelf).Select(r => r.content.text.Replace("\n", ""))));
         AnnounceRender bryn = rows.First(r => r.content2.text.Contains("Priest"));
         Assert.True(bryn.friendLabel.enabled);
         Assert.Equal("GOD_VIP_2_64", bryn.vipBkg.spriteName);

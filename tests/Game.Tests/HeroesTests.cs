@@ -543,6 +543,16 @@ public class HeroesTests : GameTest
         Click("HeroDetailInfoUI/DetailInfo/BtnConfirm");
         Run(1);
 
+        // Each tab shows its own first entry (musou, equip, heroes again) or, with none (skills),
+        // an empty panel.
+        System.Type[] types = { typeof(HeroInfoData), typeof(SkillInfoData), null, typeof(EquipInfoData) };
+        foreach (int tab in new[] { 1, 2, 3, 0 })
+        {
+            Click("RightArea/CollectionTypes/Tab" + (tab + 1));
+            Run(0.5f);
+            Assert.Equal(types[tab], CollectionListUI.instance.curData?.GetType());
+        }
+
         Click("Top/TopRightAnchor/BtnReturn");
         Assert.True(RunUntil(() => Received.Contains("user.clearMusouNew")));
         Assert.Contains("user.clearHandBookNew", Received);
