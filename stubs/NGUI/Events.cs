@@ -150,9 +150,8 @@ public class UICamera : MonoBehaviour
     /// also Unity's mouse (Engine.Touch) at go's screen point through the camera that sees it: on a
     /// widget (seen by a UICamera) released in the frame of the OnClick, as NGUI's touch is, so it
     /// never reaches the field as well; elsewhere pressed in the next frame and released in the
-    /// frame after. As in NGUI, input goes through an enabled
-    /// UICamera: while there is none (UIManager.ToggleUICamera ...), the touch is dropped and a line
-    /// is logged.
+    /// frame after. As in NGUI, input goes through an enabled UICamera: while there is none
+    /// (UIManager.ToggleUICamera ...), the touch is dropped and a line is logged.
     /// </summary>
     public static void Click(GameObject go)
     {
