@@ -83,7 +83,7 @@ namespace UnityEngine
 
     /// <summary>A mouse that only the host moves (Engine.Touch); no key or finger is ever down. A touch puts
     /// the pointer on its screen point at once, presses the left button in the next frame and lets it go
-    /// in the frame after.</summary>
+    /// in the frame after (a touch already released: in the frame that has run).</summary>
     public static class Input
     {
         static Vector3 position;
