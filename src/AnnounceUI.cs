@@ -59,12 +59,12 @@ public class AnnounceUI : BaseAnnounceUI, IPushPanel
 				string text;
 				NGUIText.WrapText(str, out text);
 				newdata.content = text;
-				// The row holds the notice's characters up to its end; a break inside a word adds a
-				// newline that is not the notice's.
+				// The row holds the notice's characters up to its end; a newline is the notice's where
+				// it stands for a space or a newline, and any other break adds one that is not.
 				int count = 0;
 				foreach (char c in text)
 				{
-					if (c != '\n' || count < str.Length && char.IsWhiteSpace(str[count]))
+					if (c != '\n' || count < str.Length && (str[count] == ' ' || str[count] == '\n'))
 						count++;
 				}
 				str = str.Substring(Mathf.Min(count, str.Length));

@@ -231,6 +231,7 @@ public static class NGUIText
                 continue;
             }
             float w = GlyphWidth(c);
+            if (c == ' ') lastSpace = i;
             if (width + w > rectWidth && i > lineStart)
             {
                 if (lines == maxLines) break;
@@ -249,7 +250,6 @@ public static class NGUIText
                 width = 0f;
                 continue;
             }
-            if (c == ' ') lastSpace = i;
             width += w;
             i++;
         }

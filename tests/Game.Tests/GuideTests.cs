@@ -338,8 +338,10 @@ public class GuideTests : GameTest
     [Fact]
     public void AnnouncementsAreListedShownAndFlownBy()
     {
-        // A notice without spaces is cut into rows inside its words.
-        const string notice = "亲爱的玩家：服务器将于本周五凌晨两点至四点进行停机维护，届时将无法登录游戏，维护完成后将发放补偿，给您带来的不便敬请谅解，感谢您的支持！";
+        // A notice is cut into rows of two lines of 32 characters: at its one space, which the
+        // break replaces, and inside its words, before an ideographic space too (no break there).
+        const string notice = "亲爱的玩家：新春活动已开启，活动期间每日登录可领取礼包，连续登录 七天还可获得限定英雄，累计充值满一百元再送十连抽一次，数量有限先"
+            + "到先得，活动时间为一月一日至七日，详情请见游戏内公告，祝您愉快。\u3000感谢您一直以来的支持与厚爱，我们将继续努力为您带来更好的游戏体验，祝您游戏愉快！";
         ReplyChanged("user.getInfo", "04:00.\", \"createTime\": 1749030000}", "04:00.\", \"createTime\": 1749030000},\n  {\"content\": \"" + notice + "\", \"createTime\": 1749030001}");
         EnterGame();
 
@@ -354,7 +356,7 @@ public class GuideTests : GameTest
         AnnounceRender[] rows = AnnounceUI.instance.GetComponentsInChildren<AnnounceRender>();
         // The free text in a row of its own, then the hero, equip and skill notices.
         Assert.Equal(new[] { "Priest", "Gear 3", "Ice Wall" }, rows.Where(r => r.annTrans.gameObject.activeSelf).Select(r => r.content2.text.Replace("[f17d00][u]", "").Replace("[/u][-]", "")));
-        Assert.Contains(notice, string.Concat(rows.Where(r => r.loopannTrans.gameObject.activeSelf).Select(r => r.content.text.Replace("\n", ""))));
+        Assert.Contains(notice.Replace(" ", ""), string.Concat(rows.Where(r => r.loopannTrans.gameObject.activeSelf).Select(r => r.content.text.Replace("\n", ""))));
         AnnounceRender bryn = rows.First(r => r.content2.text.Contains("Priest"));
         Assert.True(bryn.friendLabel.enabled);
         Assert.Equal("GOD_VIP_2_64", bryn.vipBkg.spriteName);

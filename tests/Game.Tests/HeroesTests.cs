@@ -543,9 +543,8 @@ public class HeroesTests : GameTest
         Click("HeroDetailInfoUI/DetailInfo/BtnConfirm");
         Run(1);
 
-        // Each tab shows its own first entry (musou, equip, heroes again) or, with none (skills),
-        // an empty panel.
-        System.Type[] types = { typeof(HeroInfoData), typeof(SkillInfoData), null, typeof(EquipInfoData) };
+        // Each tab shows its own first entry (musou, skills, equip, heroes again).
+        System.Type[] types = { typeof(HeroInfoData), typeof(SkillInfoData), typeof(SkillInfoData), typeof(EquipInfoData) };
         foreach (int tab in new[] { 1, 2, 3, 0 })
         {
             Click("RightArea/CollectionTypes/Tab" + (tab + 1));
