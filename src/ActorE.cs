@@ -398,7 +398,7 @@ public class ActorE : EntityE {
                     mJudgeStuckTimePoint = Time.time;
                 }
             } else if( Time.time - mJudgeStuckTimePoint > mBecomeStuckWaitTime ) {
-                if (Vector3.SqrMagnitude(mPreCheckPos - mTrans.position) < 0){
+                if (Vector3.SqrMagnitude(mPreCheckPos - mTrans.position) < 0.002f){
                     if( stuckEvent != null ) {
                         stuckEvent( this );
                     }
@@ -529,7 +529,7 @@ public class ActorE : EntityE {
     public bool IsOnlyPlaying( string name, int layer )
     {
         foreach( AnimationState state in animation ) {
-            if( state.layer == layer && state.name != name && animation.IsPlaying(name)) {
+            if( state.layer == layer && state.name != name && animation.IsPlaying(state.name)) {
                 return false;
             }
             if( state.layer == layer && state.name == name && ! animation.IsPlaying(name)) {
