@@ -404,8 +404,8 @@ public class AnotherActivityUI : BaseAnotherActivityUI, IPushPanel
 		{
 			
 			UserHeroData heroData = Profile.Instance.GetHeroById(uainfo.heroId);
-			// The hero must exist; the entry is skipped once a set preLevel is already reached.
-			if (heroData.preLevel != 0 && heroData.level >= heroData.preLevel)
+			// A missing hero keeps the entry; it is skipped once a set preLevel is already reached.
+			if (heroData != null && heroData.preLevel != 0 && heroData.level >= heroData.preLevel)
 				return true;
 		}
 		return false;
@@ -584,11 +584,12 @@ public class AnotherActivityUI : BaseAnotherActivityUI, IPushPanel
 	}
 	
 	/// <summary>
-	/// Order: recEnergy, skillChest, completed entries, others, TYPE_4 last. It never returns 0, so
-	/// ties have no fixed order between refreshes.
+	/// Order: recEnergy, skillChest, completed entries, others, TYPE_4 last. Ties return 0, and the
+	/// sort is unstable, so ties have no fixed order between refreshes.
 	/// </summary>
 	private int SortFunc(UserAdventureData v1, UserAdventureData v2)
 	{
+		if (v1 == v2) return 0;
 		
 		if (v1.fixedType == UserAdventureData.FixedType.recEnergy) return -1;
 		if (v2.fixedType == UserAdventureData.FixedType.recEnergy) return 1;
@@ -596,6 +597,7 @@ public class AnotherActivityUI : BaseAnotherActivityUI, IPushPanel
 		if (v2.fixedType == UserAdventureData.FixedType.skillChest) return 1;
 		
 		if (v1.IsComplete() && !v2.IsComplete()) return -1;
+		if (!v1.IsComplete() && v2.IsComplete()) return 1;
 		
 		if (v1.adventureInfo.type == AdventureInfoDataBase.TYPE_4 
 			&& v2.adventureInfo.type != AdventureInfoDataBase.TYPE_4)
@@ -608,7 +610,7 @@ public class AnotherActivityUI : BaseAnotherActivityUI, IPushPanel
 			return -1;
 		}
 		
-		return 1;
+		return 0;
 	}
 	
 	private bool IsSkillChestShow()
