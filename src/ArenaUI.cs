@@ -133,8 +133,8 @@ public class ArenaUI : BaseBossMainUI, IPushPanel
 		
 		if (timeNow.Hour > lastModify.Hour || timeNow.DayOfYear > lastModify.DayOfYear) {
 			yield return Main.instance.StartCoroutine (new RpcGetuserarena().GetRequestEnum());
-			if(TowerUI.instance != null)
-			TowerUI.instance.setFightInfo();
+			if(instance != null)
+			instance.setFightInfo();
 		}
 	}
 	

@@ -85,7 +85,10 @@ public class DailyTests : GameTest
     [Fact]
     public void ArenaFightCountsAndShowsTheResult()
     {
+        // The arena data is older than this hour, so the screen shows it fetched anew.
+        ReplyChanged("user.getInfo", "{\"score\": 1200", "{\"score\": 1000");
         OpenCard("Arenas");
+        Assert.Equal("1200tower_point_mark", Label("ArenaUI/BossInfo/Num1"));
         Assert.Equal("6/20", Label("ArenaUI/BossInfo/Num4"));
         Assert.Equal("Ayla", Label("ArenaUI/ListTable/PlayerList/Grid/Cell1/PlayerName"));
         Click("ArenaUI/BtnOK");
