@@ -28,6 +28,11 @@ public class ArtWarpEffect : MonoBehaviour
 		oldShader = Shader.Find("Unlit/Texture");
 	}
 
+	private void OnDestroy()
+	{
+		OnDestory();
+	}
+
 	protected virtual void OnDestory()
 	{
 		ClearTargets();
@@ -84,9 +89,11 @@ public class ArtWarpEffect : MonoBehaviour
 	{
 		if (mTargets == null)
 			return;
+		// A target destroyed before the effect has no renderers left to restore.
 		foreach (GameObject target in mTargets)
 		{
-			ClearShader(target);
+			if (target != null)
+				ClearShader(target);
 		}
 		mTargets = null;
 	}
