@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Binds buttons in the constructor rather than in Initialite, and loads the BattleUI prefab, not a
+/// Binds buttons in Initialite, and loads the BattleUI prefab, not a
 /// boss-named one.
 /// </summary>
 public class BaseBossUI : UIBase
@@ -18,10 +18,14 @@ public class BaseBossUI : UIBase
     
     public BaseBossUI()
     {
+    }
+
+    protected override void Initialite( HomeButtonType buttonType, string tips = null)
+    {
         // assetId is not consulted, so this prefab cannot be overridden.
         UIBase.LoadUIPrefab("Prefabs/Gui/BattleUI", this.transform, false);
         // GetComponent is called directly on the Find result. If any child is missing,
-        // construction fails, unlike the null-checked screens.
+        // binding fails, unlike the null-checked screens.
         BtnRank = ObjectUtil.Find("BtnRank", this.transform).GetComponent<UIZoomButton>();
         BtnRankTop = ObjectUtil.Find("BtnRankTop", this.transform).GetComponent<UIZoomButton>();
         BtnAwardView = ObjectUtil.Find("BtnAwardView", this.transform).GetComponent<UIZoomButton>();
@@ -30,5 +34,6 @@ public class BaseBossUI : UIBase
         BtnExchange = ObjectUtil.Find("BtnExchange", this.transform).GetComponent<UIZoomButton>();
         BtnStore = ObjectUtil.Find("BtnStore", this.transform).GetComponent<UIZoomButton>();
         BtnOK = ObjectUtil.Find("BtnOK", this.transform).GetComponent<UIZoomButton>();
+        base.Initialite(buttonType, tips);
     }
 }
