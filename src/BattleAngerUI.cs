@@ -113,7 +113,7 @@ public class BattleAngerUI : BattleSkillUI
         if (mFindLabel != null)
         {
             mFindLabel.enabled = skillData.group != null && skillData.group.needUseAngrySkill;
-            if (mFindLabel.enabled)
+            if (mFindLabel.enabled && btn != null)
             {
                 btn.enabledAnim = false;
             }
