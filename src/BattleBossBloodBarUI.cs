@@ -130,6 +130,7 @@ public class BattleBossBloodBarUI : UITemplate
                     bossHpBar.SetActive(true);
                     // Show slides down from 200 units above over 0.5 seconds.
                     var tw = UITweener.Begin<TweenPosition>(bossHpBar, 0.5f);
+                    tw.onFinished.Clear();
                     tw.from = oldPosition + Vector3.up * 200f;
                     tw.to = oldPosition;
                     tw.method = UITweener.Method.EaseIn;
