@@ -89,7 +89,8 @@ public class BattleSkillUI : UITemplate
     protected override void OnDataChange(object data)
     {
         mBottom.gameObject.SetActive(true);
-        mGeometrySprite.mainTexture = Util.GetIconTexture(profile.data.GetIcon());
+        if (profile != null)
+            mGeometrySprite.mainTexture = Util.GetIconTexture(profile.data.GetIcon());
         // Attack element is shifted to a 0-based index and floored at 0, so element 0 and element
         // 1 both use the first entry; element 3 uses index 2.
         mSkillIcon.spriteName = Const.HERO_ELEMTNTS[Mathf.Max(0,skillData.info.GetAttackElement()-1)];
@@ -233,7 +234,7 @@ public class BattleSkillUI : UITemplate
         {
             // Shown once a queued next skill has waited over 0.1 s and no countdown is showing.
             mFindLabel.enabled = profile!=null && profile.nextSkill!=null && FightMain.Instance.time - profile.nextSkillSetTime >0.1f && (mLabelCountDown==null || !mLabelCountDown.enabled);
-            if (profile != null && profile.nextSkill != null)
+            if (btn != null && profile != null && profile.nextSkill != null)
             {
                 // A queued skill overrides v and stops the button animation.
                 btn.enabledAnim = false;
