@@ -22,8 +22,8 @@ public class BattleUI : BaseBattleUI,ITransitionNone
     public UIGroup actors;
     public UIGroup actors2;
     private ParticlesCtrl autoBattleEffect;
-    public Shader normalShader = Shader.Find("Unlit/Transparent Colored");
-    public Shader grayShader = Shader.Find("Unlit - Transparent Colored (Gray)");
+    public Shader normalShader;
+    public Shader grayShader;
     /// <summary>
     /// Starts at 3 so the first drop below three stars fades the lost ones.
     /// </summary>
@@ -38,6 +38,14 @@ public class BattleUI : BaseBattleUI,ITransitionNone
         Instance = this;
         base.Initialite();
         panel = GetComponent<UIPanel>();
+        if (normalShader == null)
+        {
+            normalShader = Shader.Find("Unlit/Transparent Colored");
+        }
+        if (grayShader == null)
+        {
+            grayShader = Shader.Find("Unlit - Transparent Colored (Gray)");
+        }
         if (pvpMode)
         {
             user = ObjectUtil.Find<BattleUserUI>("AnchorActor/User", transform);
