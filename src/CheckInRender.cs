@@ -18,6 +18,7 @@ public class CheckInRender : UITemplate
     public UIRichText vipDoubleTips;        //领取奖励双倍文字提示
 
     public UIEventListener btnGetEvt;       //getBtn添加事件后保存，防止事件累计并且无法移除
+    private bool claiming;
     protected override void Initialite()
     {
         base.Initialite();
@@ -97,7 +98,7 @@ public class CheckInRender : UITemplate
     }
     protected override void ButtonClickHandler(GameObject go)
     {
-        if (go == btnGet.gameObject)
+        if (go == btnGet.gameObject && !claiming)
         {
             SigninInfoData tData = data as SigninInfoData;
             if (tData.state == SIGNAWARDITEMSTATE.STATE_ONCE)
@@ -149,6 +150,7 @@ public class CheckInRender : UITemplate
     /// </summary>
     IEnumerator RpcGetSignaward(SigninInfoData go)
     {
+        claiming = true;
         RpcGetsignaward rpc = new RpcGetsignaward();
         yield return CoroutineUtil.Instance.StartCoroutine(rpc.GetRequestEnum());
         // This is the same object held in StaticData.SignInfoDictionary, so the state set below
@@ -228,6 +230,7 @@ public class CheckInRender : UITemplate
             Profile.Instance.getAward(iData.itemType, iData.itemId, bDouble ? iData.itemNum * 2 : iData.itemNum);
             HeroShowerUI.TryShow(false);
         }
+        claiming = false;
         // Rebuilding the list recomputes every card's state from signId and signFlag.
         CheckInUI.instance.itemList.updateScrollListItems();
 
