@@ -21,6 +21,7 @@ public class CheckInUI : BaseCheckIn
         Profile.Instance.user.RefreshLastLoginTime();
         title.text = Localization.Get("CheckInUI_title");
         RefreshListItemInfo();
+        itemList.onContentClick -= OnContentClick;
         itemList.onContentClick += OnContentClick;
     }
     protected override void Terminate()
