@@ -118,6 +118,7 @@ public class ElementInfo : UITemplate
             {
                 hostStr = hostStr.Substring(0, 4) + "..";
             }
+            hostName.enabled = true;
             hostName.text = hostStr;
             hostBG.enabled = host == null ? false : true;
             if (inFormationTag != null)
