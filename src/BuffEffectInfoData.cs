@@ -46,7 +46,7 @@ public class BuffEffectInfoData : BuffEffectInfoDataBase
 
     /// <summary>
     /// A feared hero plays its stun animation, which ends by itself; a frozen one stops in its
-    /// pose until the buff ends (FightBuff plays "stand" again then).
+    /// pose. FightBuff plays "stand" again on both when the buff ends.
     /// </summary>
     public bool IsPlayStun()
     {

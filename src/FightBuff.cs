@@ -377,10 +377,11 @@ public class FightBuff {
 					case BuffEffectType.ADD_AC:
 					case BuffEffectType.ADD_SP:
 					case BuffEffectType.ADD_SC:
-						if(hero.data.monsterType != MonsterType.WORLDBOSS && hero.type != HeroType.TREA && !hero.isDie && data.IsTimeLimit() && hero.actor != null){
+						if(hero.data.monsterType != MonsterType.WORLDBOSS && hero.type != HeroType.TREA && !hero.isDie && data.IsTimeLimit() && !IsAuraSource() && hero.actor != null){
 							hero.actor.targetScale /= 1 + data.buffEffect.percent / 2f;
 						}
 						break;
+					case BuffEffectType.FEAR:
 					case BuffEffectType.FREEZE:
 						if(hero.data.monsterType != MonsterType.WORLDBOSS && hero.type != HeroType.TREA && !hero.isDie && hero.actor != null){
 							if(effect.subEffect == 2)
