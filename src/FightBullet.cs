@@ -124,7 +124,10 @@ public class FightBullet
     //销毁游戏对象
     public void DestoryGameObject()
     {
-        particle.Destory(1f);
+        if (particle != null)
+        {
+            particle.Destory(1f);
+        }
     }
 
     //销毁
