@@ -289,7 +289,7 @@ public class FightSkill
 		{
 			// Refunds the cooldown when a non-monster is interrupted at or before its first
 			// attack, or when the caller forces it.
-			if ((step <= curInfo.firstAttackStep && !hero.IsMonster()) || resetTime)
+			if ((step <= curInfo.firstAttackStep && (hero == null || !hero.IsMonster())) || resetTime)
 			{
 				data.Reset();
 			}
@@ -1068,8 +1068,6 @@ public class FightSkill
 		SkillSummonEffectInfoData summon = effect.GetSummon();
 		for (int i=0;i<summon.num;i++)
 		{
-			FightHero minion = new FightHero();
-			FightMain.Instance.mapHeros.Add(minion);
 			Vector3 position = Vector3.zero;
 			Vector2 randomPos = Random.insideUnitCircle;
 			if (summon.position==1)
@@ -1091,6 +1089,8 @@ public class FightSkill
 			NavMeshHit hit;
 			if (NavMesh.SamplePosition(position, out hit, summon.position == 3 ? 0f : float.MaxValue, 1))
 			{
+				FightHero minion = new FightHero();
+				FightMain.Instance.mapHeros.Add(minion);
 				FightMain.Instance.StartCoroutine(minion.CreateSummon(position, summon.summonId, record.GetEffectFullName()));
 			}
 			else
