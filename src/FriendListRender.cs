@@ -114,6 +114,11 @@ public class FriendListRender : UITemplate
 			{
 				lockSprite.gameObject.SetActive(false);
 				lockLabel.text = string.Empty;
+				if (lastCoolDown > 0f)
+				{
+					btnCancel.gameObject.SetActive(selected);
+					btnOk.gameObject.SetActive(!selected);
+				}
 			}
 			lastCoolDown = coolTime;
 		}

@@ -68,7 +68,20 @@ public class CampaignTests : GameTest
         PrepareStage(null, 1);
         Assert.Equal(StaticData.Instance.StageInfoDataDictionary[10202], FightPrepareUI.stageData);
         UserFriendData helper = Profile.Instance.userFriendData.Find(f => f.name == "Cato");
-        FightMain fight = StartWithHelper();
+        // Helpers resting two seconds more are offered once the rest ends.
+        foreach (UserFriendData friend in Profile.Instance.userFriendData)
+            friend.useTime = TimeUtil.GetNowInt() - UserFriendDataBase.USE_INTERVAL + 2;
+        Click("RightBottomArea/BtnAdventure");
+        Run(1);
+        Assert.Null(Find("FriendList/Grid/Cell0(default)/BtnOk"));
+        TimeUtil.SetServiceTime(TimeUtil.GetNowInt() + 2);
+        Run(0.5f);
+        Click("FriendList/Grid/Cell0(default)/BtnOk");
+        Run(0.5f);
+        Click("FriendsListUI/BtnChallenge");
+        Assert.True(RunUntil(() => FightMain.Instance != null && BattleUI.Instance != null && !FightMain.Instance.isStop));
+        Run(0.5f);
+        FightMain fight = FightMain.Instance;
         Assert.Equal(54, User.GetCurEnergy());
         Assert.Equal("Cato", fight.friend.user.name);
         Assert.True(helper.useTime > 0);
