@@ -245,7 +245,7 @@ public class Function
     /// <returns></returns>
     public static bool FloatRandom(float count)
     {
-        float number = UnityEngine.Random.Range(0f, count * 10000);
+        float number = UnityEngine.Random.Range(0f, 1f);
         if (count > number)
         {
             return true;
@@ -309,7 +309,7 @@ public class Function
     /// <returns>存在返回true,不存在返回false</returns>
     public static bool ResourceExists(string path)
     {
-        if (File.Exists(Application.dataPath + "/Resources/" + path))
+        if (Resources.Load(Path.ChangeExtension(path, null)) != null)
         {
             return true;
         }
@@ -378,7 +378,7 @@ public class Function
     public static void ChangerModlShader(string shaderName, Transform transform, bool isContainChindren)
     {
         Shader _Shader = Shader.Find(shaderName); //shader指定选择到规则下的shader  
-        Renderer[] rens = transform.GetComponentsInChildren<Renderer>();// 获取模型下所有渲染器
+        Renderer[] rens = isContainChindren ? transform.GetComponentsInChildren<Renderer>() : transform.GetComponents<Renderer>();// 获取模型下所有渲染器
         foreach (Renderer r in rens)
         {
             r.material.shader = _Shader;
