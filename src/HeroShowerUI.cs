@@ -81,7 +81,8 @@ public class HeroShowerUI : MonoBehaviour
 
     /// <summary>
     /// Waits for UI animations to finish, then polls once per frame until no PopUpUI is open. The
-    /// other conditions in TryShow are not checked again before showing.
+    /// other conditions in TryShow are not checked again before showing, except that no second
+    /// screen opens if one is already on screen.
     /// </summary>
     public static IEnumerator waitPopup()
     {
@@ -90,7 +91,8 @@ public class HeroShowerUI : MonoBehaviour
         {
             yield return new WaitForEndOfFrame();
         }
-        Show();
+        if (instance == null)
+            Show();
     }
 
     /// <summary>
