@@ -90,16 +90,16 @@ public partial class InstTimeInfoData : InstTimeInfoDataBase
 
     /// <summary>
     /// When startDay is greater than endDay, the window wraps across the end of the week. When the
-    /// two are equal, only the two hour checks apply.
+    /// two are equal, the window is open from startTimeHour until endTimeHour of that day.
     /// </summary>
     public bool IsOpen()
     {
         nowHour = TimeUtil.GetNow().Hour;
         int week = TimeUtil.DayToInt(TimeUtil.GetNow().DayOfWeek);
-        if (week == startDay && nowHour >= startTimeHour) {
+        if (week == startDay && nowHour >= startTimeHour && (startDay != endDay || nowHour < endTimeHour)) {
             return true;
         }
-        if (week == endDay && nowHour < endTimeHour) {
+        if (week == endDay && nowHour < endTimeHour && startDay != endDay) {
             return true;
         }
         if (startDay < endDay && week > startDay && week < endDay) {

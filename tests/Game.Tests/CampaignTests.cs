@@ -244,15 +244,18 @@ public class CampaignTests : GameTest
     public void LimitedDungeonsKeepTheirWeeklyWindows()
     {
         // It is Wednesday 12:00: the boss dungeon (Monday to Tuesday) is closed and the chest one
-        // (Wednesday until 12:00) has no time left.
+        // (Wednesday until 13:00) has an hour left, then none.
         ReplyChanged("Index.getConstInfo",
             "{\"id\": 5, \"type\": 5, \"startTime\": \"1 00:00\", \"endTime\": \"7 24:00\"}", "{\"id\": 5, \"type\": 5, \"startTime\": \"1 00:00\", \"endTime\": \"2 24:00\"}",
-            "{\"id\": 6, \"type\": 6, \"startTime\": \"1 00:00\", \"endTime\": \"7 24:00\"}", "{\"id\": 6, \"type\": 6, \"startTime\": \"3 00:00\", \"endTime\": \"3 12:00\"}");
+            "{\"id\": 6, \"type\": 6, \"startTime\": \"1 00:00\", \"endTime\": \"7 24:00\"}", "{\"id\": 6, \"type\": 6, \"startTime\": \"3 00:00\", \"endTime\": \"3 13:00\"}");
         EnterGame();
         Click("BtnActivity");
         Run(1);
         Assert.Null(Find("LimitDungeonDaily2/BtnChallenge"));
         Click("LimitDungeonDaily1/BtnChallenge");
+        Run(1);
+        Assert.True(LimitDungeonUI.instance.leftTime > 0);
+        TimeUtil.SetServiceTime(TimeUtil.DataTimeToInt(TimeUtil.GetNow().Date.AddHours(13)));
         Run(1);
         Assert.True(LimitDungeonUI.instance.leftTime <= 0);
         Click("GameObject/items/Cell0");
@@ -261,6 +264,7 @@ public class CampaignTests : GameTest
         Click("PopUpUI/BtnOK");
         Run(1);
         Assert.Same(DailyActivityUI.instance, UIManager.GetLastPanel());
+        Assert.Null(Find("LimitDungeonDaily1/BtnChallenge"));
         Assert.Null(UIManager.Get<FightPrepareUI>());
         Assert.DoesNotContain("user.instStart", Received);
         AssertNoErrors();
