@@ -69,6 +69,7 @@ public class ItemRender : UITemplate
         if(starCount != null) starCount.enabled = true;
         if(strengthenLevel != null) strengthenLevel.enabled = true;
         if(starSprite != null) starSprite.enabled = true;
+        if(numCount != null) numCount.enabled = true;
         // The plus icon only shows on an empty slot.
         if(plusIcon!= null) plusIcon.enabled = false;
         if (data is IPackageData)
