@@ -25,7 +25,7 @@ public partial class LevelInfoData : LevelInfoDataBase
 
     public static int GetExp(int level)
     {
-        if (level >= 0 && level <= GetMaxLevel())
+        if (level >= 1 && level <= GetMaxLevel())
         {
             return StaticData.Instance.LevelInfoDataDictionary[level].exp;
         }
