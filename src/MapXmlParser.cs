@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// XML map parser
@@ -49,9 +50,9 @@ public class MapXmlParser
 	{
 		Terrain terrain = scene.terrain;
 		
-		// The name is taken from the document's first node, so the file must start with the
-		// element carrying the "name" attribute.
-		scene.sceneName = doc.FirstChild.Attributes["name"].Value;
+		// The name is taken from the document's root element, which must carry the
+		// "name" attribute.
+		scene.sceneName = doc.DocumentElement.Attributes["name"].Value;
 		// For example, a scene named "town" gives "Map/Scenes/town/".
 		scene.scenePath = "Map/Scenes/" + scene.sceneName + "/";
 		
@@ -67,18 +68,17 @@ public class MapXmlParser
 			// Unity uses density only for the exponential fog modes, so with Linear mode only the
 			// near and far values take effect.
 			scene.sceneFog.density = 0.01f;
-			// float.Parse uses the current culture, so the decimal separator in the file must
-			// match it.
-			scene.sceneFog.linearFogStart = float.Parse(fogNode.Attributes["near"].Value);
-			scene.sceneFog.linearFogEnd = float.Parse(fogNode.Attributes["far"].Value);
+			// Numbers in the file use a point as the decimal separator on every culture.
+			scene.sceneFog.linearFogStart = float.Parse(fogNode.Attributes["near"].Value, CultureInfo.InvariantCulture);
+			scene.sceneFog.linearFogEnd = float.Parse(fogNode.Attributes["far"].Value, CultureInfo.InvariantCulture);
 		}
 		
 		// Scene bounds
 		XmlNode boundNode = doc.GetElementsByTagName("bound").Item(0);
-		terrain.minX = float.Parse(boundNode.Attributes["minX"].Value);
-		terrain.maxX = float.Parse(boundNode.Attributes["maxX"].Value);
-		terrain.minY = float.Parse(boundNode.Attributes["minY"].Value);
-		terrain.maxY = float.Parse(boundNode.Attributes["maxY"].Value);
+		terrain.minX = float.Parse(boundNode.Attributes["minX"].Value, CultureInfo.InvariantCulture);
+		terrain.maxX = float.Parse(boundNode.Attributes["maxX"].Value, CultureInfo.InvariantCulture);
+		terrain.minY = float.Parse(boundNode.Attributes["minY"].Value, CultureInfo.InvariantCulture);
+		terrain.maxY = float.Parse(boundNode.Attributes["maxY"].Value, CultureInfo.InvariantCulture);
 		
 		// Terrain Configs
 		XmlNode configNode = doc.GetElementsByTagName("config").Item(0);
@@ -86,9 +86,9 @@ public class MapXmlParser
 		terrain.blockSize = int.Parse(configNode.Attributes["blockSize"].Value);
 		// Stored in centimetres and converted to metres, e.g. 250 becomes 2.5. Positions below are
 		// scaled the same way.
-		terrain.vertexSpacing = float.Parse(configNode.Attributes["vertexSpacing"].Value) / 100;
-		terrain.minElevation = float.Parse(configNode.Attributes["minElevation"].Value);
-		terrain.maxElevation = float.Parse(configNode.Attributes["maxElevation"].Value);
+		terrain.vertexSpacing = float.Parse(configNode.Attributes["vertexSpacing"].Value, CultureInfo.InvariantCulture) / 100;
+		terrain.minElevation = float.Parse(configNode.Attributes["minElevation"].Value, CultureInfo.InvariantCulture);
+		terrain.maxElevation = float.Parse(configNode.Attributes["maxElevation"].Value, CultureInfo.InvariantCulture);
 		
 		// Surfaces blend mask config
 		XmlNode blendMaskNode = doc.GetElementsByTagName("blendMask").Item(0);
@@ -97,7 +97,7 @@ public class MapXmlParser
 		// Walkable generation config
 		XmlNode walkableNode = doc.GetElementsByTagName("walkableGrid").Item(0);
 		scene.terrainWalkable.walkGridArraySideLen = int.Parse(walkableNode.Attributes["arraySideLen"].Value);
-		scene.terrainWalkable.walkGridCornerOffset = float.Parse(walkableNode.Attributes["cornerOffset"].Value);
+		scene.terrainWalkable.walkGridCornerOffset = float.Parse(walkableNode.Attributes["cornerOffset"].Value, CultureInfo.InvariantCulture);
 		
 		// HeightMap config
 		XmlNode heightMapNode = doc.GetElementsByTagName("heightmap").Item(0);
@@ -131,8 +131,8 @@ public class MapXmlParser
 				// A surface without a diffuse map keeps its default tiling and mask strength.
 				if(node.Attributes["diffuseMapPath"] != null){
 					terrain.terrainSurfaces[nodeID].diffuseMapPath = node.Attributes["diffuseMapPath"].Value;
-					terrain.terrainSurfaces[nodeID].textureTiling = float.Parse(node.Attributes["textureTiling"].Value);
-					terrain.terrainSurfaces[nodeID].distributionMaskStrength = float.Parse(node.Attributes["distributionMaskStrength"].Value);
+					terrain.terrainSurfaces[nodeID].textureTiling = float.Parse(node.Attributes["textureTiling"].Value, CultureInfo.InvariantCulture);
+					terrain.terrainSurfaces[nodeID].distributionMaskStrength = float.Parse(node.Attributes["distributionMaskStrength"].Value, CultureInfo.InvariantCulture);
 				}
 			}
 		}
@@ -165,9 +165,9 @@ public class MapXmlParser
 				int frameBufferIndex = int.Parse(node.Attributes["frameBufferIndex"].Value);
 				terrain.terrainLightMaps[frameBufferIndex] = new LightMapInfo(scene);
 				terrain.terrainLightMaps[frameBufferIndex].frameBufferIndex = frameBufferIndex;
-				terrain.terrainLightMaps[frameBufferIndex].scaleR = float.Parse(node.Attributes["scaleR"].Value);
-				terrain.terrainLightMaps[frameBufferIndex].scaleG = float.Parse(node.Attributes["scaleG"].Value);
-				terrain.terrainLightMaps[frameBufferIndex].scaleB = float.Parse(node.Attributes["scaleB"].Value);
+				terrain.terrainLightMaps[frameBufferIndex].scaleR = float.Parse(node.Attributes["scaleR"].Value, CultureInfo.InvariantCulture);
+				terrain.terrainLightMaps[frameBufferIndex].scaleG = float.Parse(node.Attributes["scaleG"].Value, CultureInfo.InvariantCulture);
+				terrain.terrainLightMaps[frameBufferIndex].scaleB = float.Parse(node.Attributes["scaleB"].Value, CultureInfo.InvariantCulture);
 			}
 		}
 		
@@ -182,9 +182,9 @@ public class MapXmlParser
 				int frameBufferIndex = int.Parse(node.Attributes["frameBufferIndex"].Value);
 				terrain.buildingLightMaps[frameBufferIndex] = new LightMapInfo(scene);
 				terrain.buildingLightMaps[frameBufferIndex].frameBufferIndex = frameBufferIndex;
-				terrain.buildingLightMaps[frameBufferIndex].scaleR = float.Parse(node.Attributes["scaleR"].Value);
-				terrain.buildingLightMaps[frameBufferIndex].scaleG = float.Parse(node.Attributes["scaleG"].Value);
-				terrain.buildingLightMaps[frameBufferIndex].scaleB = float.Parse(node.Attributes["scaleB"].Value);
+				terrain.buildingLightMaps[frameBufferIndex].scaleR = float.Parse(node.Attributes["scaleR"].Value, CultureInfo.InvariantCulture);
+				terrain.buildingLightMaps[frameBufferIndex].scaleG = float.Parse(node.Attributes["scaleG"].Value, CultureInfo.InvariantCulture);
+				terrain.buildingLightMaps[frameBufferIndex].scaleB = float.Parse(node.Attributes["scaleB"].Value, CultureInfo.InvariantCulture);
 			}
 		}
 	}
@@ -265,14 +265,14 @@ public class MapXmlParser
 			building.name = bldg.Attributes["name"].Value;
 			building.position = Utils.ParsePosition(bldg.Attributes["position"].Value) / 100;
 			building.rotation = Utils.ParseQuaternion(bldg.Attributes["rotation"].Value);
-			building.scale = float.Parse(bldg.Attributes["scale"].Value);
+			building.scale = float.Parse(bldg.Attributes["scale"].Value, CultureInfo.InvariantCulture);
 			building.shaky = Utils.ParseBoolean(bldg.Attributes["shaky"].Value);
 			if(building.shaky){
 				// X, Y and Z are scaled from centimetres like positions, but W is kept as read.
-				building.shakyX = float.Parse(bldg.Attributes["shakyX"].Value) / 100;
-				building.shakyY = float.Parse(bldg.Attributes["shakyY"].Value) / 100;
-				building.shakyZ = float.Parse(bldg.Attributes["shakyZ"].Value) / 100;
-				building.shakyW = float.Parse(bldg.Attributes["shakyW"].Value);
+				building.shakyX = float.Parse(bldg.Attributes["shakyX"].Value, CultureInfo.InvariantCulture) / 100;
+				building.shakyY = float.Parse(bldg.Attributes["shakyY"].Value, CultureInfo.InvariantCulture) / 100;
+				building.shakyZ = float.Parse(bldg.Attributes["shakyZ"].Value, CultureInfo.InvariantCulture) / 100;
+				building.shakyW = float.Parse(bldg.Attributes["shakyW"].Value, CultureInfo.InvariantCulture);
 			}
 			// Beast data parsing
 			XmlNode beastDataNode = bldg.SelectSingleNode("beastData");
@@ -289,10 +289,10 @@ public class MapXmlParser
 				building.beastData[meshID] = new BuildingBeastData();
 				building.beastData[meshID].meshID = meshID;
 				building.beastData[meshID].frameBufferIndex = int.Parse(bData.Attributes["frameBufferIndex"].Value);
-				building.beastData[meshID].offsetU = float.Parse(bData.Attributes["offsetU"].Value);
-				building.beastData[meshID].offsetV = float.Parse(bData.Attributes["offsetV"].Value);
-				building.beastData[meshID].scaleU = float.Parse(bData.Attributes["scaleU"].Value);
-				building.beastData[meshID].scaleV = float.Parse(bData.Attributes["scaleV"].Value);
+				building.beastData[meshID].offsetU = float.Parse(bData.Attributes["offsetU"].Value, CultureInfo.InvariantCulture);
+				building.beastData[meshID].offsetV = float.Parse(bData.Attributes["offsetV"].Value, CultureInfo.InvariantCulture);
+				building.beastData[meshID].scaleU = float.Parse(bData.Attributes["scaleU"].Value, CultureInfo.InvariantCulture);
+				building.beastData[meshID].scaleV = float.Parse(bData.Attributes["scaleV"].Value, CultureInfo.InvariantCulture);
 			}
 			++buildingCounter;
 		}
@@ -311,10 +311,10 @@ public class MapXmlParser
 			sceneInstance.name = instance.Attributes["name"].Value;
 			sceneInstance.shaky = Utils.ParseBoolean(instance.Attributes["shaky"].Value);
 			if(sceneInstance.shaky){
-				sceneInstance.shakyX = float.Parse(instance.Attributes["shakyX"].Value) / 100;
-				sceneInstance.shakyY = float.Parse(instance.Attributes["shakyY"].Value) / 100;
-				sceneInstance.shakyZ = float.Parse(instance.Attributes["shakyZ"].Value) / 100;
-				sceneInstance.shakyW = float.Parse(instance.Attributes["shakyW"].Value);
+				sceneInstance.shakyX = float.Parse(instance.Attributes["shakyX"].Value, CultureInfo.InvariantCulture) / 100;
+				sceneInstance.shakyY = float.Parse(instance.Attributes["shakyY"].Value, CultureInfo.InvariantCulture) / 100;
+				sceneInstance.shakyZ = float.Parse(instance.Attributes["shakyZ"].Value, CultureInfo.InvariantCulture) / 100;
+				sceneInstance.shakyW = float.Parse(instance.Attributes["shakyW"].Value, CultureInfo.InvariantCulture);
 			}
 			// Every child node of an instance is read as one placed copy with id, position,
 			// rotation and scale.
@@ -326,7 +326,7 @@ public class MapXmlParser
 				sceneInstance.instances[i].id = data.Attributes["id"].Value;
 				sceneInstance.instances[i].position = Utils.ParsePosition(data.Attributes["position"].Value) / 100;
 				sceneInstance.instances[i].rotation = Utils.ParseQuaternion(data.Attributes["rotation"].Value);
-				sceneInstance.instances[i].scale = float.Parse(data.Attributes["scale"].Value);
+				sceneInstance.instances[i].scale = float.Parse(data.Attributes["scale"].Value, CultureInfo.InvariantCulture);
 				++i;
 			}
 			++buildingCounter;
@@ -339,10 +339,10 @@ public class MapXmlParser
 		// Without frameBufferIndex the block keeps a default-constructed beast data object.
 		if(beastData.Attributes["frameBufferIndex"] != null){
 			terrainBlock.beastData.frameBufferIndex = int.Parse(beastData.Attributes["frameBufferIndex"].Value);
-			terrainBlock.beastData.offsetU = float.Parse(beastData.Attributes["offsetU"].Value);
-			terrainBlock.beastData.offsetV = float.Parse(beastData.Attributes["offsetV"].Value);
-			terrainBlock.beastData.scaleU = float.Parse(beastData.Attributes["scaleU"].Value);
-			terrainBlock.beastData.scaleV = float.Parse(beastData.Attributes["scaleV"].Value);
+			terrainBlock.beastData.offsetU = float.Parse(beastData.Attributes["offsetU"].Value, CultureInfo.InvariantCulture);
+			terrainBlock.beastData.offsetV = float.Parse(beastData.Attributes["offsetV"].Value, CultureInfo.InvariantCulture);
+			terrainBlock.beastData.scaleU = float.Parse(beastData.Attributes["scaleU"].Value, CultureInfo.InvariantCulture);
+			terrainBlock.beastData.scaleV = float.Parse(beastData.Attributes["scaleV"].Value, CultureInfo.InvariantCulture);
 		}
 	}
 	
@@ -373,11 +373,11 @@ public class MapXmlParser
 				// used as an index.
 				terrain.waterBlocks[counter].id = node.Attributes["id"].Value;
 				terrain.waterBlocks[counter].position = Utils.ParsePosition(node.Attributes["position"].Value) / 100;
-				terrain.waterBlocks[counter].rotation = float.Parse(node.Attributes["rotation"].Value);
-				terrain.waterBlocks[counter].scale = float.Parse(node.Attributes["scale"].Value);
+				terrain.waterBlocks[counter].rotation = float.Parse(node.Attributes["rotation"].Value, CultureInfo.InvariantCulture);
+				terrain.waterBlocks[counter].scale = float.Parse(node.Attributes["scale"].Value, CultureInfo.InvariantCulture);
 				// Width and height are converted from centimetres, e.g. 400 becomes 4.
-				terrain.waterBlocks[counter].width = float.Parse(node.Attributes["width"].Value) / 100;
-				terrain.waterBlocks[counter].height = float.Parse(node.Attributes["height"].Value) / 100;
+				terrain.waterBlocks[counter].width = float.Parse(node.Attributes["width"].Value, CultureInfo.InvariantCulture) / 100;
+				terrain.waterBlocks[counter].height = float.Parse(node.Attributes["height"].Value, CultureInfo.InvariantCulture) / 100;
 				++counter;
 			}
 		}

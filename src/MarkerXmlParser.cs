@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Xml;
+using System.Globalization;
 using System.ComponentModel;
 using System.Collections.Generic;
 
@@ -26,10 +27,10 @@ public class MarkerXmlParser
 			item.category = (MarkerData.Category)(int)Enum.Parse(typeof(MarkerData.Category), marker.Attributes["category"].Value);
 			item.type = int.Parse(marker.Attributes["type"].Value);
 			item.id = int.Parse(marker.Attributes["id"].Value);
-			item.range = float.Parse(marker.Attributes["range"].Value);
+			item.range = float.Parse(marker.Attributes["range"].Value, CultureInfo.InvariantCulture);
 			item.name = marker.Attributes["name"].Value;
 			item.modelName = marker.Attributes["modelName"].Value;
-			item.offsetY = float.Parse(marker.Attributes["offsetY"].Value);
+			item.offsetY = float.Parse(marker.Attributes["offsetY"].Value, CultureInfo.InvariantCulture);
 			item.position = Utils.ParsePosition(marker.Attributes["position"].Value);
 			item.rotation = Utils.ParseQuaternion(marker.Attributes["rotation"].Value);
 			item.localScale = Utils.ParsePosition(marker.Attributes["localScale"].Value);

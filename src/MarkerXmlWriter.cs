@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 public class MarkerXmlWriter
@@ -18,14 +19,13 @@ public class MarkerXmlWriter
 			markerElement.SetAttribute("category", markerData.category.ToString());
 			markerElement.SetAttribute("type", markerData.type.ToString());
 			markerElement.SetAttribute("id", markerData.id.ToString());
-			// ToString and float.Parse both follow the current culture, so saving and loading must
-			// use the same one.
-			markerElement.SetAttribute("range", markerData.range.ToString());
+			// Numbers are written and read with the invariant culture, as the vectors are.
+			markerElement.SetAttribute("range", markerData.range.ToString(CultureInfo.InvariantCulture));
 			markerElement.SetAttribute("position", Utils.ToString(markerData.position));
 			markerElement.SetAttribute("rotation", Utils.ToString(markerData.rotation));
 			markerElement.SetAttribute("localScale", Utils.ToString(markerData.localScale));
 			markerElement.SetAttribute("modelName", markerData.modelName);
-			markerElement.SetAttribute("offsetY", markerData.offsetY.ToString());
+			markerElement.SetAttribute("offsetY", markerData.offsetY.ToString(CultureInfo.InvariantCulture));
 			
 			markers.AppendChild(markerElement);
 		}

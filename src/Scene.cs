@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Globalization;
 using System.Xml.Serialization;
 using UnityEngine;
 
@@ -287,7 +288,7 @@ public class Scene : MonoBehaviour {
 			path = root.Attributes["reflectTex"].Value;
 			reflectTex = string.IsNullOrEmpty(path) ? null : Assets.Load(path) as Texture2D;
 			// reflectPower is required whenever reflectTex is present.
-			reflectPower = float.Parse(root.Attributes["reflectPower"].Value);
+			reflectPower = float.Parse(root.Attributes["reflectPower"].Value, CultureInfo.InvariantCulture);
 		}
 		
 		if(root.Attributes["terrainFogTex1"] != null)
@@ -297,7 +298,7 @@ public class Scene : MonoBehaviour {
 			// terrainFogTex2 and terrainFogPower are required whenever terrainFogTex1 is present.
 			path = root.Attributes["terrainFogTex2"].Value;
 			terrainFogTex2 = string.IsNullOrEmpty(path) ? null : Assets.Load(path) as Texture2D;
-			terrainFogPower = float.Parse(root.Attributes["terrainFogPower"].Value);
+			terrainFogPower = float.Parse(root.Attributes["terrainFogPower"].Value, CultureInfo.InvariantCulture);
 		}
 		
 		if(root.Attributes["hideTerrain"] != null)
