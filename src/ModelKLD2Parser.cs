@@ -109,7 +109,7 @@ public class ModelKLD2Parser
             mesh.SetIndices(indices[i].ToArray(), MeshTopology.Triangles, i);
         }
 
-        if (mesh.normals == null)
+        if (mesh.normals == null || mesh.normals.Length == 0)
         {
             mesh.RecalculateNormals();
         }
@@ -129,7 +129,6 @@ public class ModelKLD2Parser
         colors = null;
         boneWeights = null;
         bindPoses = null;
-        boneTags = null;
 
         br.Close();
         ms.Close();
