@@ -57,7 +57,8 @@ public class MusouUI : BaseMusouUI, IModal
 		}
 
         // Every button reaches this line, so the dialog always closes after any click.
-        FightPrepareUI.instance.RefreshContentList(true);
+        if (FightPrepareUI.instance != null)
+            FightPrepareUI.instance.RefreshContentList(true);
 		UIManager.Close<MusouUI>();
 	}
 }
