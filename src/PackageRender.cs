@@ -171,6 +171,8 @@ public class PackageRender : ElementInfo
 			//Hero在布阵队列
 			else
             {
+				if (userHeroData == null)
+                    return;
 				//Hero已经出战
 				if (userHeroData.IsInFormation(FightPrepareUI.instance.curFormation))
                 {
