@@ -457,13 +457,15 @@ public class PackageUI : BasePackageUI, IPushPanel {
 	}
 		
 	int SkillSortRule(UserSkillData v1, UserSkillData v2) {
-		// Indexed by job directly, so jobs 0 to 3 rank in that order.
+		// Indexed by job, so jobs 0 to 3 rank in that order; jobs above 3 rank as job 0, as in the display.
 		int[] skillSort = new int[]{3, 2, 1, 0};
 		if (v1.GetStar() != v2.GetStar()) {
 			return v2.GetStar().CompareTo(v1.GetStar());
 		}
-		if (skillSort[v2.GetInfo().job] != skillSort[v1.GetInfo().job]) {
-			return skillSort[v2.GetInfo().job].CompareTo(skillSort[v1.GetInfo().job]);
+		int job1 = v1.GetInfo().job > 3 ? 0 : v1.GetInfo().job;
+		int job2 = v2.GetInfo().job > 3 ? 0 : v2.GetInfo().job;
+		if (skillSort[job2] != skillSort[job1]) {
+			return skillSort[job2].CompareTo(skillSort[job1]);
 		} else {
 			if (v1.GetStrLevel() != v2.GetStrLevel()) {
 				return v2.GetStrLevel().CompareTo(v1.GetStrLevel());

@@ -261,15 +261,17 @@ public class SellUI : BaseSellUI, IPushPanel {
 	}
 
 	int SkillSortRule(UserSkillData v1, UserSkillData v2) {
-		// Job 0 ranks highest and sorts first. A job outside 0 to 3 throws.
+		// Job 0 ranks highest and sorts first; jobs above 3 rank as job 0, as in the package screen.
 		int[] jobSlotOrder = { 3, 2, 1, 0 };
 
 		if (v1.GetStar() != v2.GetStar()) {
 			return v2.GetStar().CompareTo(v1.GetStar());
 		}
 
-		if (jobSlotOrder[v2.GetInfo().job] != jobSlotOrder[v1.GetInfo().job]) {
-			return jobSlotOrder[v2.GetInfo().job].CompareTo(jobSlotOrder[v1.GetInfo().job]);
+		int job1 = v1.GetInfo().job > 3 ? 0 : v1.GetInfo().job;
+		int job2 = v2.GetInfo().job > 3 ? 0 : v2.GetInfo().job;
+		if (jobSlotOrder[job2] != jobSlotOrder[job1]) {
+			return jobSlotOrder[job2].CompareTo(jobSlotOrder[job1]);
 		}
 
 		if (v1.GetStrLevel() != v2.GetStrLevel()) {
