@@ -14,8 +14,8 @@ public class PopUpUI : BasePopUpUI, IModal, IForward
 	public CheckDelegate OnCheck = null;
 	
 	/// <summary>
-	/// Shared by all popups. Only the button handler sets it, and Terminate reads it, so closing
-	/// without a button passes on the last value.
+	/// Shared by all popups. SetPopUI clears it, the button handler sets it, and Terminate reads it,
+	/// so closing without a button passes false.
 	/// </summary>
 	public static bool isChoose = false;
 	
@@ -125,6 +125,7 @@ public class PopUpUI : BasePopUpUI, IModal, IForward
 		} else {
         	itemInfo.data = info;
 		}
+       	isChoose = false;
        	OnChoose = chooseCallback;
 		OnCheck = checkCallBack;
        	checkButton.gameObject.SetActive(OnCheck != null);
