@@ -17,6 +17,7 @@ public class PressRender : MonoBehaviour
         }    
         Bounds bounds = NGUIMath.CalculateRelativeWidgetBounds(transform, true);
         bc.size = bounds.size;
+        bc.center = bounds.center;
     }
 
     void Update()
