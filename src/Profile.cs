@@ -1209,8 +1209,9 @@ public partial class Profile : Data
             }
             else if (slot == equip.GetInfo().slot)
             {
+                if (equip.isNew)
+                    newEquipCount--;
                 equip.isNew = false;
-                newEquipCount--;
             }
         }
     }
@@ -1245,8 +1246,9 @@ public partial class Profile : Data
             }
             else if (job == skill.GetInfo().job)
             {
+                if (skill.isNew)
+                    newSkillCount--;
                 skill.isNew = false;
-                newSkillCount--;
             }
         }
     }
@@ -2063,7 +2065,8 @@ public partial class Profile : Data
    /// <summary>
    /// Shows the buy-energy prompt, then waits in order: first for the prompt to close, then for a
    /// GetAwardsUI to become the top panel, then for that panel to close. laterAction runs only
-   /// after all three. Destroyed Unity panels compare equal to null.
+   /// after all three, and a prompt closed without a purchase ends it. Destroyed Unity panels
+   /// compare equal to null.
    /// </summary>
    public IEnumerator BuyFullEnergy(System.Action laterAction)
    {
@@ -2085,12 +2088,14 @@ public partial class Profile : Data
                this.user.vipLevel,
                VipInfoData.GetSweepCard(this.user.vipLevel),
                GetGoodsNumber(energy.id)));
+           bool bought = false;
            PopUpUI ui = UIManager.Open<PopUpUI>();
            ui.SetPopUI(2, tips, null, null,
                delegate(GameObject go, bool confirm)
                {
                    if (confirm && Instance.CheckPrice(UserItemDataBase.CATEGORY_USER, energy.buyType, energy.price))
                    {
+                       bought = true;
                        Main.instance.StartCoroutine(new RpcBuyitem(energy, 1, 0, true).GetRequestEnum());
                    }
 
@@ -2099,6 +2104,9 @@ public partial class Profile : Data
 
            while (ui != null)
                yield return new WaitForEndOfFrame();
+
+           if (!bought)
+               yield break;
 
            while (UIManager.GetLastPanel() as GetAwardsUI == null)
                yield return new WaitForEndOfFrame();

@@ -367,6 +367,23 @@ public class CampaignTests : GameTest
         Run(0.5f);
         Assert.Equal("buyEnergy_notEnough", PopupText());
         Assert.Null(UIManager.Get<FriendsListUI>());
+
+        // Declining the energy it offers ends the purchase: a later award list starts nothing.
+        Click("PopUpUI/BtnOK");
+        Run(0.5f);
+        Click("PopUpUI/BtnClose");
+        Run(0.5f);
+        Click("BtnReturn");
+        Run(1);
+        Click("BtnReturn");
+        Run(1);
+        Click("BtnLoginAward");
+        Run(0.5f);
+        Click("LoginAwardUI/List/Grid/Cell1");
+        Assert.True(RunUntil(() => UIManager.GetLastPanel() is GetAwardsUI));
+        Click("GetAwardsUI/BtnClose");
+        Run(1);
+        Assert.Null(UIManager.Get<FriendsListUI>());
         Assert.DoesNotContain(Received, a => a.StartsWith("user.stage"));
         AssertNoErrors();
     }
