@@ -100,7 +100,7 @@ public class RaiseStarUI :BaseRaiseStarUI, IPushPanel {
 		{
 			RpcComposeequip composeEquip = new RpcComposeequip((raiseStarElements[0] as UserEquipData).id,(raiseStarElements[1] as UserEquipData).id);
 			yield return CoroutineUtil.Instance.StartCoroutine(composeEquip.GetRequestEnum());
-			if(composeEquip.getInfoData.ret == 0)
+			if(composeEquip.getInfoData != null && composeEquip.getInfoData.ret == 0)
 			{
 				composedElementID = composeEquip.getInfoData.userEquip.id;
 				yield return Main.instance.StartCoroutine(ShowHeroTransfrom(composeEquip.userEquip,raiseStarElements[0] as UserEquipData,raiseStarElements[1] as UserEquipData));
@@ -115,7 +115,7 @@ public class RaiseStarUI :BaseRaiseStarUI, IPushPanel {
 		{
 			RpcComposeskill composeElement = new RpcComposeskill((raiseStarElements[0] as UserSkillData).id,(raiseStarElements[1] as UserSkillData).id);
 			yield return CoroutineUtil.Instance.StartCoroutine(composeElement.GetRequestEnum());
-			if(composeElement.getInfoData.retmsg.Length == 0)
+			if(composeElement.getInfoData != null && composeElement.getInfoData.retmsg != null && composeElement.getInfoData.retmsg.Length == 0)
 			{
 				composedElementID = composeElement.getInfoData.newSkill.id;
 				yield return Main.instance.StartCoroutine(ShowHeroTransfrom(composeElement.userSkill,raiseStarElements[0] as UserSkillData,raiseStarElements[1] as UserSkillData));

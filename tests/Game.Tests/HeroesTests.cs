@@ -310,7 +310,8 @@ public class HeroesTests : GameTest
         AssertNoErrors();
     }
 
-    // Worn or not fully strengthened equipment is refused; the compose needs both materials.
+    // Worn or not fully strengthened equipment is refused; the compose needs both materials, and
+    // a failed one leaves the screen usable.
     [Fact]
     public void RaiseStarRefusesWornOrUnmaxedEquipmentAndOneMaterial()
     {
@@ -330,6 +331,21 @@ public class HeroesTests : GameTest
         Tap(RaiseEquipStarUI.instance.confirm);
         Assert.Equal("raisestarEquip_choose", PopupText());
         Assert.DoesNotContain("user.composeEquip", Received);
+        Click("PopUpUI/BtnOK");
+        Run(1);
+
+        // A compose the server answers with no data leaves the screen usable.
+        Reply("user.composeEquip", "error:busy");
+        RaiseEquipStarUI ui = RaiseEquipStarUI.instance;
+        TapRow(ui.sourceList, ui.sourceList.datas[0]);
+        Tap(ui.confirm);
+        Assert.True(RunUntil(() => Received.Contains("user.composeEquip")));
+        Run(1);
+        Click("RpcVersionError(Clone)/BtnOK");
+        Run(1);
+        Assert.False(ui.isInProcessing);
+        Assert.True(UIManager.RootCamera.GetComponent<UICamera>().enabled);
+        Assert.NotNull(Equip(7));
         AssertNoErrors();
     }
 
