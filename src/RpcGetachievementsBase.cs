@@ -21,7 +21,7 @@ public class RpcGetachievementsBase:RpcBase{
 
         Debug.Log(method+" RESULT "+getInfoData);
         // Assigned, not added: the reply replaces the stored count.
-        Profile.Instance.newMailNumber=getInfoData.newMailNumber;
+        Profile.Instance.newMailNumber+=getInfoData.newMailNumber;
         base.HttpRequestSend();
     }
 }

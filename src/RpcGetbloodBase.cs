@@ -21,7 +21,7 @@ public class RpcGetbloodBase:RpcBase{
 
         Debug.Log(method+" RESULT "+getInfoData);
         // Only the mail count is taken from the reply, and it is overwritten.
-        Profile.Instance.newMailNumber=getInfoData.newMailNumber;
+        Profile.Instance.newMailNumber+=getInfoData.newMailNumber;
         base.HttpRequestSend();
     }
 }

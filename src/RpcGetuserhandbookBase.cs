@@ -27,8 +27,8 @@ public class RpcGetuserhandbookBase : RpcBase
 		getInfoData = deserial<GetuserhandbookReturnBase>(bytes);
 		Debug.Log(method + " RESULT " + getInfoData);
 
-		// Assigns the mail count outright rather than adding to it.
-		Profile.Instance.newMailNumber = getInfoData.newMailNumber;
+		// Adds the mail count to the accumulated total.
+		Profile.Instance.newMailNumber += getInfoData.newMailNumber;
 
 
 

@@ -19,8 +19,8 @@ public class RpcTestBase : RpcBase
 	{
 		getInfoData = deserial<TestReturnBase>(bytes);
 		Debug.Log(method + " RESULT " + getInfoData);
-        // Replaces newMailNumber outright. No status is copied.
-        Profile.Instance.newMailNumber = getInfoData.newMailNumber;
+        // Adds newMailNumber to the accumulated total. No status is copied.
+        Profile.Instance.newMailNumber += getInfoData.newMailNumber;
 		base.HttpRequestSend();
 	}
 
