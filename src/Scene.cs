@@ -440,6 +440,7 @@ public class Scene : MonoBehaviour {
 				// sharedMaterial is changed, so every renderer using this material is tinted too.
 				if(backgroundColor != Color.clear
 					&& effect.renderer != null
+					&& effect.renderer.sharedMaterial != null
 					&& effect.renderer.sharedMaterial.shader.name == "Seldetia/TowerSky")
 				{
 					effect.renderer.sharedMaterial.color = backgroundColor;
