@@ -335,6 +335,7 @@ public class SceneBuilding
                 material = new Material(Shader.Find("KLShader/BuildingNoLightMap"));
             material.hideFlags = HideFlags.DontSave;
             this.SetMaterialTexture(simpleMaterial, material);
+            simpleMaterial.material = material;
             return material;
         }
 
