@@ -40,13 +40,13 @@ public class SceneInstance
     }
 
     /// <summary>
-    /// Rock shaders are used when mesh.colors is non-null, and alpha-test shaders otherwise.
+    /// Rock shaders are used when the mesh has vertex colors, and alpha-test shaders otherwise.
     /// </summary>
     private void CreateMaterial(SimpleMaterial simpleMaterial)
     {
         if (simpleMaterial.hasAlphaTest)
         {
-            if (this.mesh.colors != null)
+            if (this.mesh.colors.Length > 0)
             {
                 if (isAndroidPlatform)
                 {
@@ -98,7 +98,7 @@ public class SceneInstance
             material.SetFloat("_Cutoff", simpleMaterial.alphaThreshold);
         }
         // Fixed sway values; the instance's own shaky fields are not used.
-        if (this.mesh.colors != null && this.shaky)
+        if (this.mesh.colors.Length > 0 && this.shaky)
         {
             material.SetVector("_RockScale", new Vector4(0.1f, 0.1f, 0.01f, 50.0f));
         }
