@@ -421,6 +421,9 @@ public class SellUI : BaseSellUI, IPushPanel {
 			}
 		}
 
+		// The selection is still filled when the server returned no data, so nothing is awarded.
+		if (selectedElement.Count > 0) yield break;
+
 		if(sellType != 2) {
 			AudioManager.instance.PlayClip("ui/sell");
 

@@ -365,10 +365,20 @@ public class HeroesTests : GameTest
         TapRow(sell.elementList, Equip(7));
         TapRow(sell.elementList, Equip(9));
         Assert.Equal("600", sell.sellValue.text);
+        // A sale the server answers with no data pays nothing and keeps the items for a retry.
+        Reply("user.sellEquip", "error:busy");
         Tap(sell.btnSell);
         Assert.Equal("sell_tipsStar", PopupText());
         Click("PopUpUI/BtnOK");
         Assert.True(RunUntil(() => Received.Contains("user.sellEquip")));
+        Run(1);
+        Click("RpcVersionError(Clone)/BtnOK");
+        Run(1);
+        Assert.Equal(12500, Profile.Instance.user.gold);
+        Assert.NotNull(Equip(7));
+        Reply("user.sellEquip", "{}");
+        Tap(sell.btnSell);
+        Assert.True(RunUntil(() => Count("user.sellEquip") == 2));
         Run(1);
         Assert.Equal("7_9", Sent<SellequipSendBase>("user.sellEquip").equipIdStr);
         Assert.Null(Equip(7));
