@@ -163,8 +163,10 @@ public class SignInUI : BaseSignInUI
         yield return CoroutineUtil.Instance.StartCoroutine(rpc.GetRequestEnum());
         SigninInfoData _data = itemList.getData(go) as SigninInfoData;
         bool bDouble = false;
+        bool bClaimed = false;
         if (_data.state == SIGNAWARDITEMSTATE.STATE_CANRECEIEVE)                            // 之前没有领取过
         {
+            bClaimed = true;
             UIManager.Open<SignInAwardUI>();
             SignInAwardUI ui = UIManager.Get<SignInAwardUI>();
             if (_data.vipLevel > 0)                                                 // 有VIP等级，则每日对应的奖励双倍
@@ -201,6 +203,7 @@ public class SignInUI : BaseSignInUI
             _data.state = SIGNAWARDITEMSTATE.STATE_RECEIEVED;
             ui.SetSignInAwardUIData(_data, false);
             Profile.Instance.user.signFlag = 2;
+            bClaimed = true;
         }
         // Unity treats a destroyed object as false, so this waits until the award window is
         // closed. If none was opened, the loop is skipped.
@@ -211,7 +214,7 @@ public class SignInUI : BaseSignInUI
         }
         SigninInfoData iData = null;
         // The reward is looked up by the player's current signId, not by the clicked row.
-        if (StaticData.Instance.SignInfoDictionary.TryGetValue(Profile.Instance.user.signId, out iData) && null != iData)
+        if (bClaimed && StaticData.Instance.SignInfoDictionary.TryGetValue(Profile.Instance.user.signId, out iData) && null != iData)
         {
             Profile.Instance.getAward(iData.itemType, iData.itemId, bDouble? iData.itemNum*2:iData.itemNum);
 
