@@ -162,10 +162,22 @@ public partial class StageInfoData : StageInfoDataBase
 	private int SceneInfoSort(SceneInfoData v1, SceneInfoData v2)
 	{
 		if (v1.postSceneId == v2.id)
-			return 1;
-		if (v2.postSceneId == v1.id)
 			return -1;
-		return 0;
+		if (v2.postSceneId == v1.id)
+			return 1;
+		return ScenesAfter(v2).CompareTo(ScenesAfter(v1));
+	}
+
+	private int ScenesAfter(SceneInfoData scene)
+	{
+		int count = 0;
+		SceneInfoData next;
+		while (scene.postSceneId != 0 && StaticData.Instance.SceneInfoDataDictionary.TryGetValue(scene.postSceneId, out next))
+		{
+			scene = next;
+			count++;
+		}
+		return count;
 	}
 
 	/// <summary>
