@@ -84,7 +84,7 @@ public partial class TeamBuffInfoData : TeamBuffInfoDataBase, IPackageData
 		{
 			if (info.type != type)
 				continue;
-			if (info.star < s || info.num < n)
+			if (info.star < s || (info.star == s && info.num < n))
 			{
 				result = info;
 				s = info.star;
