@@ -213,7 +213,7 @@ public class Terrain
     public TerrainBlock GetBlock(int col, int row)
     {
         int blockId = GetBlockId(col, row);
-        if (blockId < 0 || blockId >= terrainBlocks.Length - 1)
+        if (blockId < 0 || blockId >= terrainBlocks.Length)
         {
             return null;
         }
@@ -334,7 +334,7 @@ public class Terrain
 
     public float GetMapSize()
     {
-        return terrainCols * (blockSize + 1) * vertexSpacing;
+        return terrainCols * blockSize * vertexSpacing;
     }
 
     // hi precision, lower speed
@@ -434,9 +434,10 @@ public class Terrain
         float hw = sectorSize * vertexSpacing / 2f;
         // Block edge length in world units. Example: blockSize 16 with spacing 2 gives 32.
         float blkSize = blockSize * vertexSpacing;
-        return terrainBlocks[GetBlockId(
-            Mathf.FloorToInt((pos.x + hw) / blkSize),
-            Mathf.FloorToInt((pos.z + hw) / blkSize))];
+        int col = Mathf.FloorToInt((pos.x + hw) / blkSize);
+        int row = Mathf.FloorToInt((pos.z + hw) / blkSize);
+        if (col < 0 || col >= terrainCols || row < 0 || row >= terrainRows) return null;
+        return terrainBlocks[GetBlockId(col, row)];
     }
 
     public Color GetLightMapColorByPos(Vector3 pos, bool emptyColor = false)
