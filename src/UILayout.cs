@@ -146,16 +146,17 @@ public class UILayout : MonoBehaviour
 		}
 		
 		// Children are ordered by their current positions, not hierarchy order: ascending x, or
-		// with a vertical alignment, descending y when x is not smaller.
+		// with a vertical alignment, descending y and then ascending x.
 		child.Sort(delegate(Transform x, Transform y) {
 			Vector3 xPos = x.localPosition, yPos = y.localPosition;
 
-			if (changeY && xPos.x >= yPos.x)
+			if (changeY && xPos.y != yPos.y)
 				return yPos.y.CompareTo(xPos.y);
 
 			return xPos.x.CompareTo(yPos.x);
 		});       
 		// The totals are reused as running offsets.
+		float totalHeight = height;
 		width = height = 0;
 		for(int i = 0; i < child.Count; i ++){
 			Transform item = child [i];
@@ -176,7 +177,7 @@ public class UILayout : MonoBehaviour
 				}
 				
 				if(changeY){
-					y += (height-box.min.y+offsetY);
+					y += (totalHeight-height-box.max.y+offsetY);
 					height += (box.max.y-box.min.y+_gap);
 				}
 				item.localPosition = new Vector3(x,y,value.z);
