@@ -343,8 +343,8 @@ public class UIModelLoader : UITemplate {
 		// animEndValue over animDurTime seconds.
 		if(animType!=null){
 			float t = Mathf.Clamp01((Time.time - animStartTime)/animDurTime);
-			t = animStartValue + (animEndValue - animStartValue)*t;
-			SetColor( animType, new Color(1,1,1,t));
+			float a = animStartValue + (animEndValue - animStartValue)*t;
+			SetColor( animType, new Color(1,1,1,a));
 			if( t>=1 )
 				animType = null;
 		}
@@ -627,7 +627,7 @@ public class UIModelLoader : UITemplate {
 		if(model!=null){
 			foreach(Renderer render in model.GetComponentsInChildren<Renderer>(true)){
 				if(render.sharedMaterial!=null)
-					render.sharedMaterial.SetColor(p,v);
+					render.material.SetColor(p,v);
 			}
 		}
 		// For the icon panel only _Color applies, through the panel's alpha.
@@ -641,7 +641,7 @@ public class UIModelLoader : UITemplate {
 		if(model!=null){
 			foreach(Renderer render in model.GetComponentsInChildren<Renderer>(true)){
 				if(render.sharedMaterial!=null)
-					render.sharedMaterial.SetFloat(p,v);
+					render.material.SetFloat(p,v);
 			}
 		}
 	}
