@@ -57,7 +57,13 @@ public class UserEnemyInfoData : UserEnemyInfoDataBase
     /// </summary>
     public List<UserHeroData> getUserHeros()
     {
-        List<int> heroIds = getHeroIds();
+        List<int> heroIds = new List<int>();
+        foreach (string item in heroId.Split('_'))
+        {
+            int curHeroId;
+            int.TryParse(item, out curHeroId);
+            heroIds.Add(curHeroId);
+        }
         List<int> heroLevels = getHeroLevels();
         List<int> heroStrenthLevels = getHeroStrenthLevels();
           
