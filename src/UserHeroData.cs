@@ -441,6 +441,7 @@ public class UserHeroData : UserHeroDataBase, IPackageData, IStrengthData
       {
         this.level = maxLevel;
         this.exp = LevelInfoData.GetLevelNeedExp(maxLevel);
+        this.CalBaseProperty();
         int achieveInfoStatus = AchievementManager.Instance.GetAchieveInfoStatus(AchieveCondition.NewHero, this.heroId);
         Profile.Instance.ua.AddAstralspirit(this.GetAstralPrice());
         // newHeroMaxCount only counts heroes whose NewHero achievement status is below 3.
