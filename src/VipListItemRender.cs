@@ -156,7 +156,7 @@ public class VipListItemRender : UITemplate {
 			item.data =  v[i].GetAward();
 			// Icons flash only when the player has reached this tier and the pack can still be
 			// bought.
-			item.ToggleFlash(Profile.Instance.user.vipLevel>= tmpVipData.vipLevel && getLimitNum(useritem) > 0? true:false);
+			item.ToggleFlash(Profile.Instance.user.vipLevel>= tmpVipData.vipLevel && useritem != null && getLimitNum(useritem) > 0? true:false);
 			Util.AddChild(awards,go.transform);
 			go.transform.localPosition = new Vector3(90 * i,0,0);
 			// Centres the icons: ratio = i - (n-1)/2. With 3 awards the ratios are -1, 0 and 1,
@@ -228,7 +228,7 @@ public class VipListItemRender : UITemplate {
 		
 				} else {
 
-							if (Profile.Instance.CheckPrice(UserItemDataBase.CATEGORY_USER, useritem.buyType, useritem.price, true))
+							if (useritem != null && Profile.Instance.CheckPrice(UserItemDataBase.CATEGORY_USER, useritem.buyType, useritem.price, true))
 							{
 
 								Main.instance.StartCoroutine(new RpcBuyitem(useritem,1,0).GetRequestEnum());
