@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 12, adventures: the hub from the home screen's adventure button (and the offer after a
+/// Adventures: the hub from the home screen's adventure button (and the offer after a
 /// sweep), the friend boss, the boss treasure fight on the battle core, hero training and instant
 /// exp, the timed goal, bargain goods, the free recruit and the skill chest; then the rules they
 /// rest on: the lock, expiry, the "new" mark, the boss's cooldown, hits and time, the training

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 10: the campaign and the battle. A stage from the chapter list with a helper friend, the
+/// The campaign and the battle. A stage from the chapter list with a helper friend, the
 /// sweep, buying and claiming energy, the real-time battle (skills, rage, pause), the limited-time
 /// dungeons and the guided first battle of a new player; then the stage, sweep and energy rules
 /// and the battle's damage, buffs, stars and time limit, taps on the field and the formation's buffs.

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 11: the daily activities hub and its arena, world boss, tower and blood battle, from the
+/// The daily activities hub and its arena, world boss, tower and blood battle, from the
 /// home screen's activity button through their fights on the battle core (auto battle), results,
 /// awards and shops; then the rules they rest on: locks, rank refetch, arena energy and cost, the
 /// result period, the boss times limit, tower entry and floors, and the blood run's end.

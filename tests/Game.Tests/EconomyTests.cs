@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 13, the economy: the store (hero recruit, limits, the charge popup, diamond recharge
+/// The economy: the store (hero recruit, limits, the charge popup, diamond recharge
 /// through the platform SDK), the mystery store, the VIP gifts and the treasure hunt, each opened
 /// from the home screen.
 /// </summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 15: the new-player guide and, past it, the activity notice and the sign-in; the nickname
+/// The new-player guide and, past it, the activity notice and the sign-in; the nickname
 /// (free in the guide, paid from the settings); the settings with the gift code; the announcements
 /// (list, item window, fly-by and the "go" jump of each row).
 /// </summary>

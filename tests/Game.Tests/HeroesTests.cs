@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 9, heroes and items: the hero bag and formations, hero detail and loadout, the equipment
+/// Heroes and items: the hero bag and formations, hero detail and loadout, the equipment
 /// and skill bags, musou, strengthen, raise star, sell, bag expansion, transform, collection, the
 /// exp pool and the team level rewards, each reached from the home screen. The shipped player owns
 /// heroes 1-11 (6, 7 fresh level-1 heroes, 8 strengthened, 9 and 10 maxed 4-star heroes, 11 a free

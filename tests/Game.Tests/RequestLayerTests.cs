@@ -8,8 +8,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 6 through RpcBase against the game-server stand-in on a free loopback port: the static
-/// tables load through RpcGetconstinfo, requests run one at a time, error replies show their popup
+/// The request layer through RpcBase against the game-server stand-in on a free loopback port:
+/// the static tables load through RpcGetconstinfo, requests run one at a time, error replies show their popup
 /// and the first three quit, an unreachable server retries after the reconnect popup. Each test
 /// may lay its own replies over the shipped set.
 /// </summary>

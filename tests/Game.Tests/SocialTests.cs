@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 14, rewards and social: daily sign-in, the continuous-login event, achievements, mail,
+/// Rewards and social: daily sign-in, the continuous-login event, achievements, mail,
 /// friends, visiting a player and mentor / trainee, each entered from the home screen.
 /// </summary>
 public class SocialTests : GameTest

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8, the start: sign-in, register and server choice on LogInUI; the session login and the
+/// The start: sign-in, register and server choice on LogInUI; the session login and the
 /// player's data; the home screen with the player's values and the screens its buttons open.
 /// </summary>
 public class StartTests : GameTest

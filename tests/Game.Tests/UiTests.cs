@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7, the UI framework: the popups, tips and award display from the home screen, then the
+/// The UI framework: the popups, tips and award display from the home screen, then the
 /// list and group binding and the screen stack rules every screen rests on, through the game's
 /// own screens.
 /// </summary>
