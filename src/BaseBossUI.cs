@@ -16,10 +16,6 @@ public class BaseBossUI : UIBase
     public UIZoomButton BtnOK;
     public UILoopDraggablePanel PlayerList;
     
-    public BaseBossUI()
-    {
-    }
-
     protected override void Initialite( HomeButtonType buttonType, string tips = null)
     {
         // assetId is not consulted, so this prefab cannot be overridden.
