@@ -82,7 +82,7 @@ public class MapBinParser
 		        break;
 				
 			case Binary_Map.MC_WATER_BLOCK: // water blocks
-				ParseWaters(br, scene, (uint)br.BaseStream.Position + chunk.size);
+				scene.terrain.waterBlocks = ParseWaters(br, scene, (uint)br.BaseStream.Position + chunk.size);
 		        break;
 			
 			default:

@@ -36,9 +36,14 @@ public class RpcGetinfo : RpcGetinfoBase
         Profile.Instance.boss.SetData(getInfoData.boss);
         Profile.Instance.userBlood.SetData(getInfoData.userBlood);
         Profile.Instance.userMystery.SetData(getInfoData.userMystery);
-        // Without treasure data userTreasure becomes null, so later readers must check it.
+        // Without treasure data userTreasure becomes null, so later readers must check it; a later
+        // reply with treasure data makes it again.
         if (getInfoData.treasure != null)
+        {
+            if (Profile.Instance.userTreasure == null)
+                Profile.Instance.userTreasure = new UserTreasureData();
             Profile.Instance.userTreasure.SetData(getInfoData.treasure);
+        }
         else
             Profile.Instance.userTreasure = null;
 

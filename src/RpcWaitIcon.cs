@@ -20,11 +20,10 @@ public class RpcWaitIcon : MonoBehaviour
         if (waitIcon == null)
         {
             // The RPC camera stays off while the icon exists and is turned back on when the icon
-            // is destroyed.
-            UIManager.ToggleRpcCamera(false);
-
-            // Without a root the count still rises but no icon is made; a later Show retries.
+            // is destroyed. Without a root the count still rises but no icon is made and the
+            // camera is left on; a later Show retries.
             if (UIManager.Root != null){
+                UIManager.ToggleRpcCamera(false);
                 waitIcon = NGUITools.AddChild(UIManager.Root, Assets.Load("Prefabs/Gui/RpcWaitIcon") as GameObject);
                 waitIcon.transform.localScale = Vector3.one * 320;
                 NGUITools.AddChild(waitIcon, Assets.Load("Prefabs/Effect/UIEffects/loading") as GameObject);

@@ -416,7 +416,8 @@ public class SceneBuilding
         transform.parent = gameObject.transform;
         transform.position = this.position;
         transform.localRotation = this.rotation;
-        // Bones with no parent are hung under this building's root so they move with it.
+        // The parser's bones are shared by every building of this model, so each building hangs
+        // a copy of the bones with no parent under its own root, and moves only those.
         if (this.parser.bones != null)
         {
             GameObject gameObject2 = new GameObject();
@@ -429,12 +430,19 @@ public class SceneBuilding
             {
                 if (this.parser.bones[k].parent == null)
                 {
-                    this.parser.bones[k].parent = this.gameObject.transform;
+                    GameObject bone = UnityEngine.Object.Instantiate(this.parser.bones[k].gameObject) as GameObject;
+                    bone.name = this.parser.bones[k].name;
+                    bone.transform.parent = this.gameObject.transform;
                 }
+            }
+            Transform[] bones = new Transform[this.parser.bones.Count];
+            for (int k = 0; k < bones.Length; k++)
+            {
+                bones[k] = transform.Find(Utils.GetBonePath(this.parser.bones[k]));
             }
             skinnedMeshRenderer.castShadows = scene.castShadows;
             skinnedMeshRenderer.receiveShadows = scene.receiveShadows;
-            skinnedMeshRenderer.bones = this.parser.bones.ToArray();
+            skinnedMeshRenderer.bones = bones;
             skinnedMeshRenderer.sharedMesh = this.mesh;
             skinnedMeshRenderer.sharedMaterials = this.materials.ToArray();
             skinnedMeshRenderer.hideFlags = HideFlags.DontSave | HideFlags.NotEditable;

@@ -83,7 +83,7 @@ public class TrainHeroQiyuUI : BaseTrainHeroQiyuUI
 		else if (go == btnGet1.gameObject)
 		{
 			// The free claim needs no price check; InitUI disables its collider while the wait is
-			// still running.
+			// still running, and Update enables it when the wait ends.
 			Main.instance.StartCoroutine(TrainOver(go));
 		}
 	}
@@ -113,12 +113,18 @@ public class TrainHeroQiyuUI : BaseTrainHeroQiyuUI
 	void Update ()
 	{	
 		if (leftTime > 0) {
-			leftTime -= Time.fixedDeltaTime;
+			leftTime -= Time.deltaTime;
 			timeFreeGet.text = TimeUtil.FormatTime (Mathf.RoundToInt (leftTime));
+			// The wait has just ended: the free claim opens as InitUI opens it.
+			if (leftTime <= 0) {
+				btnPart.gameObject.SetActive (true);
+				timeFreeGet.gameObject.SetActive (false);
+				btnGet1.GetComponent<BoxCollider> ().enabled = true;
+			}
 		}
 
 		if (leftCloseTime > 0) {
-			leftCloseTime -= Time.fixedDeltaTime;
+			leftCloseTime -= Time.deltaTime;
 
 			// The close countdown is shown only after the free wait has ended. The active flag is
 			// changed only when it differs.

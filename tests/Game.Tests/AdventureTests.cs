@@ -295,6 +295,8 @@ public class AdventureTests : GameTest
     [Fact]
     public void TrainingClaimsTheFreeExpOnceTheWaitIsOver()
     {
+        // Entry 13 trains hero 4; its 300 s wait has 20 s left at the server's time.
+        ReplyChanged("user.getInfo", "\"userAdventure\": [", "\"userAdventure\": [{\"id\": 13, \"adventureId\": 301, \"createTime\": 1749038120, \"heroId\": 4},");
         OpenAdventures();
         Select(1);
         UserHeroData hero = Profile.Instance.GetHeroById(1);
@@ -308,6 +310,16 @@ public class AdventureTests : GameTest
         Assert.Equal(12500, Profile.Instance.user.gold);
         Assert.Null(Profile.Instance.GetAdventureById(1));
         Assert.DoesNotContain(1, Listed());
+        ClosePopup();
+
+        // The free claim opens once the wait has run out on the open screen.
+        Select(13);
+        TrainHeroQiyuUI training = Content<TrainHeroQiyuUI>();
+        Assert.False(training.btnGet1.GetComponent<BoxCollider>().enabled);
+        Run(1749038420 - TimeUtil.GetNowInt() + 1);
+        Assert.True(training.btnGet1.GetComponent<BoxCollider>().enabled);
+        Tap(training.btnGet1);
+        Assert.Equal(13, Sent<GetadventureawardSendBase>("user.getAdventureAward").id);
         AssertNoErrors();
     }
 

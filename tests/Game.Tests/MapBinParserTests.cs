@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,24 @@ public class MapBinParserTests : MapDataTest
         Assert.Equal("grass", block.blockInstances[0].name);
         Assert.True(terrain.terrainBlocks[1].IsEmpty());
         Assert.Equal(1, terrain.terrainBlocks[1].id);
+    }
+
+    [Fact]
+    public void AWaterChunkGivesTheTerrainItsWaterBlocks()
+    {
+        // The map with a water list (0xB000) appended: one water block (0xB100) holding its type,
+        // position, rotation and scale (0xB200).
+        MemoryStream ms = new MemoryStream();
+        BinaryWriter w = new BinaryWriter(ms);
+        w.Write(Map().bytes);
+        w.Write((ushort)0xB000); w.Write(6u + 6 + 21);
+        w.Write((ushort)0xB100); w.Write(6u + 21);
+        w.Write((ushort)0xB200); w.Write(21u);
+        w.Write((byte)1); w.Write(0f); w.Write(1f); w.Write(2f); w.Write(0f); w.Write(1f);
+        Scene scene = NewScene();
+        MapBinParser.ParseMap(LoadBytes(ms.ToArray()), scene);
+
+        Assert.Equal(new Vector3(0, 1, 2), scene.terrain.waterBlocks[0].position);
     }
 
     [Fact]

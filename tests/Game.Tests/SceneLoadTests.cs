@@ -26,6 +26,13 @@ public class SceneLoadTests : MapDataTest
         Assert.Equal(new Vector3(1, 0, 2), box.position);
         Assert.Equal(new Vector3(4, 4, 4), box.GetComponent<MeshFilter>().sharedMesh.bounds.size);
         Assert.NotNull(root.Find("Terrain Block 0(0,0)/BuildingsNode/tangguo_qiao1/tangguo_qiao1Collide").GetComponent<BoxCollider>());
+        // Two buildings of one skinned model each move bones of their own.
+        foreach (SceneBuilding rig in scene.terrain.terrainBlocks[0].blockBuildings.Where(b => b.name == "rig"))
+        {
+            Transform[] bones = rig.gameObject.GetComponentInChildren<SkinnedMeshRenderer>().bones;
+            Assert.Same(rig.gameObject.transform, bones[0].parent);
+            Assert.Same(bones[0], bones[1].parent);
+        }
         Assert.Equal(new Vector3(0, 1, 0), root.Find("WaterBlocksNode/Water w1").position);
         Assert.Equal(new Vector3(2, 2, 2), root.Find("EffectsNode/fire").localScale);
 
