@@ -27,7 +27,9 @@ public class SceneLoadTests : MapDataTest
         Assert.Equal(new Vector3(4, 4, 4), box.GetComponent<MeshFilter>().sharedMesh.bounds.size);
         Assert.NotNull(root.Find("Terrain Block 0(0,0)/BuildingsNode/tangguo_qiao1/tangguo_qiao1Collide").GetComponent<BoxCollider>());
         // Two buildings of one skinned model each move bones of their own.
-        foreach (SceneBuilding rig in scene.terrain.terrainBlocks[0].blockBuildings.Where(b => b.name == "rig"))
+        SceneBuilding[] rigs = scene.terrain.terrainBlocks[0].blockBuildings.Where(b => b.name == "rig").ToArray();
+        Assert.Equal(2, rigs.Length);
+        foreach (SceneBuilding rig in rigs)
         {
             Transform[] bones = rig.gameObject.GetComponentInChildren<SkinnedMeshRenderer>().bones;
             Assert.Same(rig.gameObject.transform, bones[0].parent);
